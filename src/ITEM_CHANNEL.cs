@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ITEM_CHANNEL : MonoBehaviour
+{
+	public int _nChannelIndex = -1;
+}

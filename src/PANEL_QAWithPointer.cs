@@ -1,0 +1,110 @@
+using UnityEngine;
+
+/// <summary>
+/// Confirm box that reports to a target object through SendMessage: true for Ok, false for Cancel.
+/// </summary>
+public class PANEL_QAWithPointer : MonoBehaviour {
+
+	public static	PANEL_QAWithPointer Instance;
+
+	public UIButton		ubOk;
+	public UIButton		ubCancel;
+	public UILabel		ulOk;
+	public UILabel		ulCancel;
+	public UILabel		ulMsg;
+	
+	public UISprite		sprWScreen;
+	
+	private bool		bVisiable = false;
+
+	// 응답받을 Object
+	private GameObject	_objMethodObject = null;
+	// 응답받을 Method Name
+	private string		_szMethodName = string.Empty;
+
+	
+	void Awake() {
+		Instance = this;
+	}
+
+	// Use this for initialization
+	void Start () {
+		SetUIText();
+
+		EnableWindow(false);
+	}
+	
+	void SetUIText()
+	{
+		ulOk.text = LTEXTUI.get(LTEXTUIIDX.COMMON_B_OK);
+		ulCancel.text = LTEXTUI.get(LTEXTUIIDX.COMMON_B_CANCEL);
+	}
+
+	/// <summary>
+	/// Shown at depth 335 with a 30-tick fade to 0.7. Hiding clears the target and method name, so
+	/// a later click cannot reach an earlier caller.
+	/// </summary>
+	public void		EnableWindow(bool onOff) {
+		if (onOff == true)
+		{
+
+			gameObject.GetComponent<UIPanel>().depth = 335;
+			
+			SetBlendWallScreen(0);
+			AniTickMgrMain.Instance.AddAniObject(sprWScreen.gameObject, false);
+			AniTickMgrMain.Instance.SetAniBlend(sprWScreen.gameObject, sprWScreen, 30, 0.0f ,0.7f);
+			AniTickMgrMain.Instance.EnableActiveMode(sprWScreen.gameObject, true, AniTickMgrMain.Instance.aniAutoDel);
+		}
+		else
+		{
+			gameObject.GetComponent<UIPanel>().depth = -100;
+
+			_objMethodObject = null;
+			_szMethodName = string.Empty;
+		}
+		
+		gameObject.SetActive(onOff);
+		bVisiable = onOff;
+	}
+
+	public bool		Get_IsVisible() {
+		return bVisiable;
+	}
+	
+	void		SetBlendWallScreen(float blend) {
+		sprWScreen.color = new Color(1, 1, 1, blend);
+		//Fade Max 0.7f;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	// 조건이 Ok인 경우 해당 메시지 방식으로 반환
+	// e.g. targetobj.SendMessage(methodname, true);
+	public void		ShowMessage(string msg, GameObject targetobj, string methodname) {
+		ulMsg.text = msg;
+		
+		_objMethodObject = targetobj;
+		_szMethodName = methodname;
+		
+		EnableWindow(true);
+	}
+
+	public void		OnCancel() {
+		// The reply is sent before EnableWindow(false) because hiding clears the target. Nothing
+		// is sent unless both the object and a non-empty method name were given.
+		if (_objMethodObject != null && _szMethodName.Length > 0)
+			_objMethodObject.SendMessage(_szMethodName, false); // 취소했다고 알려줌
+		
+		EnableWindow(false);
+	}
+	
+	public void		OnOk() {
+		if (_objMethodObject != null && _szMethodName.Length > 0)
+			_objMethodObject.SendMessage(_szMethodName, true); // 확인했다고 알려줌
+
+		EnableWindow(false);
+	}
+}
