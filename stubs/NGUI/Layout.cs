@@ -57,6 +57,9 @@ public class SpringPanel : MonoBehaviour
 	public Vector3 target;
 	public float strength = 10f;
 
+	// Until a target is given, the spring holds its object where it is.
+	void Awake() { target = transform.localPosition; }
+
 	void Update()
 	{
 		Vector3 p = transform.localPosition;
