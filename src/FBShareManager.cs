@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 
-using GameCommonEnums;
 using LitJson;
 using System;
 using Facebook;

@@ -81,27 +81,27 @@ public class FriendsSocketProcess : MonoBehaviour
 			ptFunc[i] = null;
 		}
 
-		SetPEHandler((int)R_INFO.CONNECTED, _rec_Connected);
-		SetPEHandler((int)R_INFO.CONNECTEDEND, _rec_ConnectEnd);
+		SetPEHandler((int)IK.R_INFO_CONNECTED, _rec_Connected);
+		SetPEHandler((int)IK.R_INFO_CONNECTEDEND, _rec_ConnectEnd);
 
-		SetPEHandler((int)R_INFO.REQERR, _rec_ReqError);
+		SetPEHandler((int)IK.R_INFO_REQERR, _rec_ReqError);
 
-		SetPEHandler((int)R_INFO.MSGLISTREQ, _rec_Info_MsgListReq);
-		SetPEHandler((int)R_INFO.SENDMESSAGE, _rec_Info_SendMessage);
-		SetPEHandler((int)R_INFO.DELMESSAGE, _rec_Info_DelMessage);
-		SetPEHandler((int)R_INFO.USERINFOREQ, _rec_Info_UserInfoReq);
-		SetPEHandler((int)R_INFO.FRIENDLISTREQ, _rec_Info_FriendListReq);
-		SetPEHandler((int)R_INFO.FRIENDLISTADD, _rec_Info_FriendListAdd);
-		SetPEHandler((int)R_INFO.BLOCKLISTREQ, _rec_Info_BlockListReq);
-		SetPEHandler((int)R_INFO.BLOCKFRIEND, _rec_Info_BlockFriend);
-		SetPEHandler((int)R_INFO.FINDFRIEND, _rec_Info_FindFriend);
-		SetPEHandler((int)R_INFO.SENDUSERLIKE, _rec_Info_SendUserLike);
-		SetPEHandler((int)R_INFO.CHECKINCHANNEL, _rec_Info_CheckInChannel);
+		SetPEHandler((int)IK.R_INFO_MSGLISTREQ, _rec_Info_MsgListReq);
+		SetPEHandler((int)IK.R_INFO_SENDMESSAGE, _rec_Info_SendMessage);
+		SetPEHandler((int)IK.R_INFO_DELMESSAGE, _rec_Info_DelMessage);
+		SetPEHandler((int)IK.R_INFO_USERINFOREQ, _rec_Info_UserInfoReq);
+		SetPEHandler((int)IK.R_INFO_FRIENDLISTREQ, _rec_Info_FriendListReq);
+		SetPEHandler((int)IK.R_INFO_FRIENDLISTADD, _rec_Info_FriendListAdd);
+		SetPEHandler((int)IK.R_INFO_BLOCKLISTREQ, _rec_Info_BlockListReq);
+		SetPEHandler((int)IK.R_INFO_BLOCKFRIEND, _rec_Info_BlockFriend);
+		SetPEHandler((int)IK.R_INFO_FINDFRIEND, _rec_Info_FindFriend);
+		SetPEHandler((int)IK.R_INFO_SENDUSERLIKE, _rec_Info_SendUserLike);
+		SetPEHandler((int)IK.R_INFO_CHECKINCHANNEL, _rec_Info_CheckInChannel);
 
-		SetPEHandler((int)R_INFO.FBINVITEINFO, _rec_Info_FBInviteInfo);
-		SetPEHandler((int)R_INFO.USERGOLDGIFTREQ, _rec_Info_UserGoldGiftReq);
-		SetPEHandler((int)R_INFO.FBCASESHAREINFOREQ, _rec_Info_FBCaseShareInfoReq);
-		SetPEHandler((int)R_INFO.FBCASESHAREREWARD, _rec_Info_FBCaseShareReward);
+		SetPEHandler((int)IK.R_INFO_FBINVITEINFO, _rec_Info_FBInviteInfo);
+		SetPEHandler((int)IK.R_INFO_USERGOLDGIFTREQ, _rec_Info_UserGoldGiftReq);
+		SetPEHandler((int)IK.R_INFO_FBCASESHAREINFOREQ, _rec_Info_FBCaseShareInfoReq);
+		SetPEHandler((int)IK.R_INFO_FBCASESHAREREWARD, _rec_Info_FBCaseShareReward);
 	}
 
 	void Update()

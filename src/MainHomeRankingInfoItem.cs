@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.Scripting;
 
 /// <summary>
 /// One lobby row that switches between three layouts (ranking entry, gold box message, link-friend

@@ -2,7 +2,6 @@ using LitJson;
 using System.Text;
 using UnityEngine;
 
-using Network;
  
 /// <summary>
 /// This is one row of a gold ranking. The layout is purely positional, so set() and get() must stay

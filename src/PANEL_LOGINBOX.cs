@@ -92,7 +92,7 @@ public class PANEL_LOGINBOX : MonoBehaviour {
 
         // English labels are a different width, so the label, message and input are moved 14 units
         // left for English.
-        if (gPTBuffer.curLanguage == ELanguageType.English)
+        if (gPTBuffer.curLanguage == LANGUAGE.ENGLISH)
         {
 			ulPass.transform.localPosition = new Vector3(-143, ulPass.transform.localPosition.y);
             ulMsg1.transform.localPosition = new Vector3(285, ulMsg1.transform.localPosition.y);

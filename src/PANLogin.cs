@@ -1,5 +1,4 @@
 using System;
-using SWS;
 using UnityEngine;
 using Facebook;
 using SimpleJSON;

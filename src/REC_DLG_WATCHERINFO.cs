@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Protocol_Game;
 
 public class REC_DLG_WATCHERINFO : MonoBehaviour
 {

@@ -24,9 +24,9 @@ public class R_LOBBYUSERINFOREQUEST
 	public int nLIKECNT;
 	public String szSTATUSMSG;
 	public int nGAMETYPE;
-	public List<stINTEGER> lDVALUES = new List<stINTEGER>();
-	public List<stSTRING> lSVALUES = new List<stSTRING>();
-	public List<stBYTE> lBVALUES = new List<stBYTE>();
+	public List<stINFO_INTEGER> lDVALUES = new List<stINFO_INTEGER>();
+	public List<stINFO_STRING> lSVALUES = new List<stINFO_STRING>();
+	public List<stINFO_BYTE> lBVALUES = new List<stINFO_BYTE>();
 	
 	public R_LOBBYUSERINFOREQUEST( ByteBuffer[] bBuffer)
 	{
@@ -56,29 +56,29 @@ public class R_LOBBYUSERINFOREQUEST
 		// that list empty and reads nothing more for it.
 		int LOOPCNT = 0;
 		// Recreated here, so any list assigned before construction is replaced.
-		lDVALUES = new List<stINTEGER>();
+		lDVALUES = new List<stINFO_INTEGER>();
 		LOOPCNT = PKMAKER.get_Long(bBuffer);
 		for(int i = 0; i < LOOPCNT; ++i)
 		{
-			stINTEGER c = new stINTEGER();
+			stINFO_INTEGER c = new stINFO_INTEGER();
 			c.set(bBuffer);
 			lDVALUES.Add(c);
 		}
 		LOOPCNT = 0;
-		lSVALUES = new List<stSTRING>();
+		lSVALUES = new List<stINFO_STRING>();
 		LOOPCNT = PKMAKER.get_Long(bBuffer);
 		for(int i = 0; i < LOOPCNT; ++i)
 		{
-			stSTRING c = new stSTRING();
+			stINFO_STRING c = new stINFO_STRING();
 			c.set(bBuffer);
 			lSVALUES.Add(c);
 		}
 		LOOPCNT = 0;
-		lBVALUES = new List<stBYTE>();
+		lBVALUES = new List<stINFO_BYTE>();
 		LOOPCNT = PKMAKER.get_Long(bBuffer);
 		for(int i = 0; i < LOOPCNT; ++i)
 		{
-			stBYTE c = new stBYTE();
+			stINFO_BYTE c = new stINFO_BYTE();
 			c.set(bBuffer);
 			lBVALUES.Add(c);
 		}
@@ -110,19 +110,19 @@ public class R_LOBBYUSERINFOREQUEST
 		nGAMETYPE = 0;
 		for(int i = 0; i < lDVALUES.Count;++i)
 		{
-			stINTEGER t = lDVALUES[i];
+			stINFO_INTEGER t = lDVALUES[i];
 			t.clear();
 		}
 		lDVALUES.Clear();
 		for(int i = 0; i < lSVALUES.Count;++i)
 		{
-			stSTRING t = lSVALUES[i];
+			stINFO_STRING t = lSVALUES[i];
 			t.clear();
 		}
 		lSVALUES.Clear();
 		for(int i = 0; i < lBVALUES.Count;++i)
 		{
-			stBYTE t = lBVALUES[i];
+			stINFO_BYTE t = lBVALUES[i];
 			t.clear();
 		}
 		lBVALUES.Clear();

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Com.Tool.Byte_Buffer;
 
 public class R_ROOMOPTION
 {

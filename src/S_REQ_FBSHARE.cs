@@ -1,5 +1,4 @@
 using UnityEngine;
-using Com.Tool.Byte_Buffer;
 
 public class S_REQ_FBSHARE {
 	public int nIDX;					// 패킷인덱스

@@ -87,7 +87,7 @@ public class StoreInterface : MonoBehaviour {
     private string szIABsignature = string.Empty;    // Signature key from SDK 
     private GooglePurchase curIABpurchase = null;
     List<string> lIABProductIdList = new List<string>();
-    public List<MarketProtocol.stINFO_STRING> lIABPendingOrderid = new List<MarketProtocol.stINFO_STRING>();
+    public List<stINFO_STRING> lIABPendingOrderid = new List<stINFO_STRING>();
     public List<GooglePurchase> lNeedConsumePurchase = new List<GooglePurchase>();
 
     // IAB Logging data.
@@ -649,7 +649,7 @@ public class StoreInterface : MonoBehaviour {
                         string[] aryValue = pendingPurchase.orderId.Split('.');
                         if (aryValue.Length > 1)
                         {
-                            MarketProtocol.stINFO_STRING pendingOrderId = new MarketProtocol.stINFO_STRING();
+                            stINFO_STRING pendingOrderId = new stINFO_STRING();
                             pendingOrderId.szVALUE = aryValue[1];
                             lIABPendingOrderid.Add(pendingOrderId);
                         }
@@ -1132,7 +1132,7 @@ public class StoreInterface : MonoBehaviour {
         StoreSocketProcess.Instance.PP_SaveTransaction(1, id);
     }
 
-    private void Show(List<MarketProtocol.stINFO_GOLDITEMSALE> stItem, string szWebId)
+    private void Show(List<stINFO_GOLDITEMSALE> stItem, string szWebId)
     {
         // Gold arrives as two ints that __INT64 joins into one long. The display splits it into
         // hundreds and remainder: 1,234,567 gives 12,345 and 67.

@@ -1,7 +1,5 @@
 using UnityEngine;
-using GAMEPT;
 
-using APT.resource;
 
 public class gPTBuffer
 {

@@ -1,6 +1,4 @@
 using UnityEngine;
-using GAMEPT;
-using APT.resource;
 
 /// <summary>
 /// Holds the state of one avatar image request: its target texture, its size, retry and error
