@@ -126,6 +126,7 @@ public enum GOLD_SORT
 {
 	LEFT	= 0,
 	CENTER	= 1,	
+	NULL	= 2,	// keep the label's own alignment
 }	
 
 public enum GSTEP
@@ -171,6 +172,7 @@ public enum IAP_STEP
 	IAP_REAL_RECEIPT_VALID_WAIT,
 	ONSMART_RECEIPT_VALID_WAIT,
 	PENDING_TRANSACTION_CHECK,
+	EVTANIA_RECEIPT_VALID_WAIT,
 
 
 }
@@ -219,6 +221,7 @@ public enum IAB_STEP
 	/// member names, not numbers.
 	/// </summary>
 	ONSMART_RECEIPT_VALID_WAIT,
+	EVTANIA_RECEIPT_VALID_WAIT,
 };
 
 /// <summary>
@@ -336,7 +339,47 @@ public enum IK
 	S_INFO_FBCASESHAREREWARD  = 4108,
 	S_INFO_SAFEBOXINFOREQ	  = 4111,
 	S_INFO_SAFEBOXIOREQ		  = 4113,
-	PACKET_MAX
+	PACKET_MAX,
+
+	// Old short names the scene dispatchers register under; each is the value its handler parses.
+	CONNECTED				  = R_INFO_CONNECTED,
+	CONNECTEDEND			  = R_INFO_CONNECTEDEND,
+	REQERR					  = R_INFO_REQERR,
+	SETNICKNAMEOK			  = R_INFO_SETNICKNAME,
+	BRO_REFRESHUSERINFO		  = R_INFO_REFRESHMINIUSERINFO,
+	MAININFOREQ				  = R_INFO_MAININFOREQ,
+	GOLDBOXREQ				  = R_INFO_GOLDBOXREQ,
+	SENDGOLDREQ				  = R_INFO_SENDGOLDREQ,
+	CHECKINGCHANNEL			  = R_INFO_CHECKINCHANNEL,
+	RANKINFOREQ				  = R_INFO_RANKINFOREQ,
+	CHANNELLISTREQ			  = R_INFO_CHANNELLISTREQ,
+	USERINFOREQ				  = R_INFO_USERINFOREQ,
+	SENDUSERLIKE			  = R_INFO_SENDUSERLIKE,
+	GOLDBOXRECREQ			  = R_INFO_GOLDBOXRECREQ,
+	SYNCADDRESSREADY		  = R_INFO_SYNCADDRESSREADY,
+	SYNCADDRESSOK			  = R_INFO_SYNCADDRESSOK,
+	FREECHARGEREQ			  = R_INFO_FREECHARGEREQ,
+	MYPAGEREQ				  = R_INFO_MYPAGEREQ,
+	SENDMESSAGE				  = R_INFO_SENDMESSAGE,
+	REQAUTHPHONEREADY		  = R_INFO_REQAUTHPHONEREADY,
+	REQAUTHPHONE			  = R_INFO_REQAUTHPHONE,
+	INTERWORK				  = R_INFO_INTERWORK,
+	SETPUSHMESSAGE			  = R_INFO_SETPUSHMESSAGE,
+	NOTICERECONNECTION		  = R_INFO_NOTICERECONNECTION,
+	FBINVITEINFO			  = R_INFO_FBINVITEINFO,
+	USERGOLDGIFT			  = R_INFO_USERGOLDGIFTREQ,
+	EVENTWEBURL				  = R_INFO_EVENTWEBURL,
+	SENDCUSTOMIZEINFO		  = R_INFO_CUSTOMIZE,
+	SAFEBOXSTATE			  = R_INFO_SAFEBOXINFOREQ,
+	INFO_CONNECTED			  = R_INFO_CONNECTED,
+	INFO_CONNECTEDEND		  = R_INFO_CONNECTEDEND,
+	INFO_REQERR				  = R_INFO_REQERR,
+	INFO_CHECKINCHANNEL		  = R_INFO_CHECKINCHANNEL,
+	INFO_SAFEBOXIOREQ		  = R_INFO_SAFEBOXIOREQ,
+	// The request an error reply names when the login itself failed.
+	LOGINREQ				  = S_INFO_CONNECTREQ,
+	// Base of FriendsSocketProcess's 1024 handler slots: the first info-server code.
+	GCIK_END				  = R_INFO_CONNECTED,
 };
 
 public enum INFOCHECK
@@ -368,6 +411,11 @@ public enum ITEM_TYPE
 	EXCHANGE,
 	IPBLOCK,
 	MAX,
+	// Shop item types of stINFO_GOLDITEMSALE.nITEMTYPE (3 is the social payment).
+	WEB			= 0,
+	IOS			= 1,
+	IAB			= 2,
+	MANGOCASH	= 4,
 }
 
 /* Language define.. */
@@ -745,3 +793,117 @@ public enum LTEXTMSGIDX {
 	FIND_ERRMSG_99,					// 정보없음
 	T_MAX
 };
+
+// Game ids (gPTBuffer.GAMECODE) as the shared scripts name them; this title is CHESS (6).
+public enum GameCode
+{
+	CAPSA		= 2,	// banting
+	SUTDA		= 3,	// capsa susun
+	SUSUN		= 3,
+	CHESS		= 6,
+	HOLLA		= 13,
+	BACK		= 14,	// chinese chess
+	POKER		= 15,
+	JANGSENG	= 30,
+	VELLALIN	= 31,
+	DOMINO		= 32,
+	JUDA		= 33,
+	DOMINO99	= 34,
+	HOLDEM		= 36,
+}
+
+public enum GAMECODE_TYPE
+{
+	BANTING		= 2,
+	SUSUN		= 3,
+	CHESS		= 6,
+	HOLLA		= 13,
+	CHINESECHESS= 14,
+	CAPSA_POKER	= 15,
+	DOMINO		= 32,
+	DOMINO99	= 34,
+	HOLDEM		= 36,
+}
+
+// Game ids compared with gPTBuffer.GAMECODE without a cast.
+public static class GAMECODE
+{
+	public const int POKER_HOLDEM		= 34;	// profile panel B
+	public const int POKER_ONEANDHALF	= 35;	// profile panel C, extended channel list
+	public const int GAMECODE103		= 103;
+	public const int GAMECODE104		= 104;
+}
+
+// Play types of the lobby filter: the game codes of the games they belong to.
+public static class GAME
+{
+	public const int PLAY_TYPE_GO			= 1;	// phom rules
+	public const int PLAY_TYPE_YH			= 2;	// tradition / mission
+	public const int PLAY_TYPE_CHESS		= 6;
+	public const int PLAY_TYPE_BIXA			= 13;
+	public const int PLAY_TYPE_JANGGI		= 14;
+	public const int PLAY_TYPE_BACCARAT		= 32;	// draw / block
+	public const int PLAY_TYPE_99			= 34;
+	public const int PLAY_TYPE_EDD_SEVEN	= 37;
+}
+
+// Server game ids of the other titles (store licence keys).
+public enum SERVER_GAMECODE
+{
+	WINGSPADE_ANDLIVE = 41,
+	WINGSPADE_ANDLIVE_LIVECASINO,
+	RUMMY_RUMMYTALK,
+	RUMMY_CASINO,
+	SCHEME_CASINO,
+	CROZLER,
+	SUTDA_SUTDADA,
+}
+
+// stINFO_MESSAGE.nMSGTYPE: 0 text, 1 friend invite, 5 gold request, 6 shared post; app requests after these.
+public enum eMessageType
+{
+	NORMAL_TEXT		= 0,
+	APP_INVITE		= 7,
+	APP_REQ_ACCEPT,
+	APP_REQ_REJECT,
+}
+
+public enum E_MESSAGE
+{
+	MSG_NORMAL		= 0,
+	MSG_INVITE		= 1,
+	MSG_REQ_GOLD	= 5,
+}
+
+public enum EGAME_KIND
+{
+	HWATU	= 4,
+	MATGO	= 5,
+}
+
+// R_INFO_REQERR.nERRCODE
+public enum REQUEST_ERRCODE
+{
+	DUPLICATION_LOGIN = 2,
+}
+
+// stINFO_USEROPTION.nISCONFIRMPHONNUM
+public enum PHONE_NUM_AUTH
+{
+	OK		= 1,
+}
+
+public enum GAME_ID
+{
+	BOTTING	= 2,	// banting
+}
+
+public static class ISSUCCESS
+{
+	public const int YES	= 1;
+}
+
+public static class APIERROR
+{
+	public const int ERR_LOGIN	= 2;	// duplicate login
+}

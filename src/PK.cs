@@ -169,4 +169,10 @@ public enum PK
 	/// as an upper bound would exclude codes such as 3001 to 3010.
 	/// </summary>
 	PACKET_MAX = 1587,
+	// Old names the lobby dispatcher registers under.
+	R_LOBBY_CONNECTED = R_CONNECTED,
+	R_REQ_PING = R_PING,
+	R_REQ_RETURNUSEDTIME = R_RETURNUSEDTIME,
+	R_ONEUSERMESAGESEND = R_ONEUSERMESSAGESEND,
+	R_REQ_LOBBYUSERINFO = R_LOBBYUSERINFO,
 }

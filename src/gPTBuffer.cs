@@ -224,6 +224,9 @@ public class gPTBuffer
 		return name;
 	}
 	
+	// Game index shown in the in-game user info: this title's code.
+	public enum GAMEINDEX { HILOW = 6 }
+
 	public static string GetUIGameName(int gameCode)
 	{
 		string sGameName = string.Empty;
@@ -643,7 +646,7 @@ public class gPTBuffer
 	/// takes precedence over bPlus. The buffers hold 25 characters, which is enough for a long
 	/// value with separators and a sign.
 	/// </summary>
-	public static string int_2_char(long nNumber, bool bWon, bool bPlus)
+	public static string int_2_char(long nNumber, bool bWon = false, bool bPlus = false)
 	{
 		bool bMinus = false;
 		int nCommaCount = 0;
