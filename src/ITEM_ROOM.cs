@@ -2,6 +2,6 @@ using UnityEngine;
 
 public class ITEM_ROOM : MonoBehaviour
 {
-	public stROOODATA _stRoom;
+	public stROOMINFO _stRoom;
 	public int _nRoomIndex = -1;
 }
