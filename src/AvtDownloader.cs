@@ -650,7 +650,7 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 		}
 	}
 
-	public void reqAvatar(bool isMain, bool isPhoto, bool isRefresh, string name, GameObject parent, UITexture uTex, float width, float height, bool bReady, bool bDirect, int man_woman, bool bEnabled)
+	public void reqAvatar(bool isMain, bool isPhoto, bool isRefresh, string name, GameObject parent, UITexture uTex, float width, float height, bool bReady, bool bDirect, int man_woman = 0, bool bEnabled = false)
 	{
 		// Off Wi-Fi, with mobile photo download turned off, only the player's own photo and one
 		// fixed name are still fetched; all others get the placeholder.
