@@ -472,10 +472,10 @@ public class CBOARD
         // 히스토리 기록 객체 매니져
         _MovePoint_Mgr.Clear();
 
-        // The last remaining move is highlighted again. With an empty history, Get_History is
-        // called with -1.
+        // The last remaining move is highlighted again, if any move is left.
         stHistory Compare_Result = _History_Mgr.Get_History(_History_Mgr.Get_HistorySize() - 1);
-        _Pieces_Mgr.Chk_MovedPiece(true, Compare_Result.nTo_Col, Compare_Result.nTo_Row);
+        if (Compare_Result != null)
+            _Pieces_Mgr.Chk_MovedPiece(true, Compare_Result.nTo_Col, Compare_Result.nTo_Row);
 
         return (true);
     }
@@ -743,7 +743,7 @@ public class CBOARD
 
             // Either king goes through the client-side neighbour check instead of taking the
             // server list as is.
-            if (rData.stPIECE.nKIND == (int)CPIECE.PIECES.PB_KING || rData.stPIECE.nKIND == (int)CPIECE.PIECES.PW_KING) {
+            if (rData.stPIECE.nKIND == (int)CPIECE.PIECES.PS_BL_KING || rData.stPIECE.nKIND == (int)CPIECE.PIECES.PS_WH_KING) {
                 Check_MoveEnablePos_King(rData);
                 return true;
             }

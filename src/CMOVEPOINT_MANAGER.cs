@@ -17,7 +17,7 @@ public class CMOVEPOINT_MANAGER
 		return this._ptSelected_Pos;
 	}
 
-	public bool MakePoint(int nCol, int nRow, int nEat, bool bKing)
+	public bool MakePoint(int nCol, int nRow, int nEat, bool bKing = false)
 	{
         var movePoint = new CMOVEPOINT();
 

@@ -15,6 +15,7 @@ public enum NUMBERSTYLE
 {
 	RESULT_MONEY = 0,
 	PENALTY_MONEY,
+	NORMAL,
 }
 
 public enum OPTION
