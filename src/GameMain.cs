@@ -158,6 +158,7 @@ public class GameMain : MonoBehaviour
 		SetPEHandler((int)PK.R_RETURNRESULTOK, new ProtocolEventCall(_rec_ReturnResultOk));
 		SetPEHandler((int)PK.R_DRAWREQUEST, new ProtocolEventCall(_rec_DrawRequest));
 		SetPEHandler((int)PK.R_DRAWRESULT, new ProtocolEventCall(_rec_DrawResult));
+		SetPEHandler((int)PK.R_TIMEMSG, new ProtocolEventCall(_rec_TimeMsg));
 		SetPEHandler((int)PK.R_RESULTSYNC, new ProtocolEventCall(_rec_ResultSync));
 		SetPEHandler((int)PK.R_READY, new ProtocolEventCall(_rec_Ready));
 		SetPEHandler((int)PK.R_READYCANCEL, new ProtocolEventCall(_rec_ReadyCancel));
@@ -390,6 +391,13 @@ public class GameMain : MonoBehaviour
 	{
 		new R_MOVEENABLEPOSERROR(m_bytebuffer);
 		_Board.Move_Cancel();
+	}
+
+	// szID's main time is over: from now on each stop refills one period (CPLAYER.stop_Time)
+	void _rec_TimeMsg()
+	{
+		CPLAYER pPlayer = _Board.Get_Player(new R_TIMEMSG(m_bytebuffer).szID);
+		if (pPlayer != null) pPlayer.Set_SecTime();
 	}
 
 	void _rec_PieceMove() { _Board.Set_PieveMove(new R_PIECEMOVE(m_bytebuffer)); }
