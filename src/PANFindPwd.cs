@@ -219,9 +219,9 @@ public class PANFindPwd : MonoBehaviour
 		k = 0;
 		for ( i = 0; i < charArray.Length; ++i )
 		{
-			// For char, GetHashCode returns a value that includes the character code, so the range
+			// The range
 			// checks are meant to cover letters, digits, '@' and '.'.
-			int			tempInt = charArray[i].GetHashCode();
+			int			tempInt = charArray[i];
 
 			if ( tempInt >= 97 && tempInt <= 122 || tempInt >= '0' && tempInt <= 57 || tempInt == 64 || tempInt == 46 || tempInt >= 'A' && tempInt <= 'Z' )
 			{

@@ -438,7 +438,7 @@ public class PANRegister : MonoBehaviour {
 				return false;
 			for ( int i = 0 ; i < charAry.Length ; i++ )
 			{
-				int n = charAry[i].GetHashCode();
+				int n = charAry[i];
 				if( (n>=97 && n<=122)||(n>=48 && n<=57)||(n>=65 && n<=90))
 				{
 					continue;
@@ -451,7 +451,7 @@ public class PANRegister : MonoBehaviour {
 				return false;
 			for ( int i = 0 ; i < charAry.Length ; i++ )
 			{
-				int n = charAry[i].GetHashCode();
+				int n = charAry[i];
 				if( (n>=97 && n<=122)||(n>=48 && n<=57)||(n>=65 && n<=90))
 				{
 					continue;
@@ -464,7 +464,7 @@ public class PANRegister : MonoBehaviour {
 				return false;
 			for ( int i = 0 ; i < charAry.Length ; i++ )
 			{
-				int n = charAry[i].GetHashCode();
+				int n = charAry[i];
 				if( (n>=48 && n<=57) )
 				{
 					continue;
@@ -478,7 +478,7 @@ public class PANRegister : MonoBehaviour {
 				return false;
 			for ( int i = 0 ; i < charAry.Length ; i++ )
 			{
-				int n = charAry[i].GetHashCode();
+				int n = charAry[i];
 				if( (n>=48 && n<=57) )
 				{
 					continue;
@@ -493,7 +493,7 @@ public class PANRegister : MonoBehaviour {
 			int isDot = 0;
 			for ( int i = 0 ; i < charAry.Length ; i++ )
 			{
-				int n = charAry[i].GetHashCode();
+				int n = charAry[i];
 				if ( ( n >= 97 && n <= 122 ) ||
 					( n >= 48 && n <= 57 ) ||
 					( n == 95 || n == 45 || n == 64 || n == 46 ) ||

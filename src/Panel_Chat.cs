@@ -402,9 +402,9 @@ public class Panel_Chat : MonoBehaviour
         int iBlank = 0;
         for (int i = 0; i < nxMsg.Length; i++)
         {
-            // For char, GetHashCode is 32 only for a space, so input made only of spaces, or empty
+            // 32 is a space, so input made only of spaces, or empty
             // input, is cleared and not sent.
-            if (nxMsg[i].GetHashCode() == 32)
+            if (nxMsg[i] == 32)
                 iBlank++;
         }
 

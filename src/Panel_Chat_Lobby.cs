@@ -379,9 +379,9 @@ public class Panel_Chat_Lobby : MonoBehaviour
 		int spaceCount = 0;
 		for(int i=0; i<message.Length; i++)
 		{	
-			// A char's hash code equals its code value, so 32 is an ASCII space; a message made
+			// 32 is an ASCII space; a message made
 			// only of spaces, including an empty one, is cleared without sending.
-			if(message[i].GetHashCode() == 32)
+			if(message[i] == 32)
 			{
 				spaceCount++;
 			}

@@ -177,7 +177,7 @@ public class REC_DLG_MAKEROOM : MonoBehaviour
         char[] chArray = pwd.ToCharArray();
         for (int i = 0; i < chArray.Length; i++)
         {
-            int hashCode = chArray[i].GetHashCode();
+            int hashCode = chArray[i];
             if ((hashCode < 0x30) || (hashCode > 0x39))
             {
                 return false;

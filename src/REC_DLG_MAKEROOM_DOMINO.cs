@@ -445,7 +445,7 @@ public class REC_DLG_MAKEROOM_DOMINO : MonoBehaviour
     }
 
     /// <summary>
-    /// Accepts only the characters '0' to '9'. For a char, GetHashCode gives its code point, so 48
+    /// Accepts only the characters '0' to '9'. 48
     /// to 57 is that range. An empty string passes.
     /// </summary>
     private bool check_password(string pwd)
@@ -453,7 +453,7 @@ public class REC_DLG_MAKEROOM_DOMINO : MonoBehaviour
         char[] chPwd = pwd.ToCharArray();
         for (int i = 0; i < chPwd.Length; i++)
         {
-            int charValuse = chPwd[i].GetHashCode();
+            int charValuse = chPwd[i];
             if ((charValuse >= 48) && (charValuse <= 57))
             {
                 continue;

@@ -11,6 +11,7 @@ public class gPTBuffer
 	public static string FacebookAppId = "YOUR_FACEBOOK_APP_ID";
 	public static string NATIONAL_CODE = "ID";
 	public static string ConnectionTarget = "35";
+	public static string ConfigURL = "http://mobiconfig.example/";
 	public static string thisVer = "1.3.7";
 
 
@@ -672,7 +673,7 @@ public class gPTBuffer
 			
 			string strnum = (nNumber % 10).ToString();
 			
-			str[nStrLen++] = (char)(strnum.GetHashCode());
+			str[nStrLen++] = (char)(strnum[0]);
 			nNumber /= 10;
 			
 			++nCommaCount;
@@ -764,7 +765,7 @@ public class gPTBuffer
 			
 			for (int i = 0; i < pcValue.Length; ++i)
 			{
-				int nlValue				= pcValue[i].GetHashCode();
+				int nlValue				= pcValue[i];
 				if ((nlValue >= 97 && nlValue <= 122) || (nlValue >= 48 && nlValue <= 57) || (nlValue >= 65 && nlValue <= 90))
 				{continue;}
 				return false;
@@ -778,7 +779,7 @@ public class gPTBuffer
 			
 			for (int i = 0; i < pcValue.Length; ++i)
 			{
-				int nlValue				= pcValue[i].GetHashCode();
+				int nlValue				= pcValue[i];
 				if ((nlValue >= 97 && nlValue <= 122) || (nlValue >= 48 && nlValue <= 57) || (nlValue >= 65 && nlValue <= 90))
 				{continue;}
 				return false;
@@ -792,7 +793,7 @@ public class gPTBuffer
 			
 			for (int i = 0; i < pcValue.Length; ++i)
 			{
-				int nlValue				= pcValue[i].GetHashCode();
+				int nlValue				= pcValue[i];
 				if (nlValue >= 48 && nlValue <= 57)
 				{continue;}
 				return false;
@@ -809,7 +810,7 @@ public class gPTBuffer
 			
 			for (int i = 0; i < pcValue.Length; ++i)
 			{
-				int nlValue				= pcValue[i].GetHashCode();
+				int nlValue				= pcValue[i];
 				if ((nlValue >= 97 && nlValue <= 122) || (nlValue >= 48 && nlValue <= 57) || (nlValue == 64) || (nlValue == 46) || (nlValue >= 65 && nlValue <= 90))
 				{
 					if (nlValue == 64) {++nAt;}

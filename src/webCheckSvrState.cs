@@ -21,7 +21,7 @@ public class webCheckSvrState : MonoBehaviour
 	public IEnumerator OnStateCallback()
 	{
 		string url = string.Empty;
-		url = string.Format("http://mobiconfig.gameportal.example/?debug="+gPTBuffer.ConnectionTarget);
+		url = string.Format(gPTBuffer.ConfigURL + "?debug="+gPTBuffer.ConnectionTarget);
 
 
 		Debug.Log (url);
@@ -50,7 +50,7 @@ public class webCheckSvrState : MonoBehaviour
 			int nCode = 100;
 			if(token.Length > 0)
 			{
-				nCode = token[0].GetHashCode();
+				nCode = token[0][0];
 			}
 			if(nCode >= 48 && nCode <= 57 && token.Length > 0)
 			{

@@ -91,7 +91,7 @@ public class webJoin : MonoBehaviour
 			if(token.Length > 2)
 			{
 				string szMsg = token[1].Trim();
-				int nCode = szMsg[0].GetHashCode();
+				int nCode = szMsg[0];
 				if(nCode >= 48 && nCode <= 57)
 				{
 					JoinResult = int.Parse(szMsg);

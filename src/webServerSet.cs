@@ -210,7 +210,7 @@ public class webServerSet : MonoBehaviour {
 		serverSetStart = true;
 
         string url = string.Empty;
-        url = string.Format("http://mobiconfig.example/?debug=" + gPTBuffer.ConnectionTarget);
+        url = string.Format(gPTBuffer.ConfigURL + "?debug=" + gPTBuffer.ConnectionTarget);
         Debug.Log(url);
         LoginSocketProcess.Instance.Set_DebugMsg("ServerSet WWW url : " + url);
 		Dictionary<string, string> headers = new Dictionary<string, string>();
@@ -253,7 +253,7 @@ public class webServerSet : MonoBehaviour {
             int AppStateIndex = 0;
             int nCode = 100;
             if (token.Length != 0)
-                nCode = token[0].GetHashCode();
+                nCode = token[0][0];
 			if(nCode >= 48 && nCode <= 57 )
 			{
                 if (token.Length > AppStateIndex)

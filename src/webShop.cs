@@ -66,7 +66,7 @@ public class webShop : MonoBehaviour
             {
                 string szMsg = token[1].Trim();
                 Debug.Log(szMsg);
-                int nCode = szMsg[0].GetHashCode();
+                int nCode = szMsg[0];
                 if (nCode >= 48 && nCode <= 57) {
 
                     float fTemp = float.Parse(szMsg);
@@ -130,7 +130,7 @@ public class webShop : MonoBehaviour
             {
                 string szMsg = token[1].Trim();
 
-                int nCode = szMsg[0].GetHashCode();
+                int nCode = szMsg[0];
                 if (nCode >= 48 && nCode <= 57) {
 
                     buyResult = int.Parse(szMsg);
