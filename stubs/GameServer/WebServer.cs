@@ -1,0 +1,78 @@
+// Stand-in for the game's web server: the config page and the web endpoints, answering in the formats the client parses.
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Net;
+using System.Text;
+using System.Threading;
+
+namespace StandIn
+{
+	public class WebServer
+	{
+		public delegate string Handler(NameValueCollection q, HttpListenerRequest req);
+
+		// by WEBURL name; each answer is the text between <body> and </body>
+		public Dictionary<string, Handler> handlers = new Dictionary<string, Handler>();
+		State st;
+		HttpListener listener = new HttpListener();
+
+		public WebServer(State st)
+		{
+			this.st = st;
+			listener.Prefixes.Add("http://127.0.0.1:" + st.nHttpPort + "/");
+			listener.Start();
+			new Thread(Run) { IsBackground = true }.Start();
+			LoginPages.Add(this, st);
+		}
+
+		public string Url(WEBURL e)
+		{
+			return "http://127.0.0.1:" + st.nHttpPort + "/" + e + (e == WEBURL.REQ_FACEBOOK_LOGIN ? "?" : "");
+		}
+
+		// state|message|the 40-entry URL table, each entry pointing back here
+		string Config()
+		{
+			List<string> l = new List<string> { st.nServerState.ToString(), st.szServerMsg };
+			foreach (WEBURL e in Enum.GetValues(typeof(WEBURL))) l.Add(Url(e));
+			return string.Join("|", l);
+		}
+
+		void Run()
+		{
+			while (listener.IsListening)
+			{
+				HttpListenerContext ctx;
+				try { ctx = listener.GetContext(); }
+				catch (Exception) { return; }
+				ThreadPool.QueueUserWorkItem(_ => Answer(ctx));
+			}
+		}
+
+		void Answer(HttpListenerContext ctx)
+		{
+			string szName = ctx.Request.Url.AbsolutePath.Trim('/');
+			string body = null;
+			int nStatus = 200;
+			try
+			{
+				if (szName.Length == 0)
+				{
+					if (st.nServerState < 0) nStatus = 503;
+					else body = Config();
+				}
+				else if (handlers.TryGetValue(szName, out Handler h)) body = h(ctx.Request.QueryString, ctx.Request);
+				else nStatus = 404;
+			}
+			catch (Exception e) { Console.WriteLine("web " + szName + ": " + e); nStatus = 500; }
+			byte[] data = Encoding.UTF8.GetBytes(body == null ? "" : body.StartsWith("{") ? body : "<html><body>" + body + "</body></html>");
+			ctx.Response.StatusCode = body == null && nStatus == 200 ? 404 : nStatus;
+			ctx.Response.ContentType = "text/html; charset=utf-8";
+			ctx.Response.OutputStream.Write(data, 0, data.Length);
+			ctx.Response.Close();
+		}
+
+		public void Stop() { listener.Close(); }
+	}
+}
