@@ -319,6 +319,7 @@ public class PANLogin : MonoBehaviour
 						PANLoading.Instance.EnableWindow (false);
 						sprWScreen.gameObject.SetActive (false);
 						sprWScreen.transform.localPosition = new Vector3 (0f, 0f, 10f);
+						webInviteMsg.Instance.Get_InviteMsg (WEB_MSG.SMS);
 					}
 				} else {
 					PANLoading.Instance.EnableWindow (false);
@@ -340,6 +341,7 @@ public class PANLogin : MonoBehaviour
 				if (webInviteMsg.Instance._eMsg == WEB_MSG.SMS) {
 					gPTBuffer.SMSmsg = webInviteMsg.Instance.szSuccessMsg;
 					PANLoading.Instance.EnableWindow (false);
+					webInviteMsg.Instance.Get_InviteMsg (WEB_MSG.EMAIL);
 				} else if (webInviteMsg.Instance._eMsg == WEB_MSG.EMAIL) {
 					string emailMsg = webInviteMsg.Instance.szSuccessMsg;
 					string[] emailParts = emailMsg.Split ('|');
@@ -352,6 +354,7 @@ public class PANLogin : MonoBehaviour
 					}
 
 					PANLoading.Instance.EnableWindow (false);
+					webInviteMsg.Instance.Get_InviteMsg (WEB_MSG.FACEBOOK);
 				} else if (webInviteMsg.Instance._eMsg == WEB_MSG.FACEBOOK) {
 					gPTBuffer.FACEBOOKmsg = webInviteMsg.Instance.szSuccessMsg;
 

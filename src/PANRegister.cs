@@ -192,6 +192,7 @@ public class PANRegister : MonoBehaviour {
 			AniTickMgrMain.Instance.EnableActiveMode(sprWScreen.gameObject, true, AniTickMgrMain.Instance.aniAutoDel);
 			
 			SetUIText();
+			webSMSSignup.Instance.Get_SMSMessage();
 		}
 		else
 		{
@@ -423,7 +424,7 @@ public class PANRegister : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Each character's hash code is compared with ranges. 97–122, 48–57 and 65–90 are the ASCII
+	/// Each character's code is compared with ranges. 97–122, 48–57 and 65–90 are the ASCII
 	/// codes of a–z, 0–9 and A–Z.
 	/// </summary>
 	public bool InfoCheck( INFOCHECK eInfoType, string szValue )
