@@ -558,12 +558,12 @@ public class PANLogin : MonoBehaviour
 			return;
 		}
 
-		if (_scEditID.value.Length < 1) {
+		if (!gPTBuffer.InfoCheck (INFOCHECK.ID, _scEditID.value)) {
 			PANMsgBox.Instance.MessageBox ("", LTEXTMSG.get (LTEXTMSGIDX.LOGIN_ERR_INPUT_ID));
 			return;
 		}
 
-		if (_scEditPWD.value.Length < 1) {
+		if (!gPTBuffer.InfoCheck (INFOCHECK.PWD, _scEditPWD.value)) {
 			PANMsgBox.Instance.MessageBox ("", LTEXTMSG.get (LTEXTMSGIDX.LOGIN_ERR_INPUT_PW));
 			return;
 		}
