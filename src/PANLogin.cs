@@ -318,6 +318,7 @@ public class PANLogin : MonoBehaviour
 						PANLoading.Instance.EnableWindow (false);
 						sprWScreen.gameObject.SetActive (false);
 						sprWScreen.transform.localPosition = new Vector3 (0f, 0f, 10f);
+						webInviteMsg.Instance.Get_InviteMsg (WEB_MSG.SMS);
 					}
 				} else {
 					PANLoading.Instance.EnableWindow (false);
@@ -339,6 +340,7 @@ public class PANLogin : MonoBehaviour
 				if (webInviteMsg.Instance._eMsg == WEB_MSG.SMS) {
 					gPTBuffer.SMSmsg = webInviteMsg.Instance.szSuccessMsg;
 					PANLoading.Instance.EnableWindow (false);
+					webInviteMsg.Instance.Get_InviteMsg (WEB_MSG.EMAIL);
 				} else if (webInviteMsg.Instance._eMsg == WEB_MSG.EMAIL) {
 					string emailMsg = webInviteMsg.Instance.szSuccessMsg;
 					string[] emailParts = emailMsg.Split ('|');
@@ -351,6 +353,7 @@ public class PANLogin : MonoBehaviour
 					}
 
 					PANLoading.Instance.EnableWindow (false);
+					webInviteMsg.Instance.Get_InviteMsg (WEB_MSG.FACEBOOK);
 				} else if (webInviteMsg.Instance._eMsg == WEB_MSG.FACEBOOK) {
 					gPTBuffer.FACEBOOKmsg = webInviteMsg.Instance.szSuccessMsg;
 
@@ -554,12 +557,12 @@ public class PANLogin : MonoBehaviour
 			return;
 		}
 
-		if (_scEditID.value.Length < 1) {
+		if (!gPTBuffer.InfoCheck (INFOCHECK.ID, _scEditID.value)) {
 			PANMsgBox.Instance.MessageBox ("", LTEXTMSG.get (LTEXTMSGIDX.LOGIN_ERR_INPUT_ID));
 			return;
 		}
 
-		if (_scEditPWD.value.Length < 1) {
+		if (!gPTBuffer.InfoCheck (INFOCHECK.PWD, _scEditPWD.value)) {
 			PANMsgBox.Instance.MessageBox ("", LTEXTMSG.get (LTEXTMSGIDX.LOGIN_ERR_INPUT_PW));
 			return;
 		}

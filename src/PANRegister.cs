@@ -192,6 +192,7 @@ public class PANRegister : MonoBehaviour {
 			AniTickMgrMain.Instance.EnableActiveMode(sprWScreen.gameObject, true, AniTickMgrMain.Instance.aniAutoDel);
 			
 			SetUIText();
+			webSMSSignup.Instance.Get_SMSMessage();
 		}
 		else
 		{
@@ -423,7 +424,7 @@ public class PANRegister : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Each character's hash code is compared with ranges. 97–122, 48–57 and 65–90 are the ASCII
+	/// Each character's code is compared with ranges. 97–122, 48–57 and 65–90 are the ASCII
 	/// codes of a–z, 0–9 and A–Z.
 	/// </summary>
 	public bool InfoCheck( INFOCHECK eInfoType, string szValue )
@@ -438,7 +439,7 @@ public class PANRegister : MonoBehaviour {
 				return false;
 			for ( int i = 0 ; i < charAry.Length ; i++ )
 			{
-				int n = charAry[i].GetHashCode();
+				int n = charAry[i];
 				if( (n>=97 && n<=122)||(n>=48 && n<=57)||(n>=65 && n<=90))
 				{
 					continue;
@@ -451,7 +452,7 @@ public class PANRegister : MonoBehaviour {
 				return false;
 			for ( int i = 0 ; i < charAry.Length ; i++ )
 			{
-				int n = charAry[i].GetHashCode();
+				int n = charAry[i];
 				if( (n>=97 && n<=122)||(n>=48 && n<=57)||(n>=65 && n<=90))
 				{
 					continue;
@@ -464,7 +465,7 @@ public class PANRegister : MonoBehaviour {
 				return false;
 			for ( int i = 0 ; i < charAry.Length ; i++ )
 			{
-				int n = charAry[i].GetHashCode();
+				int n = charAry[i];
 				if( (n>=48 && n<=57) )
 				{
 					continue;
@@ -478,7 +479,7 @@ public class PANRegister : MonoBehaviour {
 				return false;
 			for ( int i = 0 ; i < charAry.Length ; i++ )
 			{
-				int n = charAry[i].GetHashCode();
+				int n = charAry[i];
 				if( (n>=48 && n<=57) )
 				{
 					continue;
@@ -493,7 +494,7 @@ public class PANRegister : MonoBehaviour {
 			int isDot = 0;
 			for ( int i = 0 ; i < charAry.Length ; i++ )
 			{
-				int n = charAry[i].GetHashCode();
+				int n = charAry[i];
 				if ( ( n >= 97 && n <= 122 ) ||
 					( n >= 48 && n <= 57 ) ||
 					( n == 95 || n == 45 || n == 64 || n == 46 ) ||

@@ -9,6 +9,7 @@ public class gPTBuffer
 	public static string FacebookAppId = "YOUR_FACEBOOK_APP_ID";
 	public static string NATIONAL_CODE = "ID";
 	public static string ConnectionTarget = "35";
+	public static string ConfigURL = "http://mobiconfig.example/";
 	public static string thisVer = "1.3.7";
 
 
@@ -673,7 +674,7 @@ public class gPTBuffer
 			
 			string strnum = (nNumber % 10).ToString();
 			
-			str[nStrLen++] = (char)(strnum.GetHashCode());
+			str[nStrLen++] = (char)(strnum[0]);
 			nNumber /= 10;
 			
 			++nCommaCount;
@@ -765,7 +766,7 @@ public class gPTBuffer
 			
 			for (int i = 0; i < pcValue.Length; ++i)
 			{
-				int nlValue				= pcValue[i].GetHashCode();
+				int nlValue				= pcValue[i];
 				if ((nlValue >= 97 && nlValue <= 122) || (nlValue >= 48 && nlValue <= 57) || (nlValue >= 65 && nlValue <= 90))
 				{continue;}
 				return false;
@@ -779,7 +780,7 @@ public class gPTBuffer
 			
 			for (int i = 0; i < pcValue.Length; ++i)
 			{
-				int nlValue				= pcValue[i].GetHashCode();
+				int nlValue				= pcValue[i];
 				if ((nlValue >= 97 && nlValue <= 122) || (nlValue >= 48 && nlValue <= 57) || (nlValue >= 65 && nlValue <= 90))
 				{continue;}
 				return false;
@@ -793,7 +794,7 @@ public class gPTBuffer
 			
 			for (int i = 0; i < pcValue.Length; ++i)
 			{
-				int nlValue				= pcValue[i].GetHashCode();
+				int nlValue				= pcValue[i];
 				if (nlValue >= 48 && nlValue <= 57)
 				{continue;}
 				return false;
@@ -810,7 +811,7 @@ public class gPTBuffer
 			
 			for (int i = 0; i < pcValue.Length; ++i)
 			{
-				int nlValue				= pcValue[i].GetHashCode();
+				int nlValue				= pcValue[i];
 				if ((nlValue >= 97 && nlValue <= 122) || (nlValue >= 48 && nlValue <= 57) || (nlValue == 64) || (nlValue == 46) || (nlValue >= 65 && nlValue <= 90))
 				{
 					if (nlValue == 64) {++nAt;}
