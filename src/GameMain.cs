@@ -121,7 +121,6 @@ public class GameMain : MonoBehaviour
 	void InitializeDelegate()
 	{
 		SetPEHandler((int)PK.R_LOBBYUSERINFOREQUEST, new ProtocolEventCall(_rec_UserInfoReq));
-		SetPEHandler((int)PK.R_LOBBYUSERINFOREQUESTERROR, new ProtocolEventCall(_rec_UserInfoReqErr));
 		SetPEHandler((int)PK.R_REQ_SENDLIKE, new ProtocolEventCall(_rec_SendLike));
 		SetPEHandler((int)PK.R_REQ_SENDMESSAGE, new ProtocolEventCall(_rec_SendMessage));
 		SetPEHandler((int)PK.R_INTOSESSIONROOMOK, new ProtocolEventCall(_rec_IntoRoomOk));
@@ -294,8 +293,6 @@ public class GameMain : MonoBehaviour
 		_scDlg_UserInfo.Show(new R_LOBBYUSERINFOREQUEST(m_bytebuffer));
 		_set_DlgShow(REC_DLG_USERINFO._ojUserInfo != null ? REC_DLG_USERINFO._ojUserInfo : _scDlg_UserInfo.gameObject, true);
 	}
-
-	void _rec_UserInfoReqErr() { ShowMsg(new R_LOBBYUSERINFOREQUESTERROR(m_bytebuffer).szERRMSG); }
 
 	void _rec_SendLike()
 	{
