@@ -1,7 +1,5 @@
 using UnityEngine;
-using GAMEPT;
 
-using APT.resource;
 
 public class gPTBuffer
 {
@@ -11,6 +9,7 @@ public class gPTBuffer
 	public static string FacebookAppId = "YOUR_FACEBOOK_APP_ID";
 	public static string NATIONAL_CODE = "ID";
 	public static string ConnectionTarget = "35";
+	public static string ConfigURL = "http://mobiconfig.example/";
 	public static string thisVer = "1.3.7";
 
 
@@ -226,6 +225,9 @@ public class gPTBuffer
 		return name;
 	}
 	
+	// Game index shown in the in-game user info: this title's code.
+	public enum GAMEINDEX { HILOW = 6 }
+
 	public static string GetUIGameName(int gameCode)
 	{
 		string sGameName = string.Empty;
@@ -645,7 +647,7 @@ public class gPTBuffer
 	/// takes precedence over bPlus. The buffers hold 25 characters, which is enough for a long
 	/// value with separators and a sign.
 	/// </summary>
-	public static string int_2_char(long nNumber, bool bWon, bool bPlus)
+	public static string int_2_char(long nNumber, bool bWon = false, bool bPlus = false)
 	{
 		bool bMinus = false;
 		int nCommaCount = 0;
@@ -672,7 +674,7 @@ public class gPTBuffer
 			
 			string strnum = (nNumber % 10).ToString();
 			
-			str[nStrLen++] = (char)(strnum.GetHashCode());
+			str[nStrLen++] = (char)(strnum[0]);
 			nNumber /= 10;
 			
 			++nCommaCount;
@@ -764,7 +766,7 @@ public class gPTBuffer
 			
 			for (int i = 0; i < pcValue.Length; ++i)
 			{
-				int nlValue				= pcValue[i].GetHashCode();
+				int nlValue				= pcValue[i];
 				if ((nlValue >= 97 && nlValue <= 122) || (nlValue >= 48 && nlValue <= 57) || (nlValue >= 65 && nlValue <= 90))
 				{continue;}
 				return false;
@@ -778,7 +780,7 @@ public class gPTBuffer
 			
 			for (int i = 0; i < pcValue.Length; ++i)
 			{
-				int nlValue				= pcValue[i].GetHashCode();
+				int nlValue				= pcValue[i];
 				if ((nlValue >= 97 && nlValue <= 122) || (nlValue >= 48 && nlValue <= 57) || (nlValue >= 65 && nlValue <= 90))
 				{continue;}
 				return false;
@@ -792,7 +794,7 @@ public class gPTBuffer
 			
 			for (int i = 0; i < pcValue.Length; ++i)
 			{
-				int nlValue				= pcValue[i].GetHashCode();
+				int nlValue				= pcValue[i];
 				if (nlValue >= 48 && nlValue <= 57)
 				{continue;}
 				return false;
@@ -809,7 +811,7 @@ public class gPTBuffer
 			
 			for (int i = 0; i < pcValue.Length; ++i)
 			{
-				int nlValue				= pcValue[i].GetHashCode();
+				int nlValue				= pcValue[i];
 				if ((nlValue >= 97 && nlValue <= 122) || (nlValue >= 48 && nlValue <= 57) || (nlValue == 64) || (nlValue == 46) || (nlValue >= 65 && nlValue <= 90))
 				{
 					if (nlValue == 64) {++nAt;}
