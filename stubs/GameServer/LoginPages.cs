@@ -36,6 +36,13 @@ namespace StandIn
 			w.handlers["REQ_INVITE_MSG"] = (q, r) => q["askno"] == "1" ? "Play chess with me!" : q["askno"] == "2" ? "Invitation|Play chess with me!" : "Play chess with me on Facebook!";
 			// number|template: U, P and E in the template stand for the id, password and e-mail
 			w.handlers["REQ_SMS_SIGNUP"] = (q, r) => "1234|reg &lt;U&gt; &lt;P&gt; &lt;E&gt;";
+			// a row per game, split by <br>: code|open|icon|execAndroid|androidURL|execIOS|iosURL|infoEnglish|infoVietnam
+			w.handlers["REQ_APP_INFOS"] = (q, r) =>
+			{
+				string szStore = w.Url(WEBURL.REQ_SUPPORT_URL) + "?app=";
+				return "06|1|" + w.Url(WEBURL.REQ_DOWNLOAD_PHOTO) + "app06.png|com.example.chess|" + szStore + "06|chess06://|" + szStore + "06|Chess|Chess<br>"
+					+ "35|0|" + w.Url(WEBURL.REQ_DOWNLOAD_PHOTO) + "app35.png|com.example.cards|" + szStore + "35|cards35://|" + szStore + "35|Cards|Cards";
+			};
 			w.handlers["GET_FACEBOOKKEY"] = (q, r) => "{\"jsonrtn0\":\"K" + q["uopenid"] + "|1\"}";
 			// ('type|session|id|ip|port|channel'); the account of a Facebook user is made on its first login
 			w.handlers["REQ_FACEBOOK_LOGIN"] = (q, r) =>

@@ -28,7 +28,7 @@ namespace StandIn
 
 		public string Url(WEBURL e)
 		{
-			return "http://127.0.0.1:" + st.nHttpPort + "/" + e + (e == WEBURL.REQ_FACEBOOK_LOGIN ? "?" : "");
+			return "http://127.0.0.1:" + st.nHttpPort + "/" + e + (e == WEBURL.REQ_FACEBOOK_LOGIN ? "?" : e == WEBURL.REQ_DOWNLOAD_PHOTO || e == WEBURL.REQ_DOWNLOAD_AVATAR ? "/" : "");
 		}
 
 		// state|message|the 40-entry URL table, each entry pointing back here
@@ -52,7 +52,7 @@ namespace StandIn
 
 		void Answer(HttpListenerContext ctx)
 		{
-			string szName = ctx.Request.Url.AbsolutePath.Trim('/');
+			string szName = ctx.Request.Url.AbsolutePath.Trim('/').Split('/')[0];	// a download names its file after the endpoint
 			string body = null;
 			int nStatus = 200;
 			try
