@@ -10,6 +10,7 @@ namespace StandIn
 		{
 			this.st = st;
 			net = new PacketServer(nPort, 1001);	// R_CONNECTED first
+			ChessHandlers.Add(net);
 		}
 	}
 }
