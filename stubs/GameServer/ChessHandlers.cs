@@ -49,33 +49,6 @@ namespace StandIn
 				}
 				s.Send(1510, o);
 			});
-			// 1511 -> 1512 to the invited player (in the lobby), or 1513
-			On(1511, (r, s, b) =>
-			{
-				string szID = PKMAKER.get_String(b);
-				Session to;
-				lock (net.sessions) to = net.sessions.FirstOrDefault(x => x.acc != null && x.acc.szID == szID && x.tag == null);
-				ByteBuffer o = new ByteBuffer();
-				if (to == null)
-				{
-					PKMAKER.make_String(o, szID + " is not in the lobby.");
-					s.Send(1513, o);
-					return;
-				}
-				Record rec = ChessRoom.Rec(s.acc);
-				PKMAKER.make_String(o, s.acc.szID);
-				ChessRoom.Level(s.acc).get(o);
-				PKMAKER.make_Byte(o, 0);
-				PKMAKER.make_Long(o, rec.nGAME);
-				PKMAKER.make_Long(o, rec.nWIN);
-				PKMAKER.make_Long(o, rec.nLOSE);
-				PKMAKER.make_Long(o, State.Hi(s.acc.nGOLD));
-				PKMAKER.make_Long(o, State.Lo(s.acc.nGOLD));
-				long nBet = r.anBET[r.nBetSel];
-				new stROOMINFO { nNO = r.nNO, szPWD = r.szPWD, stOPT = new stOPTION { nTIME = r.anTIME[r.nTimeSel], nTIMECNT = r.anSECCNT[0],
-					nREWIND = r.anRETURN[r.nReturnSel], nHELP = 1, nMONEY_H = State.Hi(nBet), nMONEY_L = State.Lo(nBet) } }.get(o);
-				to.Send(1512, o);
-			});
 			net.onClose += s => { if (s.tag is ChessRoom r) r.Leave(s); };
 		}
 	}
