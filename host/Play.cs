@@ -66,6 +66,7 @@ namespace Host
 							return "";
 						}
 					case "show": return Show(Find(w[1]));
+					case "square": return Square(w[1]);
 				}
 				return "unknown command: " + w[0];
 			}
@@ -112,6 +113,24 @@ namespace Host
 			foreach (UILabel l in s.GetComponentsInChildren<UILabel>(true))
 				if (!seen.Contains(l)) sb.AppendLine(l.gameObject.name + ": " + l.text);
 			return sb.ToString().TrimEnd();
+		}
+
+		// "square e2" taps the top clickable board sprite (a piece of mine, a move point) on that square, named as white sees the board
+		static string Square(string sq)
+		{
+			int c = sq[0] - 'a', r = '8' - sq[1];
+			if (GameMain.Instance.GetBoard().Get_MyTeam() == CPIECE.CO_TEAM.TEAM_BLACK) { c = 7 - c; r = 7 - r; }
+			Point p = FUNCTION.Get_BoardPos(c, r);
+			UISprite top = null;
+			foreach (UISprite s in GameObject.Find("OJ_BOARD_OBJECTS").GetComponentsInChildren<UISprite>())
+			{
+				BoxCollider bc = s.GetComponent<BoxCollider>();
+				Point q = FUNCTION.Get_SprPos(s);
+				if (bc != null && bc.enabled && Math.Abs(q.x - p.x) < 38 && Math.Abs(q.y - p.y) < 38 && (top == null || s.depth > top.depth)) top = s;
+			}
+			if (top == null) return "nothing to press on " + sq;
+			top.gameObject.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
+			return "";
 		}
 
 		// dotnet run --project host -- --web http://127.0.0.1:PORT [--fb-user ID] [--platform Android]

@@ -35,9 +35,7 @@ namespace UnityEngine
 		public Component GetComponent(string type)
 		{
 			foreach (Component c in comps) if (c.GetType().Name == type) return c;
-			if (!bBlank) return null;
-			Type t = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(type)).FirstOrDefault(x => x != null);
-			return t != null && typeof(Component).IsAssignableFrom(t) ? GetComponent(t) : null;
+			return null;
 		}
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type t)
