@@ -132,6 +132,9 @@ public class GameLobbySocketProcess : MonoBehaviour
     }
     void SocketProcess()
     {
+        pingTickCount += Time.deltaTime;
+        pingReqCheck += Time.deltaTime;
+
         if (pingReqCheck > 15.0f)
         {
             if (actionDisconnect == false)

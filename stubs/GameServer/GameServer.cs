@@ -4,12 +4,14 @@ namespace StandIn
 	public class GameServer
 	{
 		public PacketServer net;
+		public GameLobby lobby;
 		State st;
 
 		public GameServer(State st, int nPort)
 		{
 			this.st = st;
 			net = new PacketServer(nPort, 1001);	// R_CONNECTED first
+			lobby = new GameLobby(st, net);
 		}
 	}
 }
