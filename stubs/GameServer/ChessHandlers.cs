@@ -49,7 +49,7 @@ namespace StandIn
 				}
 				s.Send(1510, o);
 			});
-			net.onClose += s => { if (s.tag is ChessRoom r) r.Leave(s); };
+			net.onClose += s => { if (s.tag is ChessRoom r) r.Leave(s, false); };	// the lobby drops the player itself
 		}
 	}
 }

@@ -29,11 +29,12 @@ namespace StandIn
 		public int nMAXVIEW = 10;
 		public List<Member> members = new List<Member>();
 		public int nHost;						// the host's serial
-		public Action<ChessRoom> onChange;		// the lobby's room list: called after each join and leave (members empty: the room is gone)
+		public Action<Account> onLeave;			// the lobby's room list after a leave (1507)
+		static ConditionalWeakTable<Room, ChessRoom> games = new ConditionalWeakTable<Room, ChessRoom>();
 
 		// match option: minutes, seconds a period, periods, take-backs, stakes (money units)
 		public int[] anTIME = { 5, 10, 30 }, anSECTIME = { 30 }, anSECCNT = { 3 }, anRETURN = { 0, 1, 3 };
-		public long[] anBET = { 0, 100, 1000, 10000 };
+		public long[] anBET;
 		public int nTimeSel = 1, nReturnSel = 1, nBetSel = 1;
 
 		// the game
@@ -51,9 +52,16 @@ namespace StandIn
 
 		public const int PROMOTION_MS = 10000;
 
-		public ChessRoom(int nNO, string szNAME, string szPWD, long nBet)
+		// the game of a lobby room, its stakes the lobby's antes
+		public static ChessRoom Of(GameLobby lobby, Room r)
 		{
-			this.nNO = nNO; this.szNAME = szNAME; this.szPWD = szPWD ?? "";
+			return games.GetValue(r, _ => new ChessRoom(r.info.nNO, r.info.szNAME, r.info.szPWD, (long)r.info.nHIPANMONEY * 100000000 + r.info.nLOPANMONEY,
+				lobby.antes.Select(a => (long)a.nANTE_H * 100000000 + a.nANTE_L).ToArray()) { onLeave = a => lobby.Leave(a, r) });
+		}
+
+		public ChessRoom(int nNO, string szNAME, string szPWD, long nBet, long[] anBET)
+		{
+			this.nNO = nNO; this.szNAME = szNAME; this.szPWD = szPWD ?? ""; this.anBET = anBET;
 			int i = Array.IndexOf(anBET, nBet);
 			if (i < 0) { anBET = anBET.Append(nBet).OrderBy(n => n).ToArray(); i = Array.IndexOf(anBET, nBet); }
 			nBetSel = i;
@@ -135,11 +143,10 @@ namespace StandIn
 				s.Send(1544, Challenge(m));
 				if (bPlaying) s.Send(1535, StateData());
 			}
-			onChange?.Invoke(this);
 		}
 
 		// 1506 to everyone, the leaver too (it goes back to the lobby); a seated player leaving a game gives it up
-		public void Leave(Session s)
+		public void Leave(Session s, bool bLobby = true)
 		{
 			lock (this)
 			{
@@ -157,7 +164,7 @@ namespace StandIn
 				s.tag = null;
 				if (members.Count == 0) timer?.Dispose();
 			}
-			onChange?.Invoke(this);
+			if (bLobby) onLeave?.Invoke(s.acc);
 		}
 
 		//------------------------------------------------------------ ready and start

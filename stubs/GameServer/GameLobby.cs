@@ -323,6 +323,7 @@ namespace StandIn
 			PKMAKER.make_Long(o, i.nJHMONEY);
 			PKMAKER.make_Long(o, i.nJLMONEY);
 			s.Send(1502, o);
+			ChessRoom.Of(this, r).Enter(s);
 		}
 
 		// 1044 S_REQ_CHAT -> 1045 to the channel's lobby, the sender too
