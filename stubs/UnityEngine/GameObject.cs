@@ -30,7 +30,7 @@ namespace UnityEngine
 		public Component GetComponent(Type t)
 		{
 			foreach (Component c in comps) if (t.IsInstanceOfType(c)) return c;
-			return bBlank && !t.IsAbstract ? AddComponent(t) : null;
+			return bBlank && !t.IsAbstract ? Stage.AddBlank(this, t) : null;
 		}
 		public Component GetComponent(string type)
 		{
@@ -48,7 +48,7 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>() where T : Component
 		{
 			T[] all = GetComponentsInChildren<T>(false);
-			return all.Length > 0 ? all[0] : (bBlank ? AddComponent<T>() : null);
+			return all.Length > 0 ? all[0] : (bBlank && !typeof(T).IsAbstract ? (T)Stage.AddBlank(this, typeof(T)) : null);
 		}
 		public T[] GetComponentsInChildren<T>() where T : Component { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component

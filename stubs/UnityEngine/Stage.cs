@@ -29,6 +29,7 @@ namespace UnityEngine
 			List<MonoBehaviour> made = new List<MonoBehaviour>();
 			foreach (Type t in scripts)
 			{
+				project = t.Assembly;
 				GameObject g = new GameObject(t.Name, true, false);
 				MonoBehaviour mb = (MonoBehaviour)Activator.CreateInstance(t);
 				Attach(g, mb); made.Add(mb);
@@ -71,6 +72,7 @@ namespace UnityEngine
 		internal static List<Invocation> invokes = new List<Invocation>();
 		internal static HashSet<KeyCode> keysNow = new HashSet<KeyCode>(), keysNext = new HashSet<KeyCode>();
 		internal static string szPendingLevel;
+		internal static System.Reflection.Assembly project;	// the scripts' assembly: only its scripts get the scene's references
 		internal class Invocation { public MonoBehaviour owner; public string szName; public float fDue; }
 
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
@@ -202,8 +204,8 @@ namespace UnityEngine
 		// The scene's references: null object fields get blanks named after the field; script fields get the scene's instance.
 		internal static void Fill(MonoBehaviour mb, int depth)
 		{
-			if (depth > 3 || mb.GetType().Assembly == typeof(Stage).Assembly) return;
-			for (Type t = mb.GetType(); t != null && t != typeof(MonoBehaviour) && t.Assembly != typeof(Stage).Assembly; t = t.BaseType)
+			if (depth > 3 || mb.GetType().Assembly != project) return;
+			for (Type t = mb.GetType(); t != null && t.Assembly == project; t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false))) continue;
@@ -222,7 +224,7 @@ namespace UnityEngine
 		static bool IsRef(Type t) { return t == typeof(GameObject) || (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract); }
 		static object Blank(MonoBehaviour owner, string name, Type t, int depth)
 		{
-			if (typeof(MonoBehaviour).IsAssignableFrom(t) && t.Assembly == owner.GetType().Assembly)
+			if (typeof(MonoBehaviour).IsAssignableFrom(t) && t.Assembly == project)
 			{
 				MonoBehaviour there = behaviours.FirstOrDefault(b => !b.bDestroyed && b.GetType() == t);
 				if (there != null) return there;
@@ -230,10 +232,14 @@ namespace UnityEngine
 			GameObject g = new GameObject(name, true, false);
 			g.transform.parent = owner.transform;
 			if (t == typeof(GameObject)) return g;
-			if (t == typeof(Transform)) return g.transform;
+			return t == typeof(Transform) ? g.transform : AddBlank(g, t, depth + 1);
+		}
+		// A component a blank object answers with: a script gets the scene's references before its Awake.
+		internal static Component AddBlank(GameObject g, Type t, int depth = 0)
+		{
 			Component c = (Component)Activator.CreateInstance(t);
 			Attach(g, c);
-			if (c is MonoBehaviour m) Fill(m, depth + 1);
+			if (c is MonoBehaviour m) Fill(m, depth);
 			Wake(c);
 			return c;
 		}
