@@ -14,6 +14,7 @@ public class StartTests
 		try
 		{
 			Stage.Reset();
+			PlayerPrefs.DeleteAll();
 			Play.Start("http://127.0.0.1:" + srv.st.nHttpPort);
 			Assert.True(Play.RunUntil(() => Play.Exec("scene") == "SCLogin", 5));
 			Play.RunUntil(null, 0.5f);

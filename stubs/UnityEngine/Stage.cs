@@ -40,7 +40,7 @@ namespace UnityEngine
 		/// <summary>Runs one frame: Start, Update, Invoke, coroutines, end of frame, destroys, level load.</summary>
 		public static void Frame()
 		{
-			Time.Tick();
+			Time.Tick(); nFrame++;
 			keysNow = keysNext; keysNext = new HashSet<KeyCode>();
 			foreach (MonoBehaviour b in behaviours.ToArray())
 				if (!b.bDestroyed && b.bAwoken && !b.bStarted && b.isActiveAndEnabled) { b.bStarted = true; Run(b, "Start", null); }
@@ -72,6 +72,7 @@ namespace UnityEngine
 		internal static List<Invocation> invokes = new List<Invocation>();
 		internal static HashSet<KeyCode> keysNow = new HashSet<KeyCode>(), keysNext = new HashSet<KeyCode>();
 		internal static string szPendingLevel;
+		internal static int nFrame;
 		internal static System.Reflection.Assembly project;	// the scripts' assembly: only its scripts get the scene's references
 		internal class Invocation { public MonoBehaviour owner; public string szName; public float fDue; }
 
@@ -291,7 +292,7 @@ namespace UnityEngine
 		static void StepCoroutines(bool endOfFrame)
 		{
 			foreach (Coroutine co in coroutines.ToArray())
-				if (!co.bDone && coroutines.Contains(co) && (co.wait is WaitForEndOfFrame) == endOfFrame && Ready(co)) Step(co);
+				if (!co.bDone && coroutines.Contains(co) && (co.wait is WaitForEndOfFrame) == endOfFrame && (endOfFrame || co.nFrame < nFrame) && Ready(co)) Step(co);
 		}
 		static bool Ready(Coroutine co)
 		{
@@ -316,7 +317,7 @@ namespace UnityEngine
 				}
 				object cur = top.Current;
 				if (cur is IEnumerator sub) { co.stack.Push(sub); continue; }
-				co.wait = cur;
+				co.wait = cur; co.nFrame = nFrame;
 				if (cur is WaitForSeconds ws) co.fUntil = Time.time + ws.fSeconds;
 				return;
 			}

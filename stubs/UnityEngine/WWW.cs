@@ -19,6 +19,7 @@ namespace UnityEngine
 		internal object wait;
 		internal float fUntil;
 		internal bool bDone;
+		internal int nFrame;
 	}
 
 	public sealed class WWWForm
