@@ -209,7 +209,7 @@ namespace UnityEngine
 			for (Type t = mb.GetType(); t != null && t.Assembly == project; t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false))) continue;
+					if (f.IsInitOnly || (f.Attributes & FieldAttributes.NotSerialized) != 0 || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false))) continue;
 					Type ft = f.FieldType;
 					object v = f.GetValue(mb);
 					if (ft == typeof(string)) { if (v == null) f.SetValue(mb, ""); continue; }
