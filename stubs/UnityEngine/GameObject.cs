@@ -35,7 +35,8 @@ namespace UnityEngine
 		public Component GetComponent(string type)
 		{
 			foreach (Component c in comps) if (c.GetType().Name == type) return c;
-			return null;
+			Type t = bBlank && Stage.project != null ? Stage.project.GetType(type) : null;
+			return t != null && typeof(Component).IsAssignableFrom(t) ? Stage.AddBlank(this, t) : null;
 		}
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type t)
@@ -69,8 +70,9 @@ namespace UnityEngine
 		public void SendMessage(string method, object value, SendMessageOptions options)
 		{
 			bool bHit = false;
-			foreach (Component c in comps.ToArray())
-				if (c is MonoBehaviour mb && !mb.bDestroyed) bHit |= Stage.Message(mb, method, value);
+			if (activeInHierarchy)	// inactive objects get no messages
+				foreach (Component c in comps.ToArray())
+					if (c is MonoBehaviour mb && !mb.bDestroyed) bHit |= Stage.Message(mb, method, value);
 			if (!bHit && options == SendMessageOptions.RequireReceiver) Debug.Log("SendMessage " + method + " has no receiver!");
 		}
 
