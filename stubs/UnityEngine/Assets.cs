@@ -19,11 +19,15 @@ namespace UnityEngine
 		byte[] png;
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
-		// a picture from downloaded bytes: its size is read from a PNG header when there is one
+		// a picture from downloaded bytes: PNG and JPEG give their size; other data (GIF too) is the engine's 8x8 "not a picture" texture
 		internal Texture2D(byte[] data)
 		{
+			width = height = 8;
 			if (data != null && data.Length >= 24 && data[1] == 'P' && data[2] == 'N' && data[3] == 'G')
 			{ width = (data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19]; height = (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23]; png = data; }
+			else if (data != null && data.Length > 4 && data[0] == 0xFF && data[1] == 0xD8)
+				for (int i = 2; i + 9 < data.Length && data[i] == 0xFF; i += 2 + ((data[i + 2] << 8) | data[i + 3]))
+					if (data[i + 1] >= 0xC0 && data[i + 1] <= 0xC3) { height = (data[i + 5] << 8) | data[i + 6]; width = (data[i + 7] << 8) | data[i + 8]; break; }
 		}
 		public void ReadPixels(Rect source, int destX, int destY) { }
 		public void Apply() { }
