@@ -17,8 +17,8 @@ namespace UnityEngine
 		/// <summary>What the device/browser side was asked (OpenURL, ExternalCall, AndroidJavaObject.Call, vibration).</summary>
 		public static readonly List<string> Requests = new List<string>();
 		/// <summary>Live scripts of a type in creation order.</summary>
-		public static List<MonoBehaviour> Scripts(Type t) { return behaviours.Where(b => !b.bDestroyed && t.IsInstanceOfType(b)).ToList(); }
-		public static List<MonoBehaviour> Scripts(string typeName) { return behaviours.Where(b => !b.bDestroyed && b.GetType().Name == typeName).ToList(); }
+		public static List<MonoBehaviour> Scripts(Type t) { return behaviours.Where(b => !b.bDestroyed && !b.go.bPrefab && t.IsInstanceOfType(b)).ToList(); }
+		public static List<MonoBehaviour> Scripts(string typeName) { return behaviours.Where(b => !b.bDestroyed && !b.go.bPrefab && b.GetType().Name == typeName).ToList(); }
 		/// <summary>Makes Input.GetKeyDown/GetKeyUp(key) true for the next frame.</summary>
 		public static void PressKey(KeyCode key) { keysNext.Add(key); }
 		/// <summary>Sends OnApplicationPause(paused) to every script.</summary>
