@@ -41,8 +41,11 @@ namespace StandIn
 			{
 				string szStore = w.Url(WEBURL.REQ_SUPPORT_URL) + "?app=";
 				return "06|1|" + w.Url(WEBURL.REQ_DOWNLOAD_PHOTO) + "app06.png|com.example.chess|" + szStore + "06|chess06://|" + szStore + "06|Chess|Chess<br>"
-					+ "35|0|" + w.Url(WEBURL.REQ_DOWNLOAD_PHOTO) + "app35.png|com.example.cards|" + szStore + "35|cards35://|" + szStore + "35|Cards|Cards";
+					+ "35|1|" + w.Url(WEBURL.REQ_DOWNLOAD_PHOTO) + "app35.png|com.example.cards|" + szStore + "35|cards35://|" + szStore + "35|Cards|Cards";
 			};
+			// every photo, avatar and icon is the same 1x1 picture
+			byte[] png = System.Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8DwHwAFBQIAX8jx0gAAAABJRU5ErkJggg==");
+			w.handlers["REQ_DOWNLOAD_PHOTO"] = w.handlers["REQ_DOWNLOAD_AVATAR"] = (q, r) => png;
 			w.handlers["GET_FACEBOOKKEY"] = (q, r) => "{\"jsonrtn0\":\"K" + q["uopenid"] + "|1\"}";
 			// ('type|session|id|ip|port|channel'); the account of a Facebook user is made on its first login
 			w.handlers["REQ_FACEBOOK_LOGIN"] = (q, r) =>

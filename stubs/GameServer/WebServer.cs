@@ -10,9 +10,9 @@ namespace StandIn
 {
 	public class WebServer
 	{
-		public delegate string Handler(NameValueCollection q, HttpListenerRequest req);
+		public delegate object Handler(NameValueCollection q, HttpListenerRequest req);
 
-		// by WEBURL name; each answer is the text between <body> and </body>
+		// by WEBURL name; each answer is the text between <body> and </body>, a JSON text, or the bytes of a picture
 		public Dictionary<string, Handler> handlers = new Dictionary<string, Handler>();
 		State st;
 		HttpListener listener = new HttpListener();
@@ -53,7 +53,7 @@ namespace StandIn
 		void Answer(HttpListenerContext ctx)
 		{
 			string szName = ctx.Request.Url.AbsolutePath.Trim('/').Split('/')[0];	// a download names its file after the endpoint
-			string body = null;
+			object body = null;
 			int nStatus = 200;
 			try
 			{
@@ -66,9 +66,10 @@ namespace StandIn
 				else nStatus = 404;
 			}
 			catch (Exception e) { Console.WriteLine("web " + szName + ": " + e); nStatus = 500; }
-			byte[] data = Encoding.UTF8.GetBytes(body == null ? "" : body.StartsWith("{") ? body : "<html><body>" + body + "</body></html>");
+			string szText = body as string;
+			byte[] data = body as byte[] ?? Encoding.UTF8.GetBytes(szText == null ? "" : szText.StartsWith("{") ? szText : "<html><body>" + szText + "</body></html>");
 			ctx.Response.StatusCode = body == null && nStatus == 200 ? 404 : nStatus;
-			ctx.Response.ContentType = "text/html; charset=utf-8";
+			ctx.Response.ContentType = body is byte[] ? "image/png" : "text/html; charset=utf-8";
 			ctx.Response.OutputStream.Write(data, 0, data.Length);
 			ctx.Response.Close();
 		}
