@@ -100,6 +100,48 @@ public class ChessTests : IDisposable
 
 	static stBOARDPOINT Sq(string s) { return new stBOARDPOINT { nCOL = s[0] - 'a', nROW = '8' - s[1] }; }
 
+	// the client logs in from the start, goes to the lobby of the first channel (as the main home's channel answer does) and makes a room; the peer joins it
+	Peer Room(string szPeer = "bob")
+	{
+		Account a = srv.st.Add("carol", "secret11", "carol@x.com");
+		Peer p = new Peer(srv, szPeer);
+		Stage.Reset();
+		PlayerPrefs.DeleteAll();
+		Play.Start("http://127.0.0.1:" + srv.st.nHttpPort);
+		Assert.True(Play.RunUntil(() => Play.Exec("scene") == "SCLogin", 5));
+		Play.RunUntil(null, 0.5f);
+		Play.Exec("type PANLogin._scEditID carol");
+		Play.Exec("type PANLogin._scEditPWD secret11");
+		Play.Exec("click PANLogin.OnOK");
+		Assert.True(Play.RunUntil(() => Play.Exec("scene") == "SCMainHome", 10));
+		Play.RunUntil(null, 0.5f);
+		MainHomeSocketProcess.Instance.reConnection("127.0.0.1", srv.st.nGamePort, srv.st.channels[0].nCHNO);
+		Assert.True(Play.RunUntil(() => Play.Exec("scene") == "SCGameLobby", 5));
+		Play.RunUntil(null, 1f);
+		Play.Exec("click GameLobbyMenu.OnMakeRoom");
+		Play.RunUntil(null, 1f);
+		Play.Exec("click REC_DLG_MAKEROOM.OnOK");
+		Assert.True(Play.RunUntil(() => Play.Exec("scene") == "Game", 5));
+		int nNO = new R_GAMEROOMONEINSERT(p.Wait(1013)).stROOM.nNO;
+		p.Send(1501, o => { PKMAKER.make_Long(o, nNO); PKMAKER.make_String(o, ""); });
+		p.Wait(1544);
+		Play.RunUntil(null, 0.5f);
+		return p;
+	}
+
+	static string Label(string szPath) { return GameObject.Find(szPath).GetComponent<UILabel>().text; }
+
+	// enter a room: both players' names, money, clocks and the host mark
+	[Fact]
+	public void EnterRoomShowsBothPlayers()
+	{
+		using Peer p = Room();
+		Assert.Equal("carol", Label("PANEL_USERINFO_HOR0/USER_ID"));
+		Assert.Equal("bob", Label("PANEL_USERINFO_HOR1/USER_ID"));
+		Console.WriteLine(Label("PANEL_USERINFO_HOR0/USER_GOLD") + " " + Label("PANEL_USERINFO_HOR1/PANEL_PLAYER_TIME/MIN10") + Label("PANEL_USERINFO_HOR1/PANEL_PLAYER_TIME/MIN1"));
+		Assert.True(GameObject.Find("PANEL_USERINFO_HOR0/USER_HOSTMARK").GetComponent<UISprite>().enabled);
+	}
+
 	[Fact]
 	public void ServerSmoke()
 	{
