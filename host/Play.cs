@@ -65,7 +65,7 @@ namespace Host
 							input.value = w.Length > 2 ? w[2] : "";
 							return "";
 						}
-					case "show": return Show(Find(w[1]));
+					case "show": return w[1].Contains('/') ? GameObject.Find(w[1]).GetComponent<UILabel>().text : Show(Find(w[1]));
 					case "square": return Square(w[1]);
 				}
 				return "unknown command: " + w[0];

@@ -103,14 +103,14 @@ public class ChessTests : IDisposable
 	// the client logs in from the start, goes to the lobby of the first channel (as the main home's channel answer does) and makes a room; the peer joins it
 	Peer Room(string szPeer = "bob")
 	{
-		Account a = srv.st.Add("carol", "secret11", "carol@x.com");
+		Account a = srv.st.Add("carol1", "secret11", "carol1@x.com");
 		Peer p = new Peer(srv, szPeer);
 		Stage.Reset();
 		PlayerPrefs.DeleteAll();
 		Play.Start("http://127.0.0.1:" + srv.st.nHttpPort);
 		Assert.True(Play.RunUntil(() => Play.Exec("scene") == "SCLogin", 5));
-		Play.RunUntil(null, 0.5f);
-		Play.Exec("type PANLogin._scEditID carol");
+		Play.RunUntil(null, 2f);
+		Play.Exec("type PANLogin._scEditID carol1");
 		Play.Exec("type PANLogin._scEditPWD secret11");
 		Play.Exec("click PANLogin.OnOK");
 		Assert.True(Play.RunUntil(() => Play.Exec("scene") == "SCMainHome", 10));
@@ -136,10 +136,109 @@ public class ChessTests : IDisposable
 	public void EnterRoomShowsBothPlayers()
 	{
 		using Peer p = Room();
-		Assert.Equal("carol", Label("PANEL_USERINFO_HOR0/USER_ID"));
+		Assert.Equal("carol1", Label("PANEL_USERINFO_HOR0/USER_ID"));
 		Assert.Equal("bob", Label("PANEL_USERINFO_HOR1/USER_ID"));
 		Console.WriteLine(Label("PANEL_USERINFO_HOR0/USER_GOLD") + " " + Label("PANEL_USERINFO_HOR1/PANEL_PLAYER_TIME/MIN10") + Label("PANEL_USERINFO_HOR1/PANEL_PLAYER_TIME/MIN1"));
 		Assert.True(GameObject.Find("PANEL_USERINFO_HOR0/USER_HOSTMARK").GetComponent<UISprite>().enabled);
+	}
+
+	static CBOARD Board { get { return GameMain.Instance.GetBoard(); } }
+	static bool Until(Func<bool> f, float s = 5) { return Play.RunUntil(f, s); }
+	int[] board = ChessRules.NewBoard();
+	static int Ix(string sq) { return ('8' - sq[1]) * 8 + sq[0] - 'a'; }
+	void Apply(string f, string t)
+	{
+		int k = board[Ix(f)];
+		board[Ix(t)] = k; board[Ix(f)] = 0;
+		if (ChessRules.Type(k) == 'K' && Math.Abs(Ix(t) - Ix(f)) == 2) { int r = Ix(t) > Ix(f) ? Ix(f) + 3 : Ix(f) - 4; board[(Ix(f) + Ix(t)) / 2] = board[r]; board[r] = 0; }
+	}
+
+	// the client (white, the host) taps the piece and then its move point, as a player does
+	void My(Peer p, string f, string t)
+	{
+		Assert.True(Until(() => Board.Get_Step() == CBOARD.BOARD_STEP.PLAY_REG && Play.Exec("square " + f) == ""), "my turn, " + f);
+		Assert.True(Until(() => Play.Exec("square " + t) == ""), "move point " + t);
+		Apply(f, t);
+		p.Wait(1541);
+	}
+
+	// the peer (black) moves; the client shows it and it is the client's turn again
+	void His(Peer p, string f, string t, bool bTurn = true)
+	{
+		p.Send(1540, o => { PKMAKER.make_Byte(o, 0); new stPIECEINFO { nTEAM = 2, nKIND = board[Ix(f)] }.get(o); Sq(f).get(o); Sq(t).get(o); });
+		Apply(f, t);
+		p.Wait(1541);
+		if (bTurn) Assert.True(Until(() => Board.Get_Step() == CBOARD.BOARD_STEP.PLAY_REG), "my turn after " + t);
+	}
+
+	// both in the room, the peer ready, the client (host) presses Start
+	Peer Started()
+	{
+		Peer p = Room();
+		p.Send(1572);
+		Assert.True(Until(() => GameMain.Instance._btnStart.isEnabled));
+		Play.Exec("click GameMain.OnStart");
+		p.Wait(1548);
+		return p;
+	}
+
+	// ready and start: Start waits for the other's Ready; the board is set with white (mine, below) and black
+	[Fact]
+	public void ReadyAndStart()
+	{
+		using Peer p = Room();
+		Assert.True(GameMain.Instance._btnStart.gameObject.activeSelf);
+		Assert.False(GameMain.Instance._btnStart.isEnabled);
+		p.Send(1572);
+		Assert.True(Until(() => GameMain.Instance._btnStart.isEnabled));
+		Play.Exec("click GameMain.OnStart");
+		Assert.True(Until(() => Board.Get_Step() == CBOARD.BOARD_STEP.PLAY_REG));
+		Assert.Equal(CPIECE.CO_TEAM.TEAM_WHITE, Board.Get_MyTeam());
+		Assert.Equal(CPIECE.PIECES.PS_WH_KING, Board.GetPieces(4, 7));
+		Assert.Equal(CPIECE.PIECES.PS_BL_QUEEN, Board.GetPieces(3, 0));
+		Assert.False(GameMain.Instance._btnStart.gameObject.activeSelf);
+	}
+
+	// select a piece (its two squares marked), move it: count, history, the turn passes; then check and evade banners
+	[Fact]
+	public void SelectMoveAndCheck()
+	{
+		using Peer p = Started();
+		Assert.True(Until(() => Play.Exec("square e2") == ""));
+		Assert.True(Until(() => GameObject.Find("OJ_BOARD_OBJECTS").GetComponentsInChildren<UISprite>().Count(s => s.gameObject.name == "S_Move_Point") == 2));
+		Play.Exec("square e4");
+		Apply("e2", "e4");
+		Assert.True(Until(() => Board.Get_Step() == CBOARD.BOARD_STEP.PLAY_REG_WAIT && Board.Get_HistorySize() == 1));
+		Assert.Equal("1", Play.Exec("show PANEL_SIDE_BOARD_HOR/lb_MoveCnt"));
+		Assert.Equal(CPIECE.PIECES.PS_WH_PAWN5, Board.GetPieces(4, 4));
+		His(p, "f7", "f6");
+		My(p, "d1", "h5");
+		Assert.True(Until(() => GameObject.Find("OJ_BOARD_OBJECTS/Text/S_CHECK").GetComponent<UISprite>().enabled));
+		His(p, "g7", "g6");
+		Assert.True(GameObject.Find("OJ_BOARD_OBJECTS/Text/S_EVADE").GetComponent<UISprite>().enabled);
+		Assert.Equal("4", Play.Exec("show PANEL_SIDE_BOARD_HOR/lb_MoveCnt"));
+	}
+
+	// castling, capture and promotion (1576 -> REC_DLG_PROMOTION -> 1577 -> 1578)
+	[Fact]
+	public void CastlingCaptureAndPromotion()
+	{
+		using Peer p = Started();
+		string[] w = { "e2 e4", "g1 f3", "f1 c4", "e1 g1", "h2 h4", "h4 h5", "h5 h6", "h6 g7" }, b = { "a7 a6", "a6 a5", "a5 a4", "b7 b6", "b6 b5", "b5 b4", "c7 c6", "c6 c5" };
+		for (int i = 0; i < w.Length; i++)
+		{
+			My(p, w[i].Split(' ')[0], w[i].Split(' ')[1]);
+			His(p, b[i].Split(' ')[0], b[i].Split(' ')[1]);
+		}
+		Assert.Equal(CPIECE.PIECES.PS_WH_ROOK2, Board.GetPieces(5, 7));
+		Assert.Equal(CPIECE.PIECES.PS_WH_KING, Board.GetPieces(6, 7));
+		Assert.Equal(CPIECE.PIECES.PS_WH_PAWN8, Board.GetPieces(6, 1));
+		My(p, "g7", "h8");
+		Assert.True(Until(() => REC_DLG_PROMOTION.Instance.gameObject.activeSelf));
+		Play.Exec("click REC_DLG_PROMOTION.OnQueen");
+		R_PROMOTION_SET ps = new R_PROMOTION_SET(p.Wait(1578));
+		Assert.Equal((int)CPIECE.PIECES.PS_WH_QUEEN_P8, ps.stTO.nKIND);
+		Assert.True(Until(() => Board.GetPieces(7, 0) == CPIECE.PIECES.PS_WH_QUEEN_P8));
 	}
 
 	[Fact]
