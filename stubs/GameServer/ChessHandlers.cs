@@ -49,6 +49,53 @@ namespace StandIn
 				}
 				s.Send(1510, o);
 			});
+			// a player's info (1017 -> 1018), like (1028 -> 1029, once per player) and message (1030 -> 1031); the lobby's own come first
+			net.handlers.TryAdd(1017, (s, b) =>
+			{
+				PKMAKER.get_Long(b);
+				Account a = net.sessions.ToArray().Select(x => x.acc).FirstOrDefault(x => x != null && x.szID == PKMAKER.get_String(b).ToLower());
+				if (a == null) return;
+				Record rec = ChessRoom.Rec(a);
+				ByteBuffer o = new ByteBuffer();
+				PKMAKER.make_String(o, a.szID);
+				PKMAKER.make_String(o, a.szNICK);
+				PKMAKER.make_String(o, "");
+				PKMAKER.make_Byte(o, a.nSEX);
+				new stLEVEL { nLEVEL = a.nLEVEL, nMAX_POINT_L = 1000 * a.nLEVEL }.get(o);
+				new stPHOTO_INFO { nCONN = 1, szPHOTO = a.szPHOTO }.get(o);
+				foreach (int n in new[] { State.Hi(a.nGOLD), State.Lo(a.nGOLD), rec.nGAME, rec.nWIN, rec.nLOSE, 0 }) PKMAKER.make_Long(o, n);
+				PKMAKER.make_Byte(o, 0);
+				PKMAKER.make_Long(o, rec.nLIKE);
+				PKMAKER.make_String(o, "");
+				PKMAKER.make_Byte(o, 0);
+				for (int i = 0; i < 3; i++) PKMAKER.make_Long(o, 0);
+				s.Send(1018, o);
+			});
+			net.handlers.TryAdd(1028, (s, b) =>
+			{
+				PKMAKER.get_Long(b);
+				string szID = PKMAKER.get_String(b).ToLower();
+				Account a = net.sessions.ToArray().Select(x => x.acc).FirstOrDefault(x => x != null && x.szID == szID);
+				bool bOk = a != null && a != s.acc && ChessRoom.Rec(s.acc).liked.Add(szID);
+				if (bOk) ChessRoom.Rec(a).nLIKE++;
+				ByteBuffer o = new ByteBuffer();
+				PKMAKER.make_Byte(o, bOk ? 1 : 0);
+				PKMAKER.make_String(o, bOk ? "You like " + szID + "." : "You cannot like " + szID + " again.");
+				PKMAKER.make_String(o, bOk ? szID : "");
+				s.Send(1029, o);
+			});
+			net.handlers.TryAdd(1030, (s, b) =>
+			{
+				PKMAKER.get_Long(b);
+				string szID = PKMAKER.get_String(b).ToLower();
+				PKMAKER.get_Byte(b);
+				Account a = net.sessions.ToArray().Select(x => x.acc).FirstOrDefault(x => x != null && x.szID == szID);
+				if (a != null) lock (ChessRoom.Rec(a).messages) ChessRoom.Rec(a).messages.Add(s.acc.szID + ": " + System.Text.Encoding.UTF8.GetString(PKMAKER.get_ByteArray(b)));
+				ByteBuffer o = new ByteBuffer();
+				PKMAKER.make_String(o, szID);
+				PKMAKER.make_String(o, a != null ? "The message was sent." : "No such player.");
+				s.Send(1031, o);
+			});
 			net.onClose += s => { if (s.tag is ChessRoom r) r.Leave(s, false); };	// the lobby drops the player itself
 		}
 	}

@@ -7,8 +7,8 @@ using System.Threading;
 
 namespace StandIn
 {
-	// a player's games, wins, losses and likes, kept beside the account
-	public class Record { public int nGAME, nWIN, nLOSE, nLIKE; }
+	// a player's games, wins, losses, likes (and whom it liked) and messages, kept beside the account
+	public class Record { public int nGAME, nWIN, nLOSE, nLIKE; public HashSet<string> liked = new HashSet<string>(); public List<string> messages = new List<string>(); }
 
 	public class ChessRoom
 	{
