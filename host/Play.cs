@@ -115,7 +115,7 @@ namespace Host
 			return sb.ToString().TrimEnd();
 		}
 
-		// "square e2" taps the top clickable board sprite (a piece of mine, a move point) on that square, named as white sees the board
+		// "square e2" taps the top clickable board sprite resting on that square (a piece of mine, a move point), named as white sees the board
 		static string Square(string sq)
 		{
 			int c = sq[0] - 'a', r = '8' - sq[1];
@@ -126,7 +126,7 @@ namespace Host
 			{
 				BoxCollider bc = s.GetComponent<BoxCollider>();
 				Point q = FUNCTION.Get_SprPos(s);
-				if (bc != null && bc.enabled && Math.Abs(q.x - p.x) < 38 && Math.Abs(q.y - p.y) < 38 && (top == null || s.depth > top.depth)) top = s;
+				if (bc != null && bc.enabled && Math.Abs(q.x - p.x) < 16 && Math.Abs(q.y - p.y) < 16 && (top == null || s.depth > top.depth)) top = s;
 			}
 			if (top == null) return "nothing to press on " + sq;
 			top.gameObject.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);

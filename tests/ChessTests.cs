@@ -179,6 +179,7 @@ public class ChessTests : IDisposable
 		Assert.True(Until(() => GameMain.Instance._btnStart.isEnabled));
 		Play.Exec("click GameMain.OnStart");
 		p.Wait(1548);
+		Play.RunUntil(null, 2.5f);	// the pieces' placement
 		return p;
 	}
 
@@ -239,6 +240,127 @@ public class ChessTests : IDisposable
 		R_PROMOTION_SET ps = new R_PROMOTION_SET(p.Wait(1578));
 		Assert.Equal((int)CPIECE.PIECES.PS_WH_QUEEN_P8, ps.stTO.nKIND);
 		Assert.True(Until(() => Board.GetPieces(7, 0) == CPIECE.PIECES.PS_WH_QUEEN_P8));
+	}
+
+	static bool Shown(MonoBehaviour m) { return m.gameObject.activeSelf; }
+
+	// take back (the peer agrees: both moves undone, my turn), the peer's draw (refused), my give-up (the peer wins)
+	[Fact]
+	public void TakeBackDrawAndGiveUp()
+	{
+		using Peer p = Started();
+		My(p, "e2", "e4");
+		His(p, "e7", "e5");
+		Play.Exec("click GameMain.OnReturn");
+		Assert.True(Shown(REC_DLG_REPORT.Instance));
+		Play.Exec("click REC_DLG_REPORT.OnOK");
+		Assert.Equal("carol1", new R_RETURNREQUEST(p.Wait(1558)).szID);
+		p.Send(1559, o => PKMAKER.make_Byte(o, 1));
+		Assert.True(Until(() => Board.Get_HistorySize() == 0 && Board.GetPieces(4, 6) == CPIECE.PIECES.PS_WH_PAWN5 && Board.Get_Step() == CBOARD.BOARD_STEP.PLAY_REG));
+		p.Send(1562);
+		Assert.True(Until(() => Shown(REC_DLG_REPORT.Instance)));
+		Play.Exec("click REC_DLG_REPORT.OnCANCEL");
+		Assert.Equal("bob", new R_DRAWRESULT(p.Wait(1565)).szID);
+		Play.Exec("click GameMain.OnGiveup");
+		Play.Exec("click REC_DLG_REPORT.OnOK");
+		Assert.Equal("bob", new R_RESULTINFO(p.Wait(1531)).stWIN_USER.szID);
+		Assert.True(Until(() => Shown(REC_DLG_RESULT.Instance)));
+	}
+
+	// the host changes the match option (REC_DLG_OPTION -> 1584), the other agrees (1585 -> 1586): both get 1587 and the new clocks
+	[Fact]
+	public void OptionChange()
+	{
+		using Peer p = Room();
+		Play.Exec("click GameMain.OnOption");
+		Assert.True(Shown(REC_DLG_OPTION.Instance));
+		REC_DLG_OPTION.Instance.gameObject.SendMessage("OnTimeOption", REC_DLG_OPTION.Instance.Option_Time[2].gameObject);
+		Play.Exec("click REC_DLG_OPTION.OnOK");
+		Assert.Equal(30, new R_CHANGE_REQUEST(p.Wait(1585)).stOPTION.nTIME);
+		p.Send(1586, o => PKMAKER.make_Byte(o, 1));
+		Assert.Equal(1, new R_OPTION_CHANGE(p.Wait(1587)).nAGREETYPE);
+		Assert.True(Until(() => Play.Exec("show PANEL_USERINFO_HOR0/PANEL_PLAYER_TIME/MIN10") == "3"));
+	}
+
+	// in-game chat and emoticons, both ways
+	[Fact]
+	public void ChatAndEmoticons()
+	{
+		using Peer p = Room();
+		Play.Exec("type Panel_Chat.mInput hello bob");
+		Play.Exec("click Panel_Chat.OnSubmit");
+		R_SESSIONCHATMSG c = new R_SESSIONCHATMSG(p.Wait(1524));
+		Assert.Equal("carol1|hello bob", c.szID + "|" + c.szCHATMSG);
+		p.Send(1523, o => PKMAKER.make_String(o, "hi carol"));
+		Assert.True(Until(() => Play.Exec("show Panel_Chat").Contains("[bob]hi carol")));
+		Play.Exec("click Panel_Chat.OnClickMode");
+		GameObject emo = Stage.Scripts("LBtEmo")[2].gameObject;
+		Panel_Chat.Instance.gameObject.SendMessage("OnClickEmoticon", emo);
+		Assert.Equal(3, new R_EMOTICONSEND(p.Wait(1583)).nEINDEX);
+		p.Send(1582, o => { PKMAKER.make_String(o, "bob"); PKMAKER.make_Byte(o, 5); });
+		p.Wait(1583);
+	}
+
+	// a player's info, like and message; the invite list and an invitation; a watcher in the watcher list
+	[Fact]
+	public void InfoLikeMessageInviteAndWatchers()
+	{
+		using Peer p = Room(), d = new Peer(srv, "dave01");
+		Play.Exec("click GameMain.OnUserInfo1");
+		Assert.True(Until(() => Play.Exec("show REC_DLG_USERINFO").Contains("bob")));
+		Play.Exec("click REC_DLG_USERINFO.OnLike");
+		Assert.True(Until(() => ChessRoom.Rec(p.acc).nLIKE == 1));
+		Play.Exec("click REC_DLG_USERINFO.OnMessage");
+		Play.Exec("type REC_DLG_SEND_MESSAGE._input good game");
+		Play.Exec("click REC_DLG_SEND_MESSAGE.OnSend");
+		Assert.True(Until(() => ChessRoom.Rec(p.acc).messages.Contains("carol1: good game")));
+		Play.Exec("click GameMain.OnInvite");
+		UILabel row = null;
+		Assert.True(Until(() => (row = REC_DLG_INVITELIST.Instance._scListGrid.GetComponentsInChildren<UILabel>(true).FirstOrDefault(l => l.text == "dave01")) != null));
+		REC_DLG_INVITELIST.Instance.gameObject.SendMessage("OnSELECT", row.transform.parent.gameObject);
+		Play.Exec("click REC_DLG_INVITELIST.OnINVITE");
+		R_GAMEROOMINVITE inv = new R_GAMEROOMINVITE(d.Wait(1016));
+		Assert.Equal("carol1", inv.szID);
+		d.Send(1501, o => { PKMAKER.make_Long(o, inv.nROOMNO); PKMAKER.make_String(o, ""); });
+		d.Wait(1544);
+		Assert.True(Until(() => Board.Get_WatcherList().Any(w => w.GetID() == "dave01")));
+		Play.Exec("click GameMain.OnWatcher");
+		Assert.True(Until(() => Play.Exec("show REC_DLG_WATCHERINFO").Contains("dave01")));
+	}
+
+	// the game's end: a mate, the result with the money change on both sides, then the history replay
+	[Fact]
+	public void MateResultAndReplay()
+	{
+		using Peer p = Started();
+		long nGold = p.acc.nGOLD;
+		My(p, "e2", "e4"); His(p, "e7", "e5");
+		My(p, "f1", "c4"); His(p, "b8", "c6");
+		My(p, "d1", "h5"); His(p, "g8", "f6");
+		My(p, "h5", "f7");
+		Assert.True(Until(() => GameObject.Find("OJ_BOARD_OBJECTS/Text/S_CHECKMATE").GetComponent<UISprite>().enabled));
+		R_RESULTINFO r = new R_RESULTINFO(p.Wait(1531));
+		Assert.Equal("carol1", r.stWIN_USER.szID);
+		long nBet = FUNCTION.__INT64(r.stWIN_USER.stMONEY.nHIMONEY, r.stWIN_USER.stMONEY.nLOMONEY);
+		Assert.True(nBet > 0);
+		Assert.Equal(nGold - nBet, p.acc.nGOLD);
+		Assert.True(Until(() => Shown(REC_DLG_RESULT.Instance)));
+		Assert.Equal(srv.st.Find("carol1").nGOLD, gPTBuffer.stMyInfo.n64Money);
+		Play.Exec("click GameMain.OnHistoryBegin");
+		Assert.True(Board.GetPieces(4, 6) == CPIECE.PIECES.PS_WH_PAWN5 && Board.GetPieces(5, 1) == CPIECE.PIECES.PS_BL_PAWN6);
+		Play.Exec("click GameMain.OnHistoryNext");
+		Assert.True(Board.GetPieces(4, 4) == CPIECE.PIECES.PS_WH_PAWN5 && Board.Get_HistoryPos() == 1);
+		Assert.True(Until(() => Board.Get_Step() == CBOARD.BOARD_STEP.PLAY_STOP, 8));
+	}
+
+	// leave the room: back to the lobby, the peer sees it
+	[Fact]
+	public void LeaveToLobby()
+	{
+		using Peer p = Room();
+		Play.Exec("click GameMain.OnExit");
+		Assert.Equal("carol1", new R_OTHERPLAYERLEFT(p.Wait(1506)).szOUTID);
+		Assert.True(Until(() => Play.Exec("scene") == "SCGameLobby"));
 	}
 
 	[Fact]

@@ -53,7 +53,8 @@ namespace StandIn
 			net.handlers.TryAdd(1017, (s, b) =>
 			{
 				PKMAKER.get_Long(b);
-				Account a = net.sessions.ToArray().Select(x => x.acc).FirstOrDefault(x => x != null && x.szID == PKMAKER.get_String(b).ToLower());
+				string szID = PKMAKER.get_String(b).ToLower();
+				Account a = net.sessions.ToArray().Select(x => x.acc).FirstOrDefault(x => x != null && x.szID == szID);
 				if (a == null) return;
 				Record rec = ChessRoom.Rec(a);
 				ByteBuffer o = new ByteBuffer();

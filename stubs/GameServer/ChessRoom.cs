@@ -48,9 +48,9 @@ namespace StandIn
 		int nPromoSq = -1; long nPromoEnd;
 		int nReturnAsk = -1, nDrawAsk = -1;
 		stOPTION optionAsk;
-		Timer timer;
+		Timer timer, sumTimer;
 
-		public const int PROMOTION_MS = 10000;
+		public const int PROMOTION_MS = 10000, RESULT_MS = 5000;	// the promotion choice; the result shown before the round closes (1532)
 
 		// the game of a lobby room, its stakes the lobby's antes
 		public static ChessRoom Of(GameLobby lobby, Room r)
@@ -520,7 +520,7 @@ namespace StandIn
 		}
 
 		//------------------------------------------------------------ the result
-		// nWin: the winner's serial, 2 a draw; a give-up is told first (1568); 1554, 1531 with the money change, 1532
+		// nWin: the winner's serial, 2 a draw; a give-up is told first (1568); 1554, 1531 with the money change, 1532 once the result was shown
 		void End(int nWin, int nStep, string szGiveup)
 		{
 			if (!bPlaying) return;
@@ -559,7 +559,7 @@ namespace StandIn
 			foreach ((Member x, long n) in new[] { (w, nBet), (l, -nBet) })
 				new stRESULTUSERINFO { szID = x.ID, nPOINT = 0, nEXTPOINT = 0, stMONEY = new stSR_MONEY { nHIMONEY = State.Hi(n), nLOMONEY = State.Lo(n) } }.get(o);
 			Send(1531, o);
-			Send(1532, null);
+			sumTimer = new Timer(_ => { lock (this) if (!bPlaying) Send(1532, null); }, null, RESULT_MS, Timeout.Infinite);
 		}
 
 		// a watcher coming in during a game: the option, the starting board and the moves, both clocks

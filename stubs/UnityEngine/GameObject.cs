@@ -56,6 +56,7 @@ namespace UnityEngine
 		{
 			List<T> l = new List<T>();
 			Collect(this, l, includeInactive);
+			if (l.Count == 0 && bBlank && tr.children.Count == 0 && !typeof(T).IsAbstract) l.Add((T)Stage.AddBlank(this, typeof(T)));	// a bare blank answers as GetComponentInChildren
 			return l.ToArray();
 		}
 		static void Collect<T>(GameObject g, List<T> l, bool inactive) where T : Component
