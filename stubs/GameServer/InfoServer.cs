@@ -68,7 +68,7 @@ namespace StandIn
 
 		public static stINFO_MINIPROFILE MiniProfile(Account a)
 		{
-			return new stINFO_MINIPROFILE { szNICK = a.szNICK, szPHOTO = a.szPHOTO, nSEX = a.nSEX, nCARDLV = a.nLEVEL,
+			return new stINFO_MINIPROFILE { szNICK = a.szNICK, szPHOTO = a.szPHOTO, nSEX = a.nSEX, nCARDLV = a.nLEVEL, nGRADE = a.nLEVEL,
 				nHGOLD = State.Hi(a.nGOLD), nLGOLD = State.Lo(a.nGOLD) };
 		}
 
