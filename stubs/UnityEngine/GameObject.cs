@@ -30,12 +30,13 @@ namespace UnityEngine
 		public Component GetComponent(Type t)
 		{
 			foreach (Component c in comps) if (t.IsInstanceOfType(c)) return c;
-			return bBlank && !t.IsAbstract ? AddComponent(t) : null;
+			return bBlank && !t.IsAbstract ? Stage.AddBlank(this, t) : null;
 		}
 		public Component GetComponent(string type)
 		{
 			foreach (Component c in comps) if (c.GetType().Name == type) return c;
-			return null;
+			Type t = bBlank && Stage.project != null ? Stage.project.GetType(type) : null;
+			return t != null && typeof(Component).IsAssignableFrom(t) ? Stage.AddBlank(this, t) : null;
 		}
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type t)
@@ -48,7 +49,7 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>() where T : Component
 		{
 			T[] all = GetComponentsInChildren<T>(false);
-			return all.Length > 0 ? all[0] : (bBlank ? AddComponent<T>() : null);
+			return all.Length > 0 ? all[0] : (bBlank && !typeof(T).IsAbstract ? (T)Stage.AddBlank(this, typeof(T)) : null);
 		}
 		public T[] GetComponentsInChildren<T>() where T : Component { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
@@ -69,8 +70,9 @@ namespace UnityEngine
 		public void SendMessage(string method, object value, SendMessageOptions options)
 		{
 			bool bHit = false;
-			foreach (Component c in comps.ToArray())
-				if (c is MonoBehaviour mb && !mb.bDestroyed) bHit |= Stage.Message(mb, method, value);
+			if (activeInHierarchy)	// inactive objects get no messages
+				foreach (Component c in comps.ToArray())
+					if (c is MonoBehaviour mb && !mb.bDestroyed) bHit |= Stage.Message(mb, method, value);
 			if (!bHit && options == SendMessageOptions.RequireReceiver) Debug.Log("SendMessage " + method + " has no receiver!");
 		}
 
