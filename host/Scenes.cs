@@ -8,7 +8,7 @@ namespace Host
 	public static class Scenes
 	{
 		// every menu scene has the loading/message panels, the tick manager, the device bridge, sounds and the shared dialogs
-		static readonly string COMMON = "AvtDownloader PANLoading PANMsgBox AniTickMgrMain JavaCallTest SOUND MAIN_SOUND PANEL_ScrollMessage PANEL_Retry PANEL_Progressing CSlangFilter AvtDownloader ";
+		static readonly string COMMON = "AvtDownloader PANLoading PANMsgBox AniTickMgrMain JavaCallTest SOUND MAIN_SOUND PANEL_ScrollMessage PANEL_Retry PANEL_Progressing CSlangFilter ";
 		static readonly string CONNECTED = COMMON + "PANEL_NetReconnector PANExit ";
 		public static readonly (string name, string scripts)[] Table =
 		{
