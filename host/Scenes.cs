@@ -14,7 +14,7 @@ namespace Host
 		{
 			("SCScreenSet", "ScreenMgr ScreenSet"),
 			("SCLogin", COMMON + "PANLogin LoginSocketProcess webServerSet webVersion webLogin webJoin webFindPassword webInviteMsg webAppInfos webSMSSignup PANRegister PANFindPwd PANExit PANEL_QAWithPointer FBPhotoUploader"),
-			("SCMainHome", CONNECTED + "MainHomeSocketProcess webAppInfos MainHomeInterface MainHomeMenu MainHomeChannelInfo MainHomeRankingInfo MainHomeGoldBox PANSetNickSex PANEL_UserProfile PANEL_SetGiftGold PANEL_GiftGoldConfirm PANEL_Recommend PANEL_UserProfileB PANEL_UserProfileC PANEL_CydazoCheck PANEL_PhoneConfirm PANEL_Reconnection PANEL_LOGINBOX PANEL_SETBOXPASS PANEL_TakeGoldAni PANEL_RankingChange PANEL_QA PANEL_QA_PHOTO PANEL_QAWithPointer webContryCode webCydazoCheckIn webLoginBox webSetBoxPass CSlangFilterName FBShareManager FBUserManager FacebookAddressManager PhoneAddressManager"),
+			("SCMainHome", CONNECTED + "MainHomeSocketProcess webAppInfos MainHomeInterface MainHomeMenu MainHomeChannelInfo MainHomeRankingInfo MainHomeGoldBox PANSetNickSex PANEL_UserProfile PANEL_SetGiftGold PANEL_GiftGoldConfirm PANEL_Recommend PANEL_UserProfileB PANEL_UserProfileC PANEL_CydazoCheck PANEL_PhoneConfirm PANEL_Reconnection PANEL_LOGINBOX PANEL_SETBOXPASS PANEL_TakeGoldAni PANEL_RankingChange PANEL_QA PANEL_QA_PHOTO PANEL_QAWithPointer webContryCode webCydazoCheckIn webLoginBox webSetBoxPass CSlangFilterName FBShareManager FBUserManager FacebookAddressManager PhoneAddressManager PANFindPwd webFindPassword"),
 			("SCGameLobby", CONNECTED + "GameLobbySocketProcess GameLobbyInterface GameLobbyMenu GameLobbyRoomInfos GameLobbyOptionFilter Panel_Chat_Lobby PANCheckPW REC_DLG_MAKEROOM REC_DLG_MAKEROOM_DOMINO REC_DLG_MAKEROOM_DOMINO99 REC_DLG_MAKEROOM_JANG REC_DLG_MAKEROOM_PHOM REC_DLG_MAKEROOM_VELLALIN REC_DLG_MAKEROOM_SUSUN PANInviteMsg"),
 			("Game", "GameMain SOUND AvtDownloader Panel_Chat PanCBox PanCEmo REC_DLG_RESULT REC_DLG_REPORT REC_DLG_OPTION REC_DLG_PROMOTION REC_DLG_USERINFO REC_DLG_INVITELIST REC_DLG_SEND_MESSAGE REC_DLG_WATCHERINFO REC_DLG_WARN REC_DLG_MSGBOX REC_DLG_CONFIRM REC_DLG_RESPONSE REC_DLG_CHANGEPWD"),
 			("SCFriends", CONNECTED + "FriendsSocketProcess webAppInfos FriendsInterface FriendsCatalogOfFriends FriendsCatalogOfMessage FriendsCatalogOfBlock PANEL_FindFriend PANEL_MessageView PANEL_MessageReply PANEL_Recommend PANEL_UserProfile PANEL_UserProfileB PANEL_UserProfileC PANEL_SetGiftGold PANEL_GiftGoldConfirm PANEL_QA PANEL_QA_PHOTO FBShareManager FBUserManager FacebookAddressManager PhoneAddressManager"),
@@ -23,7 +23,7 @@ namespace Host
 			("SCNews", CONNECTED + "NewsSocketProcess NewsInterface"),
 			("SCOption", CONNECTED + "OptionSocketProcess OptionInterface PANTurnVolume"),
 			("SCOtherGames", CONNECTED + "OtherGamesSocketProcess webAppInfos OtherGamesInterface"),
-			("SCSafe", CONNECTED + "SafeSocketProcess P_GOLDBOX P_INGOLDBOXMSG P_OUTGOLDBOXMSG B_Money SafeAni"),
+			("SCSafe", CONNECTED + "SafeSocketProcess P_GOLDBOX P_INGOLDBOXMSG P_OUTGOLDBOXMSG B_Money SafeAni PANChangePW webChangePassword"),
 			("SCHelp", ""),
 			("SCSms", ""),
 		};

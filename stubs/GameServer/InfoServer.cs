@@ -57,11 +57,13 @@ namespace StandIn
 			foreach (stINFO_CHANNELLIST c in st.channels) c.get(o);
 			PKMAKER.make_Long(o, 0);	// gold box
 			new stINFO_NOTICEINFO { szUSERIP = "127.0.0.1", nACCOUNTTYPE = a.szFBID.Length > 0 ? 1 : 0, nSHOPOPENIOS = 1, nSHOPOPENAND = 1,
-				nUSERGIFTGOLD = 1, nCHARGECNT = 3 }.get(o);
+				nUSERGIFTGOLD = 1, nCHARGECNT = 3, nSAFELVLIMIT = SafeBox.nLEVELLIMIT }.get(o);
 			PKMAKER.make_Long(o, 0);	// extended channel list (GAMECODE 35 only)
 			s.Send(4003, o);
 			o = new ByteBuffer();
+			PKMAKER.make_Long(o, 2);	// two integers: the first 0 (no Mangopay), the second shows the safe button
 			PKMAKER.make_Long(o, 0);
+			PKMAKER.make_Long(o, 1);
 			PKMAKER.make_Long(o, 0);
 			s.Send(4083, o);
 		}

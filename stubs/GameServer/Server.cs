@@ -26,6 +26,7 @@ namespace StandIn
 					szSERVERIP = "127.0.0.1", nPORT = s.st.nGamePort, nENTRY = 1 });
 			s.st.nHttpPort = nHttp != 0 ? nHttp : FreePort();
 			s.web = new WebServer(s.st);
+			SafeBox.Add(s.info, s.web, s.st);
 			return s;
 		}
 

@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace StandIn
 {
-	public class Account
+	public partial class Account
 	{
 		public string szID, szPWD, szEMAIL, szNICK = "", szPHOTO = "", szSID = "", szFBID = "";
 		public int nSEX = 1, nLEVEL = 1;

@@ -230,6 +230,9 @@ namespace UnityEngine
 				MonoBehaviour there = behaviours.FirstOrDefault(b => !b.bDestroyed && b.GetType() == t);
 				if (there != null) return there;
 			}
+			// a field named after a script of the scene (as P_GOLDBOX.P_InGoldBoxMsg) is that script's object
+			MonoBehaviour named = behaviours.FirstOrDefault(b => !b.bDestroyed && string.Equals(b.GetType().Name, name, StringComparison.OrdinalIgnoreCase));
+			if (named != null) return t == typeof(GameObject) ? named.gameObject : named.gameObject.GetComponent(t);
 			GameObject g = new GameObject(name, true, false);
 			g.transform.parent = owner.transform;
 			if (t == typeof(GameObject)) return g;
