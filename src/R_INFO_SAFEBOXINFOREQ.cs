@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// Safe box state (4112): result (0 no password yet, 1 level limit, 2 count limit, 100 open), transfers left
-/// today, pocket and safe gold as hi/lo pairs, the safe session id, then a counted list of transfers.
+/// Safe box state (4112): result (as _rec_Info_SafeBoxInfoReq reads it: 0 the password box, 1 level limit, 2 count limit, 100 the set-password box), transfers left
+/// today, pocket and safe gold as hi/lo pairs, the safe session id, then a counted list of preset amounts (IN/OUT).
 /// </summary>
 public class R_INFO_SAFEBOXINFOREQ
 {
