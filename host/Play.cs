@@ -54,15 +54,16 @@ namespace Host
 						{
 							int dot = w[1].LastIndexOf('.');
 							MonoBehaviour s = Find(w[1].Substring(0, dot));
-							s.gameObject.SendMessage(w[1].Substring(dot + 1), null, SendMessageOptions.DontRequireReceiver);
+							s.gameObject.SendMessage(w[1].Substring(dot + 1), w.Length > 2 ? w[2] : null, SendMessageOptions.DontRequireReceiver);
 							return "";
 						}
 					case "type":
 						{
 							int dot = w[1].LastIndexOf('.');
 							MonoBehaviour s = Find(w[1].Substring(0, dot));
-							UIInput input = (UIInput)Field(s, w[1].Substring(dot + 1)).GetValue(s);
-							input.value = w.Length > 2 ? w[2] : "";
+							object o = Field(s, w[1].Substring(dot + 1)).GetValue(s);
+							if (o is UISlider sl) sl.value = float.Parse(w[2], System.Globalization.CultureInfo.InvariantCulture);
+							else ((UIInput)o).value = w.Length > 2 ? w[2] : "";
 							return "";
 						}
 					case "show": return Show(Find(w[1]));

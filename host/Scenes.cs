@@ -8,7 +8,7 @@ namespace Host
 	public static class Scenes
 	{
 		// every menu scene has the loading/message panels, the tick manager, the device bridge, sounds and the shared dialogs
-		static readonly string COMMON = "PANLoading PANMsgBox AniTickMgrMain JavaCallTest SOUND MAIN_SOUND PANEL_ScrollMessage PANEL_Retry PANEL_Progressing CSlangFilter ";
+		static readonly string COMMON = "AvtDownloader PANLoading PANMsgBox AniTickMgrMain JavaCallTest SOUND MAIN_SOUND PANEL_ScrollMessage PANEL_Retry PANEL_Progressing CSlangFilter ";
 		static readonly string CONNECTED = COMMON + "PANEL_NetReconnector PANExit ";
 		public static readonly (string name, string scripts)[] Table =
 		{
@@ -22,7 +22,7 @@ namespace Host
 			("SCStore", CONNECTED + "StoreSocketProcess StoreInterface PANConfirm PANStoreSMS PANEL_BuyProgress PANEL_SelectPayment PANEL_PPCard webShop webPPCard"),
 			("SCNews", CONNECTED + "NewsSocketProcess NewsInterface"),
 			("SCOption", CONNECTED + "OptionSocketProcess OptionInterface PANTurnVolume"),
-			("SCOtherGames", CONNECTED + "OtherGamesSocketProcess OtherGamesInterface"),
+			("SCOtherGames", CONNECTED + "OtherGamesSocketProcess OtherGamesInterface webAppInfos"),
 			("SCSafe", CONNECTED + "SafeSocketProcess P_GOLDBOX P_INGOLDBOXMSG P_OUTGOLDBOXMSG B_Money SafeAni"),
 			("SCHelp", ""),
 			("SCSms", ""),

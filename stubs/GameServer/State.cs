@@ -12,7 +12,7 @@ namespace StandIn
 		public long nGOLD = 100000000;	// shown as /100
 	}
 
-	public class State
+	public partial class State
 	{
 		public int nServerState = 0;			// config page: 0 open, else the message box and quit; -1 answers nothing
 		public string szServerMsg = "OK";
