@@ -30,13 +30,13 @@ public class NewsOptionTests : IDisposable
 
 	static bool Until(Func<bool> f) => Play.RunUntil(f, 10);
 	static bool InScene(string szScene) => Until(() => Play.Exec("scene") == szScene);
-	static void Idle() => Play.RunUntil(() => !GameSocket.isActive, 5);
+	static void Idle() { Play.RunUntil(null, 1); Play.RunUntil(() => !GameSocket.isActive, 5); }
 
 	// the start, logging in, then the main home's button for the scene
 	void Enter(string szButton, string szScene, bool bLogin = true)
 	{
 		Play.Start("http://127.0.0.1:" + srv.st.nHttpPort, null, "Android");
-		Assert.True(InScene("SCLogin") && Until(() => webServerSet.urlList.Count == 40 && !webVersion.Instance.versionStart));
+		Assert.True(InScene("SCLogin") && Until(() => webServerSet.urlList.Count == 40 && webServerSet.urlList[0].Contains(":" + srv.st.nHttpPort + "/")));
 		if (bLogin)
 		{
 			Play.Exec("type PANLogin._scEditID reader1");
