@@ -548,6 +548,7 @@ public class GameSocket
 		Reset_PacketIdx();
 		
 		initialize();
+		lock(m_ReadByteBuffer) m_ReadByteBuffer.Clear();	// a new connection does not get the last one's unread packets
 		
 		m_iData = new int[2];
 		m_bytebuffer = new ByteBuffer[1];

@@ -39,6 +39,7 @@ public class NewsOptionTests : IDisposable
 		Assert.True(InScene("SCLogin") && Until(() => webServerSet.urlList.Count == 40 && webServerSet.urlList[0].Contains(":" + srv.st.nHttpPort + "/")));
 		if (bLogin)
 		{
+			Assert.True(Until(() => webAppInfos.appList.Count == 2 && webAppInfos.appList.All(a => a.iconTexture != null)));	// the login screen's game icons
 			Play.Exec("type PANLogin._scEditID reader1");
 			Play.Exec("type PANLogin._scEditPWD secret1");
 			Play.Exec("click PANLogin.OnOK");
@@ -47,7 +48,7 @@ public class NewsOptionTests : IDisposable
 		Idle();
 		Play.Exec("click MainHomeMenu." + szButton);
 		Assert.True(InScene(szScene));
-		Play.RunUntil(() => PANLoading.Instance != null && !GameSocket.isActive && !PANLoading.Instance.gameObject.activeSelf, 5);
+		Idle();
 	}
 
 	static string Title() => NewsInterface.Instance.ulTitle.text;
