@@ -39,7 +39,7 @@ public class NewsOptionTests : IDisposable
 		Assert.True(InScene("SCLogin") && Until(() => webServerSet.urlList.Count == 40 && webServerSet.urlList[0].Contains(":" + srv.st.nHttpPort + "/")));
 		if (bLogin)
 		{
-			Assert.True(Until(() => webAppInfos.appList.Count == 2 && webAppInfos.appList.All(a => a.iconTexture != null)));	// the login screen's game icons
+			Assert.True(Until(() => webAppInfos.appList.Count == 3 && webAppInfos.appList.All(a => a.iconTexture != null)));	// the login screen's game icons
 			Play.Exec("type PANLogin._scEditID reader1");
 			Play.Exec("type PANLogin._scEditPWD secret1");
 			Play.Exec("click PANLogin.OnOK");
@@ -136,11 +136,14 @@ public class NewsOptionTests : IDisposable
 	{
 		Enter("OnOtherGames", "SCOtherGames");
 		OtherGamesItem[] items = Stage.Scripts(typeof(OtherGamesItem)).Cast<OtherGamesItem>().ToArray();
-		Assert.Equal(new[] { "Chess", "Cards" }, items.Select(i => i.ulAppInfo.text));
-		Assert.Equal(LTEXTUI.get(LTEXTUIIDX.OTHER_T_CURRENT), items[0].ulAppPlay.text);
-		Assert.NotNull(items[1].utAppIcon.material.mainTexture);
-		Play.Exec("click OtherGamesItem[1].OnPlay");
-		Assert.Contains(Stage.Requests, r => r.EndsWith("startApplication(com.example.cards)"));
+		Assert.Equal(new[] { "Chess", "Cards", "Domino" }, items.Select(i => i.ulAppInfo.text));
+		Assert.Equal(new[] { LTEXTUI.get(LTEXTUIIDX.OTHER_T_CURRENT), LTEXTMSG.get(LTEXTMSGIDX.ALL_NOT_YET_SERVICE), LTEXTUI.get(LTEXTUIIDX.OTHER_T_PLAY) },
+			items.Select(i => i.ulAppPlay.text));
+		Assert.NotNull(items[2].utAppIcon.material.mainTexture);
+		Play.Exec("click OtherGamesItem[1].OnPlay");	// not yet in service: nothing opens
+		Play.Exec("click OtherGamesItem[2].OnPlay");
+		Assert.Equal(new[] { "Android com.unity3d.player.UnityPlayer.currentActivity.startApplication(com.example.domino)" },
+			Stage.Requests.Where(r => r.Contains("startApplication")));
 		Play.Exec("click OtherGamesInterface.OnBack");
 		Assert.True(InScene("SCMainHome"));
 	}

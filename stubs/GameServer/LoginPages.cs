@@ -41,7 +41,8 @@ namespace StandIn
 			{
 				string szStore = w.Url(WEBURL.REQ_SUPPORT_URL) + "?app=";
 				return "06|1|" + w.Url(WEBURL.REQ_DOWNLOAD_PHOTO) + "app06.png|com.example.chess|" + szStore + "06|chess06://|" + szStore + "06|Chess|Chess<br>"
-					+ "35|0|" + w.Url(WEBURL.REQ_DOWNLOAD_PHOTO) + "app35.png|com.example.cards|" + szStore + "35|cards35://|" + szStore + "35|Cards|Cards";
+					+ "35|0|" + w.Url(WEBURL.REQ_DOWNLOAD_PHOTO) + "app35.png|com.example.cards|" + szStore + "35|cards35://|" + szStore + "35|Cards|Cards<br>"
+					+ "32|1|" + w.Url(WEBURL.REQ_DOWNLOAD_PHOTO) + "app32.png|com.example.domino|" + szStore + "32|domino32://|" + szStore + "32|Domino|Domino";
 			};
 			// every photo, avatar and icon is the same 1x1 picture
 			byte[] png = System.Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8DwHwAFBQIAX8jx0gAAAABJRU5ErkJggg==");
