@@ -89,9 +89,11 @@ public class NewsOptionTests : IDisposable
 		Play.Exec("click OptionInterface.OnVersion");
 		Play.Exec("click OptionInterface.OnSupportWeb");
 		Play.Exec("click OptionInterface.OnPolicy");
+		Play.Exec("click OptionInterface.OnSupportTel");
 		Assert.Contains("OpenURL http://127.0.0.1:" + srv.st.nHttpPort + "/REQ_SUPPORT_URL?app=06", Stage.Requests);
 		Assert.Contains("OpenURL http://www.support-center.example", Stage.Requests);
 		Assert.Contains(Stage.Requests, r => r.EndsWith("openWebClient(http://www.member-portal.example/id_member/member_eula.asp)"));
+		Assert.Contains(Stage.Requests, r => r.EndsWith("runCALLING(" + OptionInterface.Instance.ulSupportTel.text + ")"));	// the number is the scene's label
 	}
 
 	[Fact]
