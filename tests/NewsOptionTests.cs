@@ -141,7 +141,7 @@ public class NewsOptionTests : IDisposable
 		Assert.Equal(new[] { "Chess", "Cards", "Domino" }, items.Select(i => i.ulAppInfo.text));
 		Assert.Equal(new[] { LTEXTUI.get(LTEXTUIIDX.OTHER_T_CURRENT), LTEXTMSG.get(LTEXTMSGIDX.ALL_NOT_YET_SERVICE), LTEXTUI.get(LTEXTUIIDX.OTHER_T_PLAY) },
 			items.Select(i => i.ulAppPlay.text));
-		Assert.NotNull(items[2].utAppIcon.material.mainTexture);
+		Assert.True(Until(() => items[2].utAppIcon.material != null && items[2].utAppIcon.material.mainTexture != null));	// the icon's download
 		Play.Exec("click OtherGamesItem[1].OnPlay");	// not yet in service: nothing opens
 		Play.Exec("click OtherGamesItem[2].OnPlay");
 		Assert.Equal(new[] { "Android com.unity3d.player.UnityPlayer.currentActivity.startApplication(com.example.domino)" },
