@@ -24,7 +24,7 @@ namespace Host
 			("SCOption", CONNECTED + "OptionSocketProcess OptionInterface PANTurnVolume"),
 			("SCOtherGames", CONNECTED + "OtherGamesSocketProcess OtherGamesInterface"),
 			("SCSafe", CONNECTED + "SafeSocketProcess P_GOLDBOX P_INGOLDBOXMSG P_OUTGOLDBOXMSG B_Money SafeAni"),
-			("SCHelp", ""),
+			("SCHelp", "HelpMenu"),
 			("SCSms", ""),
 		};
 

@@ -50,7 +50,7 @@ namespace StandIn
 					server.Dispatch(this, BitConverter.ToInt32(plain, 0), body);
 				}
 			}
-			catch (Exception e) { if (client.Connected) Console.WriteLine("session: " + e.Message); }
+			catch (Exception e) { Console.WriteLine("session: " + e); }
 			client.Close();
 			server.Closed(this);
 		}

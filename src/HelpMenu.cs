@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// The help scene (SCHelp, opened by GameLobbyMenu.OnHelp): the back button or Escape returns to the lobby,
+/// whose Start asks the game server for the room list again.
+/// </summary>
+public class HelpMenu : MonoBehaviour
+{
+	void Update()
+	{
+		if (Input.GetKeyUp(KeyCode.Escape))
+			OnBack();
+	}
+
+	void OnBack()
+	{
+		gPTBuffer.SceneLobby();
+	}
+}
