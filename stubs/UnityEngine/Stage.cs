@@ -17,8 +17,8 @@ namespace UnityEngine
 		/// <summary>What the device/browser side was asked (OpenURL, ExternalCall, AndroidJavaObject.Call, vibration).</summary>
 		public static readonly List<string> Requests = new List<string>();
 		/// <summary>Live scripts of a type in creation order.</summary>
-		public static List<MonoBehaviour> Scripts(Type t) { return behaviours.Where(b => !b.bDestroyed && t.IsInstanceOfType(b)).ToList(); }
-		public static List<MonoBehaviour> Scripts(string typeName) { return behaviours.Where(b => !b.bDestroyed && b.GetType().Name == typeName).ToList(); }
+		public static List<MonoBehaviour> Scripts(Type t) { return behaviours.Where(b => !b.bDestroyed && !b.go.bPrefab && t.IsInstanceOfType(b)).ToList(); }
+		public static List<MonoBehaviour> Scripts(string typeName) { return behaviours.Where(b => !b.bDestroyed && !b.go.bPrefab && b.GetType().Name == typeName).ToList(); }
 		/// <summary>Makes Input.GetKeyDown/GetKeyUp(key) true for the next frame.</summary>
 		public static void PressKey(KeyCode key) { keysNext.Add(key); }
 		/// <summary>Sends OnApplicationPause(paused) to every script.</summary>
@@ -29,6 +29,7 @@ namespace UnityEngine
 			List<MonoBehaviour> made = new List<MonoBehaviour>();
 			foreach (Type t in scripts)
 			{
+				project = t.Assembly;
 				GameObject g = new GameObject(t.Name, true, false);
 				MonoBehaviour mb = (MonoBehaviour)Activator.CreateInstance(t);
 				Attach(g, mb); made.Add(mb);
@@ -39,7 +40,7 @@ namespace UnityEngine
 		/// <summary>Runs one frame: Start, Update, Invoke, coroutines, end of frame, destroys, level load.</summary>
 		public static void Frame()
 		{
-			Time.Tick();
+			Time.Tick(); nFrame++;
 			keysNow = keysNext; keysNext = new HashSet<KeyCode>();
 			foreach (MonoBehaviour b in behaviours.ToArray())
 				if (!b.bDestroyed && b.bAwoken && !b.bStarted && b.isActiveAndEnabled) { b.bStarted = true; Run(b, "Start", null); }
@@ -71,6 +72,8 @@ namespace UnityEngine
 		internal static List<Invocation> invokes = new List<Invocation>();
 		internal static HashSet<KeyCode> keysNow = new HashSet<KeyCode>(), keysNext = new HashSet<KeyCode>();
 		internal static string szPendingLevel;
+		internal static int nFrame;
+		internal static System.Reflection.Assembly project;	// the scripts' assembly: only its scripts get the scene's references
 		internal class Invocation { public MonoBehaviour owner; public string szName; public float fDue; }
 
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
@@ -202,11 +205,11 @@ namespace UnityEngine
 		// The scene's references: null object fields get blanks named after the field; script fields get the scene's instance.
 		internal static void Fill(MonoBehaviour mb, int depth)
 		{
-			if (depth > 3 || mb.GetType().Assembly == typeof(Stage).Assembly) return;
-			for (Type t = mb.GetType(); t != null && t != typeof(MonoBehaviour) && t.Assembly != typeof(Stage).Assembly; t = t.BaseType)
+			if (depth > 3 || mb.GetType().Assembly != project) return;
+			for (Type t = mb.GetType(); t != null && t.Assembly == project; t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false))) continue;
+					if (f.IsInitOnly || (f.Attributes & FieldAttributes.NotSerialized) != 0 || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false))) continue;
 					Type ft = f.FieldType;
 					object v = f.GetValue(mb);
 					if (ft == typeof(string)) { if (v == null) f.SetValue(mb, ""); continue; }
@@ -222,7 +225,7 @@ namespace UnityEngine
 		static bool IsRef(Type t) { return t == typeof(GameObject) || (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract); }
 		static object Blank(MonoBehaviour owner, string name, Type t, int depth)
 		{
-			if (typeof(MonoBehaviour).IsAssignableFrom(t) && t.Assembly == owner.GetType().Assembly)
+			if (typeof(MonoBehaviour).IsAssignableFrom(t) && t.Assembly == project)
 			{
 				MonoBehaviour there = behaviours.FirstOrDefault(b => !b.bDestroyed && b.GetType() == t);
 				if (there != null) return there;
@@ -230,10 +233,14 @@ namespace UnityEngine
 			GameObject g = new GameObject(name, true, false);
 			g.transform.parent = owner.transform;
 			if (t == typeof(GameObject)) return g;
-			if (t == typeof(Transform)) return g.transform;
+			return t == typeof(Transform) ? g.transform : AddBlank(g, t, depth + 1);
+		}
+		// A component a blank object answers with: a script gets the scene's references before its Awake.
+		internal static Component AddBlank(GameObject g, Type t, int depth = 0)
+		{
 			Component c = (Component)Activator.CreateInstance(t);
 			Attach(g, c);
-			if (c is MonoBehaviour m) Fill(m, depth + 1);
+			if (c is MonoBehaviour m) Fill(m, depth);
 			Wake(c);
 			return c;
 		}
@@ -285,7 +292,7 @@ namespace UnityEngine
 		static void StepCoroutines(bool endOfFrame)
 		{
 			foreach (Coroutine co in coroutines.ToArray())
-				if (!co.bDone && coroutines.Contains(co) && (co.wait is WaitForEndOfFrame) == endOfFrame && Ready(co)) Step(co);
+				if (!co.bDone && coroutines.Contains(co) && (co.wait is WaitForEndOfFrame) == endOfFrame && (endOfFrame || co.nFrame < nFrame) && Ready(co)) Step(co);
 		}
 		static bool Ready(Coroutine co)
 		{
@@ -310,7 +317,7 @@ namespace UnityEngine
 				}
 				object cur = top.Current;
 				if (cur is IEnumerator sub) { co.stack.Push(sub); continue; }
-				co.wait = cur;
+				co.wait = cur; co.nFrame = nFrame;
 				if (cur is WaitForSeconds ws) co.fUntil = Time.time + ws.fSeconds;
 				return;
 			}
