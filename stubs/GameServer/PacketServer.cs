@@ -50,7 +50,7 @@ namespace StandIn
 					server.Dispatch(this, BitConverter.ToInt32(plain, 0), body);
 				}
 			}
-			catch (Exception e) { Console.WriteLine("session: " + e); }
+			catch (Exception e) { if (client.Connected) Console.WriteLine("session: " + e.Message); }
 			client.Close();
 			server.Closed(this);
 		}
