@@ -15,8 +15,11 @@ public class LobbyTests : IDisposable
 	Server srv = Server.Start(0, 0, 0);
 	Account other;
 
+	static LobbyTests() { if (Environment.GetEnvironmentVariable("LOBBYLOG") != null) Console.SetOut(new System.IO.StreamWriter("/tmp/lobby.log") { AutoFlush = true }); }	// DBG
+
 	public LobbyTests()
 	{
+		Console.WriteLine("===== TEST");	// DBG
 		Stage.Reset();
 		PlayerPrefs.DeleteAll();
 		srv.st.Add("tester", "secret1", "t@mail.example");
@@ -56,7 +59,7 @@ public class LobbyTests : IDisposable
 		Play.Exec("click PANLogin.OnOK");
 		Assert.True(Until(() => Scene() == "SCMainHome" && Stage.Scripts("MainHomeServerInfoItem").Count > 0));
 		MainHomeChannelInfo.Instance.gameObject.SendMessage("OnSelectedServer", Stage.Scripts("MainHomeServerInfoItem")[0].gameObject);
-		Assert.True(Until(() => Scene() == "SCGameLobby" && (!bLoggedIn || GameLobbyOptionFilter.Instance.ubOptionAnte.isEnabled)));
+		Assert.True(Until(() => Scene() == "SCGameLobby" && (!bLoggedIn || gPTBuffer.bGameServerLogin && GameLobbyOptionFilter.Instance.ubOptionAnte.isEnabled)));
 	}
 
 	static List<GameLobbyRoomItemB> Rooms() => Stage.Scripts("GameLobbyRoomItemB").Cast<GameLobbyRoomItemB>().ToList();
@@ -219,7 +222,7 @@ public class LobbyTests : IDisposable
 	public void QuickJoinMakesOrJoins()
 	{
 		EnterLobby();
-		Play.Exec("click GameLobbyMenu.OnQuickJoin");	// no room: the make-room dialog
+		Console.WriteLine("DBG " + Play.Exec("click GameLobbyMenu.OnQuickJoin"));	// no room: the make-room dialog
 		Assert.True(Until(() => REC_DLG_MAKEROOM.Instance.gameObject.activeSelf));
 		Play.Exec("click REC_DLG_MAKEROOM.OnCANCEL");
 		Room r = srv.game.lobby.NewRoom(other, 101, "", "", 10000);

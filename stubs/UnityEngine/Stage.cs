@@ -251,6 +251,7 @@ namespace UnityEngine
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject g = Copy(src, null, map);
 			g.name = src.name + "(Clone)";
+			g.bClone = true;
 			foreach (KeyValuePair<Object, Object> kv in map.ToArray())
 				if (kv.Key is Component c && !(c is Transform)) CopyFields(c, (Component)kv.Value, map);
 			foreach (Object o in map.Values.ToArray()) if (o is MonoBehaviour mb) Wake(mb);
