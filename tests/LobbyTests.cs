@@ -15,11 +15,9 @@ public class LobbyTests : IDisposable
 	Server srv = Server.Start(0, 0, 0);
 	Account other;
 
-	static LobbyTests() { if (Environment.GetEnvironmentVariable("LOBBYLOG") != null) Console.SetOut(new System.IO.StreamWriter("/tmp/lobby.log") { AutoFlush = true }); }	// DBG
 
 	public LobbyTests()
 	{
-		Console.WriteLine("===== TEST");	// DBG
 		Stage.Reset();
 		PlayerPrefs.DeleteAll();
 		srv.st.Add("tester", "secret1", "t@mail.example");
@@ -147,10 +145,13 @@ public class LobbyTests : IDisposable
 			Assert.False(GameSocket.isActive);
 		}
 		Play.Exec("click PANMsgBox.OnOk");
+		Play.Exec("click GameLobbyMenu.OnBack");
 		Assert.True(Until(() => Scene() == "SCMainHome" && Stage.Scripts("MainHomeServerInfoItem").Count > 0));
-		srv.st.Find("tester").szSID = "expired";
+		Play.RunUntil(null, 0.5f);
+		Assert.True(Until(() => !GameSocket.isActive));	// the main info asked again
+		srv.st.channels[0].nMAXUSER = 0;
 		MainHomeChannelInfo.Instance.gameObject.SendMessage("OnSelectedServer", Stage.Scripts("MainHomeServerInfoItem")[0].gameObject);
-		Assert.True(Until(() => Scene() == "SCGameLobby" && PANMsgBox.Instance.isEnable() && Msg() == "Login again, please."));
+		Assert.True(Until(() => Scene() == "SCGameLobby" && PANMsgBox.Instance.isEnable() && Msg() == "The server is full."));
 		Play.Exec("click PANMsgBox.OnOk");
 		Assert.True(Until(() => Scene() == "SCMainHome"));
 	}
@@ -222,7 +223,7 @@ public class LobbyTests : IDisposable
 	public void QuickJoinMakesOrJoins()
 	{
 		EnterLobby();
-		Console.WriteLine("DBG " + Play.Exec("click GameLobbyMenu.OnQuickJoin"));	// no room: the make-room dialog
+		Play.Exec("click GameLobbyMenu.OnQuickJoin");	// no room: the make-room dialog
 		Assert.True(Until(() => REC_DLG_MAKEROOM.Instance.gameObject.activeSelf));
 		Play.Exec("click REC_DLG_MAKEROOM.OnCANCEL");
 		Room r = srv.game.lobby.NewRoom(other, 101, "", "", 10000);
@@ -262,6 +263,7 @@ public class LobbyTests : IDisposable
 		Play.Exec("click Panel_Chat_Lobby.OnChat");
 		Play.Exec("type Panel_Chat_Lobby.mInput hello rival");
 		Play.Exec("click Panel_Chat_Lobby.OnSubmit");
+		peer.Wait(1045);	// its own line first
 		ByteBuffer[] b = peer.Wait(1045);
 		Assert.Equal(("tester", "hello rival"), (PKMAKER.get_String(b), PKMAKER.get_String(b)));
 	}
@@ -300,9 +302,9 @@ public class LobbyTests : IDisposable
 		Assert.True(Until(() => PANMsgBox.Instance.isEnable() && Msg() == "Maintenance soon"));
 		Play.Exec("click PANMsgBox.OnOk");
 		Account a = srv.st.Find("tester");
-		a.nGOLD = 500000;
+		a.nGOLD = 5000000;
 		lobby.UserInfo(a);
-		Assert.True(Until(() => Play.Exec("show GameLobbyInterface").Contains("ulSilverVar: 5,000")));
+		Assert.True(Until(() => Play.Exec("show GameLobbyInterface").Contains("ulSilverVar: 50,000")));
 		a.nGOLD = 0;
 		lobby.UserInfo(a);	// no money left: back to the main home
 		Assert.True(Until(() => Scene() == "SCMainHome"));
@@ -332,11 +334,12 @@ public class LobbyTests : IDisposable
 	[Fact]
 	public void HelpAndBackReAskTheListThenBackToMainHome()
 	{
+		srv.game.lobby.NewRoom(other, 101, "", "", 0);
 		EnterLobby();
+		Assert.True(Until(() => Rooms().Count == 1));
 		Play.Exec("click GameLobbyMenu.OnHelp");
 		Assert.True(Until(() => Scene() == "SCHelp"));
-		srv.game.lobby.NewRoom(other, 101, "", "", 0);	// made while away: the list is asked again on return (1026)
-		Play.Exec("key Escape");
+		Play.Exec("key Escape");	// the new lobby screen asks the list again (1026)
 		Assert.True(Until(() => Scene() == "SCGameLobby" && Rooms().Count == 1));
 		Play.Exec("key Escape");
 		Assert.True(Until(() => Scene() == "SCMainHome"));

@@ -100,14 +100,16 @@ namespace StandIn
 			int nCH = PKMAKER.get_Long(b);
 			stINFO_CHANNELLIST ch = st.channels.FirstOrDefault(c => c.nCHNO == nCH);
 			ByteBuffer o = new ByteBuffer();
-			if (a == null || a.szSID.Length == 0 || a.szSID != szPWD || ch == null)
-			{
-				PKMAKER.make_String(o, a == null || ch == null ? "No such user or server." : "Login again, please.");
-				s.Send(1004, o);
-				return;
-			}
 			lock (this)
 			{
+				string szErr = a == null || ch == null ? "No such user or server." : a.szSID.Length == 0 || a.szSID != szPWD ? "Login again, please."
+					: players.Values.Count(p => p.nCH == nCH) >= ch.nMAXUSER ? "The server is full." : null;
+				if (szErr != null)
+				{
+					PKMAKER.make_String(o, szErr);
+					s.Send(1004, o);
+					return;
+				}
 				bool bTwice = players.Values.Any(p => p.acc == a);	// one game login per account
 				PKMAKER.make_String(o, a.szID);
 				PKMAKER.make_Byte(o, ch.nCHLV);
