@@ -149,9 +149,10 @@ public class LobbyTests : IDisposable
 		Assert.True(Until(() => Scene() == "SCMainHome" && Stage.Scripts("MainHomeServerInfoItem").Count > 0));
 		Play.RunUntil(null, 0.5f);
 		Assert.True(Until(() => !GameSocket.isActive));	// the main info asked again
-		srv.st.channels[0].nMAXUSER = 0;
+		var checkIn = srv.info.net.handlers[4007];	// the session ends between the check-in and the game server's login
+		srv.info.net.handlers[4007] = (s, b) => { checkIn(s, b); srv.st.NewSession(srv.st.Find("tester")); };
 		MainHomeChannelInfo.Instance.gameObject.SendMessage("OnSelectedServer", Stage.Scripts("MainHomeServerInfoItem")[0].gameObject);
-		Assert.True(Until(() => Scene() == "SCGameLobby" && PANMsgBox.Instance.isEnable() && Msg() == "The server is full."));
+		Assert.True(Until(() => Scene() == "SCGameLobby" && PANMsgBox.Instance.isEnable() && Msg() == "Login again, please."));
 		Play.Exec("click PANMsgBox.OnOk");
 		Assert.True(Until(() => Scene() == "SCMainHome"));
 	}

@@ -46,7 +46,15 @@ namespace StandIn
 			net.handlers[1501] = JoinRoom;
 			net.handlers[1044] = Chat;
 			net.handlers[1511] = (s, b) => { PKMAKER.get_Long(b); lock (this) if (players.TryGetValue(s, out Player p) && p.room != null) Invite(p.acc, p.room, PKMAKER.get_String(b)); };
-			net.onClose += s => { lock (this) if (players.Remove(s, out Player p) && p.room != null) Leave(p.acc, p.room); };
+			net.onClose += s =>
+			{
+				lock (this)
+				{
+					if (!players.Remove(s, out Player p)) return;
+					if (p.room != null) Leave(p.acc, p.room);
+					foreach (stINFO_CHANNELLIST c in st.channels) if (c.nCHNO == p.nCH) c.nCURUSER--;
+				}
+			};
 		}
 
 		// ADMIN?cmd=3002|3004|3006|3008&id=&msg= (3006/3008 to everyone when id is empty); cmd=1019&id=&gold= sets the money
@@ -103,7 +111,7 @@ namespace StandIn
 			lock (this)
 			{
 				string szErr = a == null || ch == null ? "No such user or server." : a.szSID.Length == 0 || a.szSID != szPWD ? "Login again, please."
-					: players.Values.Count(p => p.nCH == nCH) >= ch.nMAXUSER ? "The server is full." : null;
+					: ch.nCURUSER >= ch.nMAXUSER ? "The server is full." : null;
 				if (szErr != null)
 				{
 					PKMAKER.make_String(o, szErr);
@@ -129,6 +137,7 @@ namespace StandIn
 				if (bTwice) return;
 				s.acc = a;
 				players[s] = new Player { acc = a, nCH = nCH };
+				ch.nCURUSER = players.Values.Count(p => p.nCH == nCH);	// the server list's user count
 				SendLobby(s, nCH);
 			}
 		}
