@@ -178,7 +178,7 @@ public class LobbyTests : IDisposable
 	public void SortAndFilterRooms()
 	{
 		var lobby = srv.game.lobby;
-		foreach (long nAnte in new long[] { 10000, 0, 100000 }) lobby.NewRoom(other, 101, "", "", nAnte);
+		foreach (long nAnte in new long[] { 10000, 0, 100000 }) lobby.NewRoom(other, 101, "", "", nAnte, 0, nAnte == 0 ? 5 : 2);
 		EnterLobby();
 		Assert.True(Until(() => Rooms().Count == 3 && GameLobbyOptionFilter.Instance.ubOptionAnte.isEnabled));
 		Play.Exec("click GameLobbyMenu.OnSortTypeB_Option");
@@ -189,7 +189,12 @@ public class LobbyTests : IDisposable
 		Play.Exec("click GameLobbyOptionFilter.OnChangeAnte");	// 1,000 gold
 		Assert.Equal("1,000", GameLobbyOptionFilter.Instance.ulAnte.text);
 		Assert.Equal(new[] { "3" }, Rooms().Select(r => r.ulNo.text));
-		Play.Exec("click GameLobbyOptionFilter.OnChangeEntry");	// rooms by nRULE5: "1"
+		Play.Exec("click GameLobbyOptionFilter.OnChangeAnte");
+		Play.Exec("click GameLobbyOptionFilter.OnChangeAnte");
+		Play.Exec("click GameLobbyOptionFilter.OnChangeAnte");	// back to all antes
+		Play.Exec("click GameLobbyOptionFilter.OnChangeRule");	// chess rooms by nRULE4: "5"
+		Assert.Equal(new[] { "2" }, Rooms().Select(r => r.ulNo.text));
+		Play.Exec("click GameLobbyOptionFilter.OnChangeEntry");	// by nRULE5: "1"
 		Assert.Empty(Rooms());
 	}
 

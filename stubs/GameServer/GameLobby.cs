@@ -57,12 +57,14 @@ namespace StandIn
 			};
 		}
 
-		// ADMIN?cmd=3002|3004|3006|3008&id=&msg= (3006/3008 to everyone when id is empty); cmd=1019&id=&gold= sets the money
+		// ADMIN?cmd=3002|3004|3006|3008&id=&msg= (3006/3008 to everyone when id is empty); cmd=1019&id=&gold= sets the money;
+		// cmd=1003&msg= sets the notice of the next logins
 		public void AddPages(WebServer w)
 		{
 			w.handlers["ADMIN"] = (q, r) =>
 			{
 				int nCmd = int.Parse(q["cmd"] ?? "0");
+				if (nCmd == 1003) { szNotice = q["msg"] ?? ""; return "0"; }
 				if (nCmd == 1019)
 				{
 					Account a = st.Find(q["id"]);
