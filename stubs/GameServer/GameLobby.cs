@@ -253,6 +253,23 @@ namespace StandIn
 			}
 		}
 
+		// for the room's messages: the room a connection sits in, or null
+		public Room RoomOf(Session s)
+		{
+			lock (this) return players.TryGetValue(s, out Player p) ? p.room : null;
+		}
+
+		// out of the room and back in the lobby: the room list and the ante table again (the client asks none on return)
+		public void BackToLobby(Session s)
+		{
+			lock (this)
+			{
+				if (!players.TryGetValue(s, out Player p)) return;
+				if (p.room != null) Leave(p.acc, p.room);
+				SendLobby(s, p.nCH);
+			}
+		}
+
 		// to each user of the channel who is in the lobby
 		void Lobby(int nCH, int nID, Action<ByteBuffer> write)
 		{
