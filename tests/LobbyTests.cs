@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net.Sockets;
 using System.Threading;
@@ -7,14 +8,12 @@ using Host;
 using StandIn;
 using UnityEngine;
 using Xunit;
-using System.Collections.Generic;
 
 // The game lobby's jobs, each from the start: log in, enter the first server, then the lobby's buttons against the stand-in game server.
 public class LobbyTests : IDisposable
 {
 	Server srv = Server.Start(0, 0, 0);
 	Account other;
-
 
 	public LobbyTests()
 	{
@@ -46,6 +45,7 @@ public class LobbyTests : IDisposable
 	static bool Until(Func<bool> f, float s = 10) => Play.RunUntil(f, s);
 	static string Scene() => Play.Exec("scene");
 	static string Msg() => PANMsgBox.Instance._scMsg.text;
+	static void Idle() { Play.RunUntil(null, 0.5f); Assert.True(Until(() => !GameSocket.isActive)); }	// the main home's own requests done
 
 	// the start, the login form, the main home, then the first server of its list
 	void EnterLobby(bool bLoggedIn = true)
@@ -56,6 +56,7 @@ public class LobbyTests : IDisposable
 		Play.Exec("type PANLogin._scEditPWD secret1");
 		Play.Exec("click PANLogin.OnOK");
 		Assert.True(Until(() => Scene() == "SCMainHome" && Stage.Scripts("MainHomeServerInfoItem").Count > 0));
+		Idle();
 		MainHomeChannelInfo.Instance.gameObject.SendMessage("OnSelectedServer", Stage.Scripts("MainHomeServerInfoItem")[0].gameObject);
 		Assert.True(Until(() => Scene() == "SCGameLobby" && (!bLoggedIn || gPTBuffer.bGameServerLogin && GameLobbyOptionFilter.Instance.ubOptionAnte.isEnabled)));
 	}
@@ -147,8 +148,7 @@ public class LobbyTests : IDisposable
 		Play.Exec("click PANMsgBox.OnOk");
 		Play.Exec("click GameLobbyMenu.OnBack");
 		Assert.True(Until(() => Scene() == "SCMainHome" && Stage.Scripts("MainHomeServerInfoItem").Count > 0));
-		Play.RunUntil(null, 0.5f);
-		Assert.True(Until(() => !GameSocket.isActive));	// the main info asked again
+		Idle();	// the main info asked again
 		var checkIn = srv.info.net.handlers[4007];	// the session ends between the check-in and the game server's login
 		srv.info.net.handlers[4007] = (s, b) => { checkIn(s, b); srv.st.NewSession(srv.st.Find("tester")); };
 		MainHomeChannelInfo.Instance.gameObject.SendMessage("OnSelectedServer", Stage.Scripts("MainHomeServerInfoItem")[0].gameObject);
