@@ -40,6 +40,7 @@ public class LobbyTests : IDisposable
 	{
 		Stage.Reset();
 		srv.Stop();
+		gPTBuffer.freeAllinFlag = false;	// set by money 0; the next main home would open the store
 	}
 
 	static bool Until(Func<bool> f, float s = 10) => Play.RunUntil(f, s);
