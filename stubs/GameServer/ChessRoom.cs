@@ -29,7 +29,7 @@ namespace StandIn
 		public int nMAXVIEW = 10;
 		public List<Member> members = new List<Member>();
 		public int nHost;						// the host's serial
-		public Action<Account> onLeave;			// the lobby's room list after a leave (1507)
+		public Action<Session> onLeave;			// back to the lobby after a leave (1507)
 		static ConditionalWeakTable<Room, ChessRoom> games = new ConditionalWeakTable<Room, ChessRoom>();
 
 		// match option: minutes, seconds a period, periods, take-backs, stakes (money units)
@@ -56,7 +56,7 @@ namespace StandIn
 		public static ChessRoom Of(GameLobby lobby, Room r)
 		{
 			return games.GetValue(r, _ => new ChessRoom(r.info.nNO, r.info.szNAME, r.info.szPWD, (long)r.info.nHIPANMONEY * 100000000 + r.info.nLOPANMONEY,
-				lobby.antes.Select(a => (long)a.nANTE_H * 100000000 + a.nANTE_L).ToArray()) { onLeave = a => lobby.Leave(a, r) });
+				lobby.antes.Select(a => (long)a.nANTE_H * 100000000 + a.nANTE_L).ToArray()) { onLeave = lobby.BackToLobby });
 		}
 
 		public ChessRoom(int nNO, string szNAME, string szPWD, long nBet, long[] anBET)
@@ -164,7 +164,7 @@ namespace StandIn
 				s.tag = null;
 				if (members.Count == 0) timer?.Dispose();
 			}
-			if (bLobby) onLeave?.Invoke(s.acc);
+			if (bLobby) onLeave?.Invoke(s);
 		}
 
 		//------------------------------------------------------------ ready and start

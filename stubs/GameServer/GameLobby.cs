@@ -46,15 +46,25 @@ namespace StandIn
 			net.handlers[1501] = JoinRoom;
 			net.handlers[1044] = Chat;
 			net.handlers[1511] = (s, b) => { PKMAKER.get_Long(b); lock (this) if (players.TryGetValue(s, out Player p) && p.room != null) Invite(p.acc, p.room, PKMAKER.get_String(b)); };
-			net.onClose += s => { lock (this) if (players.Remove(s, out Player p) && p.room != null) Leave(p.acc, p.room); };
+			net.onClose += s =>
+			{
+				lock (this)
+				{
+					if (!players.Remove(s, out Player p)) return;
+					if (p.room != null) Leave(p.acc, p.room);
+					foreach (stINFO_CHANNELLIST c in st.channels) if (c.nCHNO == p.nCH) c.nCURUSER--;
+				}
+			};
 		}
 
-		// ADMIN?cmd=3002|3004|3006|3008&id=&msg= (3006/3008 to everyone when id is empty); cmd=1019&id=&gold= sets the money
+		// ADMIN?cmd=3002|3004|3006|3008&id=&msg= (3006/3008 to everyone when id is empty); cmd=1019&id=&gold= sets the money;
+		// cmd=1003&msg= sets the notice of the next logins
 		public void AddPages(WebServer w)
 		{
 			w.handlers["ADMIN"] = (q, r) =>
 			{
 				int nCmd = int.Parse(q["cmd"] ?? "0");
+				if (nCmd == 1003) { szNotice = q["msg"] ?? ""; return "0"; }
 				if (nCmd == 1019)
 				{
 					Account a = st.Find(q["id"]);
@@ -100,14 +110,16 @@ namespace StandIn
 			int nCH = PKMAKER.get_Long(b);
 			stINFO_CHANNELLIST ch = st.channels.FirstOrDefault(c => c.nCHNO == nCH);
 			ByteBuffer o = new ByteBuffer();
-			if (a == null || a.szSID.Length == 0 || a.szSID != szPWD || ch == null)
-			{
-				PKMAKER.make_String(o, a == null || ch == null ? "No such user or server." : "Login again, please.");
-				s.Send(1004, o);
-				return;
-			}
 			lock (this)
 			{
+				string szErr = a == null || ch == null ? "No such user or server." : a.szSID.Length == 0 || a.szSID != szPWD ? "Login again, please."
+					: ch.nCURUSER >= ch.nMAXUSER ? "The server is full." : null;
+				if (szErr != null)
+				{
+					PKMAKER.make_String(o, szErr);
+					s.Send(1004, o);
+					return;
+				}
 				bool bTwice = players.Values.Any(p => p.acc == a);	// one game login per account
 				PKMAKER.make_String(o, a.szID);
 				PKMAKER.make_Byte(o, ch.nCHLV);
@@ -127,6 +139,7 @@ namespace StandIn
 				if (bTwice) return;
 				s.acc = a;
 				players[s] = new Player { acc = a, nCH = nCH };
+				ch.nCURUSER = players.Values.Count(p => p.nCH == nCH);	// the server list's user count
 				SendLobby(s, nCH);
 			}
 		}
@@ -237,6 +250,23 @@ namespace StandIn
 				if (r.users.Count > 0) { Lobby(r.nCH, 1015, Info(r).get); return; }
 				rooms.Remove(r);
 				Lobby(r.nCH, 1014, o => PKMAKER.make_Long(o, r.info.nNO));
+			}
+		}
+
+		// for the room's messages: the room a connection sits in, or null
+		public Room RoomOf(Session s)
+		{
+			lock (this) return players.TryGetValue(s, out Player p) ? p.room : null;
+		}
+
+		// out of the room and back in the lobby: the room list and the ante table again (the client asks none on return)
+		public void BackToLobby(Session s)
+		{
+			lock (this)
+			{
+				if (!players.TryGetValue(s, out Player p)) return;
+				if (p.room != null) Leave(p.acc, p.room);
+				SendLobby(s, p.nCH);
 			}
 		}
 

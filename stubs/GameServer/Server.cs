@@ -27,6 +27,7 @@ namespace StandIn
 			s.st.nHttpPort = nHttp != 0 ? nHttp : FreePort();
 			s.web = new WebServer(s.st);
 			s.game.lobby.AddPages(s.web);
+			SafeBox.Add(s.info, s.web, s.st);
 			return s;
 		}
 
