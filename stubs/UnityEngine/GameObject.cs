@@ -8,7 +8,7 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		internal List<Component> comps = new List<Component>();
-		internal bool bActive = true, bBlank, bKeep, bPrefab, bClone;
+		internal bool bActive = true, bBlank, bKeep, bPrefab, bClone, bPart;
 		Transform tr;
 
 		public GameObject() : this("New Game Object") { }
@@ -56,7 +56,7 @@ namespace UnityEngine
 		{
 			List<T> l = new List<T>();
 			Collect(this, l, includeInactive);
-			if (l.Count == 0 && bBlank && (bClone || tr.children.Count == 0) && !typeof(T).IsAbstract) l.Add((T)Stage.AddBlank(this, typeof(T)));	// a copy of a blank prefab has the parts asked of it, so has a bare blank
+			if (l.Count == 0 && bBlank && (bClone || bPart && typeof(T).Assembly != Stage.project) && !typeof(T).IsAbstract) l.Add((T)Stage.AddBlank(this, typeof(T)));	// a copy of a blank prefab has the parts asked of it; a widget field's object its engine and NGUI parts (a button's label)
 			return l.ToArray();
 		}
 		static void Collect<T>(GameObject g, List<T> l, bool inactive) where T : Component

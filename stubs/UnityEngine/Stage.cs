@@ -236,6 +236,7 @@ namespace UnityEngine
 			GameObject g = new GameObject(name, true, false);
 			g.transform.parent = owner.transform;
 			if (t == typeof(GameObject)) return g;
+			g.bPart = t != typeof(Transform);
 			return t == typeof(Transform) ? g.transform : AddBlank(g, t, depth + 1);
 		}
 		// A component a blank object answers with: a script gets the scene's references before its Awake.
