@@ -34,6 +34,8 @@ public class GameMain : MonoBehaviour
 	private bool[]					_abReady		= new bool[2];
 	private bool					_bGiveup		= false;
 	private bool					_bNetMsg		= false;
+	// after my own leave the rest of the queue (the lobby's room list) is left to the lobby scene
+	private bool					_bSceneOut		= false;
 	// avatars are turned only when the screen is rotated (-1 left, 1 right)
 	private int						_nScreenMode	= 0;
 
@@ -174,7 +176,7 @@ public class GameMain : MonoBehaviour
 	{
 		for (int i = 0; i < 10; ++i)
 		{
-			if (GameSocket.isActive == false) return;
+			if (GameSocket.isActive == false || _bSceneOut) return;
 			if (GameSocket.GetPacket(m_iData, m_bytebuffer) == false) return;
 
 			int nIdx = m_iData[0] - 1001;
@@ -634,6 +636,7 @@ public class GameMain : MonoBehaviour
 
 	private void GotoSceneLobby()
 	{
+		_bSceneOut = true;
 		_Board.Clear();
 		_g_AniMgr.clear(false);
 		_g_LoopAniMgr.clear(false);

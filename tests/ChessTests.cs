@@ -353,14 +353,14 @@ public class ChessTests : IDisposable
 		Assert.True(Until(() => Board.Get_Step() == CBOARD.BOARD_STEP.PLAY_STOP, 8));
 	}
 
-	// leave the room: back to the lobby, the peer sees it
+	// leave the room: back to the lobby and its room list, the peer sees it
 	[Fact]
 	public void LeaveToLobby()
 	{
 		using Peer p = Room();
 		Play.Exec("click GameMain.OnExit");
 		Assert.Equal("carol1", new R_OTHERPLAYERLEFT(p.Wait(1506)).szOUTID);
-		Assert.True(Until(() => Play.Exec("scene") == "SCGameLobby"));
+		Assert.True(Until(() => Play.Exec("scene") == "SCGameLobby" && Stage.Scripts("GameLobbyRoomItemB").Count == 1));	// the peer's room
 	}
 
 	[Fact]
