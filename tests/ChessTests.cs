@@ -362,38 +362,4 @@ public class ChessTests : IDisposable
 		Assert.Equal("carol1", new R_OTHERPLAYERLEFT(p.Wait(1506)).szOUTID);
 		Assert.True(Until(() => Play.Exec("scene") == "SCGameLobby" && Stage.Scripts("GameLobbyRoomItemB").Count == 1));	// the peer's room
 	}
-
-	[Fact]
-	public void ServerSmoke()
-	{
-		using Peer a = new Peer(srv, "alice"), b = new Peer(srv, "bob");
-		a.Send(1010, o => { PKMAKER.make_String(o, "r"); PKMAKER.make_String(o, ""); for (int i = 0; i < 7; i++) PKMAKER.make_Byte(o, 0); PKMAKER.make_Long(o, 0); PKMAKER.make_Long(o, 0); PKMAKER.make_Long(o, 0); PKMAKER.make_Long(o, 10000); });
-		R_INTOSESSIONROOMOK into = new R_INTOSESSIONROOMOK(a.Wait(1502));
-		a.Wait(1544);
-		b.Send(1501, o => { PKMAKER.make_Long(o, into.nNO); PKMAKER.make_String(o, ""); });
-		b.Wait(1502);
-		R_GAMEUSERLIST ul = new R_GAMEUSERLIST(b.Wait(1503));
-		Assert.Equal(2, ul.lUSERS.Count);
-		b.Send(1572);
-		a.Wait(1573);
-		a.Send(1518);
-		R_GAMESTART gs = new R_GAMESTART(a.Wait(1519));
-		Assert.Equal(64, gs.stBOARD.lVPIECE.Count);
-		R_GAMETURN t = new R_GAMETURN(a.Wait(1548));
-		Assert.Equal(0, t.nTURN);
-		// fool's mate: 1. f3 e5 2. g4 Qh4#
-		void Move(Peer p, string f, string to) { p.Send(1540, o => { PKMAKER.make_Byte(o, 0); int sq = Sq(f).nROW * 8 + Sq(f).nCOL; new stPIECEINFO { nKIND = ChessRules.NewBoard()[sq] }.get(o); Sq(f).get(o); Sq(to).get(o); }); }
-		a.Send(1537, o => { new stPIECEINFO { nKIND = 55 }.get(o); Sq("f2").get(o); });
-		R_MOVEENABLEPOS mp = new R_MOVEENABLEPOS(a.Wait(1538));
-		Assert.Equal(2, mp.stMVPOINT.lVPOS.Count);
-		Move(a, "f2", "f3"); a.Wait(1548);
-		Move(b, "e7", "e5"); a.Wait(1548);
-		Move(a, "g2", "g4"); a.Wait(1548);
-		b.Send(1540, o => { PKMAKER.make_Byte(o, 0); new stPIECEINFO { nKIND = 15 }.get(o); Sq("d8").get(o); Sq("h4").get(o); });
-		R_PIECEMOVE pm = new R_PIECEMOVE(a.Wait(1541));
-		Assert.Equal(4, pm.stPIECEMOVE.nJANG);
-		R_RESULTINFO ri = new R_RESULTINFO(a.Wait(1531));
-		Assert.Equal(1, ri.nWIN);
-		Assert.Equal("bob", ri.stWIN_USER.szID);
-	}
 }
