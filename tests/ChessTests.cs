@@ -209,6 +209,7 @@ public class ChessTests : IDisposable
 		Assert.True(Until(() => GameObject.Find("OJ_BOARD_OBJECTS").GetComponentsInChildren<UISprite>().Count(s => s.gameObject.name == "S_Move_Point") == 2));
 		Play.Exec("square e4");
 		Apply("e2", "e4");
+		p.Wait(1541);
 		Assert.True(Until(() => Board.Get_Step() == CBOARD.BOARD_STEP.PLAY_REG_WAIT && Board.Get_HistorySize() == 1));
 		Assert.Equal("1", Play.Exec("show PANEL_SIDE_BOARD_HOR/lb_MoveCnt"));
 		Assert.Equal(CPIECE.PIECES.PS_WH_PAWN5, Board.GetPieces(4, 4));
