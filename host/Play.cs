@@ -54,7 +54,7 @@ namespace Host
 						{
 							int dot = w[1].LastIndexOf('.');
 							MonoBehaviour s = Find(w[1].Substring(0, dot));
-							s.gameObject.SendMessage(w[1].Substring(dot + 1), null, SendMessageOptions.DontRequireReceiver);
+							s.gameObject.SendMessage(w[1].Substring(dot + 1), w.Length > 2 ? Arg(w[2]) : null, SendMessageOptions.DontRequireReceiver);
 							return "";
 						}
 					case "type":
@@ -80,6 +80,17 @@ namespace Host
 			var l = Stage.Scripts(spec);
 			if (i >= l.Count) throw new Exception("no " + spec + "[" + i + "] in scene " + Application.loadedLevelName);
 			return l[i];
+		}
+
+		// a click's argument: "Script[i].field" gives that field's object (as a button passes itself), other text is passed as it is
+		static object Arg(string spec)
+		{
+			int dot = spec.LastIndexOf('.');
+			string szScript = dot > 0 ? spec.Substring(0, dot).Split('[')[0] : "";
+			if (dot < 0 || Stage.Scripts(szScript).Count == 0) return spec;
+			MonoBehaviour s = Find(spec.Substring(0, dot));
+			object v = Field(s, spec.Substring(dot + 1)).GetValue(s);
+			return v is Component c ? c.gameObject : v;
 		}
 
 		static FieldInfo Field(object o, string name)

@@ -14,6 +14,7 @@ namespace StandIn
 			net = new PacketServer(nPort, 4000);
 			net.afterEach = (s, nID) => s.Send(4001);	// R_INFO_CONNECTEDEND closes each transaction
 			net.handlers[4002] = ConnectReq;
+			MainHomeInfo.Add(this, st);
 		}
 
 		// Most requests start with szID, szSID (the web session) and nLANG; answers 4012 and gives null when they do not match.
@@ -45,20 +46,7 @@ namespace StandIn
 			Account a = Check(s, b, 4002);
 			if (a == null) return;
 			ByteBuffer o = new ByteBuffer();
-			MiniProfile(a).get(o);
-			Level(a).get(o);
-			new stINFO_USEROPTION { nRECMSG = 1, nRECINVITEFRIEND = 1, szSTATUSMSG = "" }.get(o);
-			List<Account> rank = st.Ranking();
-			PKMAKER.make_Long(o, rank.Count);
-			for (int i = 0; i < rank.Count; i++)
-				new stINFO_RANKINFO { szID = rank[i].szID, szNICK = rank[i].szNICK, nSEX = rank[i].nSEX, szPHOTO = rank[i].szPHOTO,
-					nHGOLD = State.Hi(rank[i].nGOLD), nLGOLD = State.Lo(rank[i].nGOLD), nGOLDRANK = i + 1 }.get(o);
-			PKMAKER.make_Long(o, st.channels.Count);
-			foreach (stINFO_CHANNELLIST c in st.channels) c.get(o);
-			PKMAKER.make_Long(o, 0);	// gold box
-			new stINFO_NOTICEINFO { szUSERIP = "127.0.0.1", nACCOUNTTYPE = a.szFBID.Length > 0 ? 1 : 0, nSHOPOPENIOS = 1, nSHOPOPENAND = 1,
-				nUSERGIFTGOLD = 1, nCHARGECNT = 3 }.get(o);
-			PKMAKER.make_Long(o, 0);	// extended channel list (GAMECODE 35 only)
+			MainHomeInfo.Main(st, a, o);
 			s.Send(4003, o);
 			o = new ByteBuffer();
 			PKMAKER.make_Long(o, 0);

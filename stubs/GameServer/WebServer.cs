@@ -14,6 +14,7 @@ namespace StandIn
 
 		// by WEBURL name; each answer is the text between <body> and </body>
 		public Dictionary<string, Handler> handlers = new Dictionary<string, Handler>();
+		public HashSet<string> raw = new HashSet<string>();	// endpoints answered without the page around the text
 		State st;
 		HttpListener listener = new HttpListener();
 
@@ -24,6 +25,7 @@ namespace StandIn
 			listener.Start();
 			new Thread(Run) { IsBackground = true }.Start();
 			LoginPages.Add(this, st);
+			MainHomeInfo.AddPages(this, st);
 		}
 
 		public string Url(WEBURL e)
@@ -66,7 +68,7 @@ namespace StandIn
 				else nStatus = 404;
 			}
 			catch (Exception e) { Console.WriteLine("web " + szName + ": " + e); nStatus = 500; }
-			byte[] data = Encoding.UTF8.GetBytes(body == null ? "" : body.StartsWith("{") ? body : "<html><body>" + body + "</body></html>");
+			byte[] data = Encoding.UTF8.GetBytes(body == null ? "" : body.StartsWith("{") || raw.Contains(szName) ? body : "<html><body>" + body + "</body></html>");
 			ctx.Response.StatusCode = body == null && nStatus == 200 ? 404 : nStatus;
 			ctx.Response.ContentType = "text/html; charset=utf-8";
 			ctx.Response.OutputStream.Write(data, 0, data.Length);

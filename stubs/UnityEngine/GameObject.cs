@@ -42,6 +42,7 @@ namespace UnityEngine
 		{
 			Component c = (Component)Activator.CreateInstance(t);
 			Stage.Attach(this, c);
+			if (bBlank && c is MonoBehaviour m) Stage.Fill(m, 1);	// a blank's script has its references, as in a prefab
 			Stage.Wake(c);
 			return c;
 		}
