@@ -82,12 +82,12 @@ namespace Host
 			return l[i];
 		}
 
-		// a click's argument: "Script[i].field" gives that field's object (as a button passes itself), other text is passed as it is
+		// a click's argument: "Script[i]" or "Script[i].field" gives that object (as a button passes itself), other text is passed as it is
 		static object Arg(string spec)
 		{
 			int dot = spec.LastIndexOf('.');
-			string szScript = dot > 0 ? spec.Substring(0, dot).Split('[')[0] : "";
-			if (dot < 0 || Stage.Scripts(szScript).Count == 0) return spec;
+			if (Stage.Scripts(spec.Split('.', '[')[0]).Count == 0) return spec;
+			if (dot < 0) return Find(spec).gameObject;
 			MonoBehaviour s = Find(spec.Substring(0, dot));
 			object v = Field(s, spec.Substring(dot + 1)).GetValue(s);
 			return v is Component c ? c.gameObject : v;

@@ -161,6 +161,8 @@ public class PANEL_PhoneConfirm : MonoBehaviour {
 			}
 			
 			PANLoading.Instance.EnableShow(LOADING_TYPE.ONLY_CIRCLE, true );
+			if(Application.loadedLevelName.Equals("SCMainHome")) MainHomeSocketProcess.Instance.PP_ReqAuthPhoneReady(number, GenerateCode());
+			else if(Application.loadedLevelName.Equals("SCMyInfo")) MyInfoSocketProcess.Instance.PP_ReqAuthPhoneReady(number, GenerateCode());
 		}else{
 			PANMsgBox.Instance.MessageBox(string.Empty, LTEXTMSG.get(LTEXTMSGIDX.REGISTER_ERR_INPUT_PHONE));
 		}

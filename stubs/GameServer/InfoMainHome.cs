@@ -37,6 +37,7 @@ namespace StandIn
 		public static void Add(InfoServer info, State st)
 		{
 			Dictionary<int, PacketServer.Handler> h = info.net.handlers;
+			info.noEnd.UnionWith(new[] { 4062, 4024, 4026, 4071 });	// set nick, address book and push answers close the socket on the client
 			// answers with the id and the fields written by w
 			void Send(Session s, int nID, Action<ByteBuffer> w) { ByteBuffer o = new ByteBuffer(); w(o); s.Send(nID, o); }
 			void Str(ByteBuffer o, string v) => PKMAKER.make_String(o, v);

@@ -7,12 +7,13 @@ namespace StandIn
 	{
 		public PacketServer net;
 		State st;
+		public HashSet<int> noEnd = new HashSet<int>();	// requests whose answer the client closes itself (no 4001)
 
 		public InfoServer(State st, int nPort)
 		{
 			this.st = st;
 			net = new PacketServer(nPort, 4000);
-			net.afterEach = (s, nID) => s.Send(4001);	// R_INFO_CONNECTEDEND closes each transaction
+			net.afterEach = (s, nID) => { if (!noEnd.Contains(nID)) s.Send(4001); };	// R_INFO_CONNECTEDEND closes each transaction
 			net.handlers[4002] = ConnectReq;
 			MainHomeInfo.Add(this, st);
 		}
