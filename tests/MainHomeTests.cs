@@ -45,6 +45,9 @@ public class MainHomeTests : IDisposable
 		return "MainHomeRankingInfoItem[" + i + "]";
 	}
 
+	// the gold box rows shown
+	static int Gifts() { return Stage.Scripts("MainHomeRankingInfoItem").Count(m => ((MainHomeRankingInfoItem)m).GetGoldBoxInfo() != null); }
+
 	// my info after login: money, level, free gold, gift count and the welcome scroll
 	[Fact]
 	public void MyInfoAfterLogin()
@@ -135,7 +138,8 @@ public class MainHomeTests : IDisposable
 		Play.Exec("click MainHomeRankingInfo.OnBtnUserInfo " + Row("giver5") + ".ubmUserInfo");
 		Assert.True(Shows("PANEL_UserProfile", "Giver"));
 		Play.Exec("click PANEL_UserProfile.OnGift");
-		Play.Exec("click PANEL_SetGiftGold.OnSelectItem RollNumberItem[1]");
+		Play.RunUntil(null, 0.3f);
+		Play.Exec("click PANEL_SetGiftGold.OnBtn2");	// + the second amount of the server's list
 		Play.Exec("click PANEL_SetGiftGold.OnOk");
 		Assert.Contains("Giver", Play.Exec("show PANEL_GiftGoldConfirm"));
 		Play.Exec("click PANEL_GiftGoldConfirm.OnOk");
@@ -151,12 +155,12 @@ public class MainHomeTests : IDisposable
 		Account b = Other("giver6", "Giver");
 		Login("tester6", "Tester", a => { a.nPHONEAUTH = 1; for (int i = 1; i <= 3; i++) srv.st.Gift(b, a, i * 10000, "gift"); });
 		Play.Exec("click MainHomeMenu.OnBtnGoldBox");
-		Assert.True(Until(() => Stage.Scripts("MainHomeRankingInfoItem").Count == 3));
+		Assert.True(Until(() => Gifts() == 3));
 		Play.Exec("click MainHomeGoldBox.OnBtnTake MainHomeRankingInfoItem[0].ubmTake");
-		Assert.True(Until(() => Stage.Scripts("MainHomeRankingInfoItem").Count == 2));
+		Assert.True(Until(() => Gifts() == 2));
 		Assert.True(Shows("MainHomeInterface", "ulSilverVar: 1,000,100"));
 		Play.Exec("click MainHomeGoldBox.GoldBoxReceiveAllReq");
-		Assert.True(Until(() => Stage.Scripts("MainHomeRankingInfoItem").Count == 0));
+		Assert.True(Until(() => Gifts() == 0));
 		Assert.True(Shows("MainHomeInterface", "ulSilverVar: 1,000,600"));
 		Assert.Contains("ulGoldBoxEmpty: ", Play.Exec("show MainHomeGoldBox"));
 	}
@@ -193,6 +197,8 @@ public class MainHomeTests : IDisposable
 		Play.Exec("click MainHomeMenu.OnBtnOption");
 		Assert.True(Until(() => Play.Exec("scene") == "SCOption"));
 		a.nGOLD = 200000000;
+		Play.RunUntil(null, 1);
+		Assert.True(Until(() => !GameSocket.isActive));
 		Play.Exec("click OptionInterface.OnBack");
 		Assert.True(Until(() => Play.Exec("scene") == "SCMainHome"));
 		Assert.True(Shows("MainHomeInterface", "ulSilverVar: 2,000,000"));
@@ -240,7 +246,7 @@ public class MainHomeTests : IDisposable
 		Account b = Other("giver12", "Giver");
 		Account a = Login("tester12", "Tester", x => srv.st.Gift(b, x, 10000, "gift"));
 		Play.Exec("click MainHomeMenu.OnBtnGoldBox");
-		Assert.True(Until(() => Stage.Scripts("MainHomeRankingInfoItem").Count == 1));
+		Assert.True(Until(() => Gifts() == 1));
 		Play.Exec("click MainHomeGoldBox.OnBtnTake MainHomeRankingInfoItem[0].ubmTake");
 		Assert.True(Until(() => PANEL_PhoneConfirm.Instance.isEnable()));
 		Play.Exec("type PANEL_PhoneConfirm.uInNumber 0812345678");
@@ -249,7 +255,7 @@ public class MainHomeTests : IDisposable
 		Play.Exec("type PANEL_PhoneConfirm.uInCode " + a.szAUTHNUM);	// the code the SMS brought
 		Play.Exec("click PANEL_PhoneConfirm.OnAccreditation");
 		Assert.True(Shows("PANMsgBox", "Your phone number is confirmed."));
-		Assert.True(Until(() => Stage.Scripts("MainHomeRankingInfoItem").Count == 0));
+		Assert.True(Until(() => Gifts() == 0));
 		Assert.Equal(1, a.nPHONEAUTH);
 		Assert.Empty(a.goldbox);
 	}
@@ -270,8 +276,9 @@ public class MainHomeTests : IDisposable
 	[Fact]
 	public void UnfinishedGame()
 	{
-		Login("tester14", "Tester", a => a.nUNFINISHEDCH = 101);
-		Assert.True(Shows("PANEL_Reconnection", "Your game on Server 1 is not finished."));
+		Login("tester14", "Tester", a => a.nUNFINISHEDCH = 101, "Android");
+		Play.Exec("click JavaCallTest.PushRegistered REG-14");	// the device answers; the activity check follows the push registration
+		Assert.True(Shows("PANEL_Reconnection", "100Gold"));	// the penalty for giving it up
 		Play.Exec("click PANEL_Reconnection.OnOK");
 		Assert.True(Until(() => Play.Exec("scene") == "SCGameLobby"));
 	}
@@ -282,6 +289,7 @@ public class MainHomeTests : IDisposable
 	{
 		srv.st.szEventURL = "http://127.0.0.1:" + srv.st.nHttpPort + "/EVENT";
 		Login("tester15", "Tester", null, "Android");
+		Play.Exec("click JavaCallTest.PushRegistered REG-15");
 		Assert.True(Until(() => Stage.Requests.Count(r => r.Contains("/EVENT?userid=tester15")) == 1));
 		Assert.True(Until(() => !GameSocket.isActive));
 		Play.Exec("click MainHomeSocketProcess.PP_ActivityCheck");

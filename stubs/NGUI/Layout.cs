@@ -94,7 +94,13 @@ public class TweenAlpha : MonoBehaviour
 
 public class UICamera : MonoBehaviour
 {
-	public static Camera currentCamera;
+	static Camera mCam;
+	// the scene's UI camera (made when the scene has none)
+	public static Camera currentCamera
+	{
+		get { if (mCam == null) mCam = new GameObject("UICamera").AddComponent<Camera>(); return mCam; }
+		set { mCam = value; }
+	}
 }
 
 public static class NGUITools
