@@ -30,10 +30,13 @@ public class MainHomeTests : IDisposable
 		Play.Exec("click PANLogin.OnOK");
 		Assert.True(Play.RunUntil(() => Play.Exec("scene") == "SCMainHome", 10));
 		Play.RunUntil(null, 2f);
+		Idle();
 		return a;
 	}
 
 	static bool Until(Func<bool> f, float s = 5) { return Play.RunUntil(f, s); }
+	// the last info transaction is over (buttons ignore clicks while a socket is open)
+	static void Idle() { Assert.True(Until(() => !GameSocket.isActive)); }
 	static bool Shows(string szScript, string szText, float s = 5) { return Until(() => Play.Exec("show " + szScript).Contains(szText), s); }
 
 	static T Get<T>(string szScript, int i = 0) where T : class { return Stage.Scripts(szScript)[i] as T; }
@@ -116,6 +119,7 @@ public class MainHomeTests : IDisposable
 		Play.Exec("type PANEL_MessageReply.uiMessage hello");
 		Play.Exec("click PANEL_MessageReply.OnSend");
 		Assert.True(Shows("PANEL_ScrollMessage", "Message sent to Giver."));
+		Idle();
 		Play.Exec("click MainHomeRankingInfo.OnBtnUserInfo " + Row("giver4") + ".ubmUserInfo");
 		Assert.True(Until(() => Get<PANEL_UserProfile>("PANEL_UserProfile").gameObject.activeSelf));
 		Play.Exec("click PANEL_UserProfile.OnReqGift");
@@ -135,6 +139,7 @@ public class MainHomeTests : IDisposable
 		Play.Exec("click MainHomeRankingInfo.OnBtnTake " + Row("giver5") + ".ubmTake");
 		Assert.True(Shows("PANEL_ScrollMessage", "You sent gold to Giver."));
 		Assert.True(Shows("MainHomeInterface", "ulSilverVar: 999,900"));
+		Idle();
 		Play.Exec("click MainHomeRankingInfo.OnBtnUserInfo " + Row("giver5") + ".ubmUserInfo");
 		Assert.True(Shows("PANEL_UserProfile", "Giver"));
 		Play.Exec("click PANEL_UserProfile.OnGift");
@@ -158,6 +163,7 @@ public class MainHomeTests : IDisposable
 		Assert.True(Until(() => Gifts() == 3));
 		Play.Exec("click MainHomeGoldBox.OnBtnTake MainHomeRankingInfoItem[0].ubmTake");
 		Assert.True(Until(() => Gifts() == 2));
+		Idle();
 		Assert.True(Shows("MainHomeInterface", "ulSilverVar: 1,000,100"));
 		Play.Exec("click MainHomeGoldBox.GoldBoxReceiveAllReq");
 		Assert.True(Until(() => Gifts() == 0));
@@ -222,21 +228,17 @@ public class MainHomeTests : IDisposable
 		Assert.Equal("ID", gPTBuffer.countryCode);
 	}
 
-	// link the account to a partner account: PANEL_CydazoCheck -> REQ_ACCOUNT_CHECK -> yes -> 4022/4023
+	// link the account (4022/4023): the web sign-in page answers through the device with "0|facebook id", then yes links it
+	// (PANEL_CydazoCheck, the partner-id way in, keeps itself hidden: EnableWindow forces it off)
 	[Fact]
-	public void LinkPartnerAccount()
+	public void LinkAccount()
 	{
-		Other("partner11", "Partner");
 		Account a = Login("tester11");
-		PANEL_CydazoCheck.Instance.SetConfirmEvent(MainHomeRankingInfo.Instance.gameObject, "OnCheckedConfirmOfCydazo");	// as its link row does
-		PANEL_CydazoCheck.Instance.EnableWindow(true);
-		Play.Exec("type PANEL_CydazoCheck.uiID partner11");
-		Play.Exec("type PANEL_CydazoCheck.uiPassword secret11");
-		Play.Exec("click PANEL_CydazoCheck.OnOk");
-		Assert.True(Shows("PANEL_QA", "[Partner]"));
+		Play.Exec("click MainHomeRankingInfo.FacebookIdConnection 0|fb11");
+		Assert.True(Shows("PANEL_QA", "[Tester]"));
 		Play.Exec("click PANEL_QA.OnYES");
-		Assert.True(Shows("PANMsgBox", "Your account is linked to partner11."));
-		Assert.Equal("partner11", a.szPARTNERID);
+		Assert.True(Shows("PANMsgBox", "Your account is linked to fb11."));
+		Assert.Equal("fb11", a.szFBID);
 	}
 
 	// taking a gift asks for the phone number first: the code request (4066/4067), then the code (4068/4069), then the take goes on
@@ -305,6 +307,8 @@ public class MainHomeTests : IDisposable
 		Account a = Login("tester16", "Tester", null, "Android", "fb16");
 		Play.Exec("click PANEL_Recommend.OnLogin");
 		Play.Exec("click PANEL_Recommend.OnFacebook");
+		Play.RunUntil(null, 1);
+		Play.Exec("click PANEL_Recommend.CreateFacebookFriends");	// the stand-in's dialogs answer at once, before 4102: pick the friends again
 		Assert.True(Shows("PANEL_Recommend", "ulInviteCnt: 2"));
 		Play.Exec("click PANEL_Recommend.OnCancel");
 		Assert.True(Until(() => a.nFBINVITES == 2));

@@ -200,17 +200,17 @@ namespace StandIn
 				Account a = info.Check(s, b, 4016);
 				if (a != null) Send(s, 4017, o => { UserInfo(a, a).get(o); InfoServer.Level(a).get(o); Option(a).get(o); new stINFO_PHOTOINFO { szPHOTO = a.szPHOTO, nUSE = 1 }.get(o); });
 			};
-			// 4022 S_INFO_INTERWORK -> 4023: links the partner account that REQ_ACCOUNT_CHECK found
+			// 4022 S_INFO_INTERWORK -> 4023: provide code 0 links the partner account that REQ_ACCOUNT_CHECK found, 1 a Facebook id
 			h[4022] = (s, b) =>
 			{
 				Account a = info.Check(s, b, 4022);
 				if (a == null) return;
-				PKMAKER.get_Byte(b);
+				int nCode = PKMAKER.get_Byte(b);
 				string szPID = PKMAKER.get_String(b), szPPW = PKMAKER.get_String(b);
 				Account p = st.Find(szPID);
-				if (p == null || p == a || p.szPWD != szPPW) { info.ReqErr(s, 4022, 23, "The partner account was not found."); return; }
-				lock (st) a.szPARTNERID = p.szID;
-				Send(s, 4023, o => { Str(o, "Your account is linked to " + p.szID + "."); InfoServer.MiniProfile(a).get(o); Option(a).get(o); });
+				if (nCode == 0 ? p == null || p == a || p.szPWD != szPPW : szPID.Length == 0) { info.ReqErr(s, 4022, 23, "The account to link was not found."); return; }
+				lock (st) { if (nCode == 0) a.szPARTNERID = p.szID; else a.szFBID = szPID; }
+				Send(s, 4023, o => { Str(o, "Your account is linked to " + szPID + "."); InfoServer.MiniProfile(a).get(o); Option(a).get(o); });
 			};
 
 			// 4066 S_INFO_REQAUTHPHONEREADY -> 4067: the code goes to the phone by SMS (here: the console)

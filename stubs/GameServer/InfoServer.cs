@@ -13,9 +13,19 @@ namespace StandIn
 		{
 			this.st = st;
 			net = new PacketServer(nPort, 4000);
-			net.afterEach = (s, nID) => { if (!noEnd.Contains(nID)) s.Send(4001); };	// R_INFO_CONNECTEDEND closes each transaction
+			net.afterEach = End;
 			net.handlers[4002] = ConnectReq;
 			MainHomeInfo.Add(this, st);
+		}
+
+		// R_INFO_CONNECTEDEND closes each transaction once the client has asked nothing more for a moment (a handler may ask again at once)
+		Dictionary<Session, int> nAsked = new Dictionary<Session, int>();
+		void End(Session s, int nID)
+		{
+			if (noEnd.Contains(nID)) return;
+			int n;
+			lock (nAsked) n = nAsked[s] = nAsked.GetValueOrDefault(s) + 1;
+			System.Threading.Tasks.Task.Delay(100).ContinueWith(_ => { lock (nAsked) { if (nAsked[s] != n) return; nAsked.Remove(s); } s.Send(4001); });
 		}
 
 		// Most requests start with szID, szSID (the web session) and nLANG; answers 4012 and gives null when they do not match.
