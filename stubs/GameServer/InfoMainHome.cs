@@ -292,21 +292,14 @@ namespace StandIn
 				if (nCh != 0) CheckIn(s, a, nCh);
 			};
 
-			// 4101 S_INFO_FBINVITEINFO -> 4102: the reward steps by invite count; 4103 S_INFO_FBINVITECOUNT adds the invites sent
+			// 4101 S_INFO_FBINVITEINFO -> 4102: the reward steps by invite count (counted by REQ_FBINVITE_REWARD_MOBILE); 4103 S_INFO_FBINVITECOUNT needs no answer
 			h[4101] = (s, b) =>
 			{
 				Account a = info.Check(s, b, 4101);
 				if (a == null) return;
 				Send(s, 4102, o => { Long(o, 3); foreach (int n in new[] { 5, 10, 20 }) new stINFO_FBINVITEDATA { nINVITECOUNT = n, nRECEIVEGOLD = n * 1000, nISGET = a.nFBINVITES >= n ? 1 : 0 }.get(o); Str(o, ""); });
 			};
-			h[4103] = (s, b) =>
-			{
-				Account a = info.Check(s, b, 4103);
-				if (a == null) return;
-				PKMAKER.get_String(b);
-				int n = PKMAKER.get_Long(b);
-				lock (st) a.nFBINVITES += n;
-			};
+			h[4103] = (s, b) => info.Check(s, b, 4103);
 		}
 
 		// the main home's web endpoints
@@ -315,9 +308,16 @@ namespace StandIn
 			w.handlers["REQ_GET_CONTRYCODE"] = (q, r) => "ID";
 			// code|nick of a partner account (0 found, 1 not)
 			w.handlers["REQ_ACCOUNT_CHECK"] = (q, r) => { Account p = st.Find(q["userid"]); return p != null && p.szPWD == q["passwd"] ? "0|" + (p.szNICK.Length > 0 ? p.szNICK : p.szID) : "1|"; };
-			// 1: the invites are counted (then 4103); a bare answer
+			// counts the invited ids; 1 (a bare answer) when some were counted
 			w.raw.Add("REQ_FBINVITE_REWARD_MOBILE");
-			w.handlers["REQ_FBINVITE_REWARD_MOBILE"] = (q, r) => st.Find(q["userid"]) != null && (q["ids"] ?? "").Length > 0 ? "1" : "0";
+			w.handlers["REQ_FBINVITE_REWARD_MOBILE"] = (q, r) =>
+			{
+				Account a = st.Find(q["userid"]);
+				int n = (q["ids"] ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries).Length;
+				if (a == null || n == 0) return "0";
+				lock (st) a.nFBINVITES += n;
+				return "1";
+			};
 		}
 
 		static int Wait(Account a) { return Math.Max(0, State.FREEWAIT - (int)(DateTime.Now - a.tCharge).TotalSeconds); }
