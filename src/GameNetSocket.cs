@@ -679,9 +679,10 @@ public class GameSocket
 	private static void DoRead(IAsyncResult asyn )
 	{
 
+		// a read that ends on a socket already replaced by a new Connect must not end the new one
+		SocketPacket theSockId = (SocketPacket)asyn.AsyncState;
 		try
 		{
-			SocketPacket theSockId = (SocketPacket)asyn.AsyncState;
 			int iRx  = theSockId.thisSocket.EndReceive (asyn);
 
 			if( iRx > 0 )
@@ -693,19 +694,19 @@ public class GameSocket
 			else
 			{
 				Debug.Log ("DoRead : error# BytesRead = "+ iRx);
-				End ();
+				if (theSockId.thisSocket == m_Socket) End ();
 				return;
 			}
 
 		}
 		catch (ObjectDisposedException)
 		{
-			End ();
+			if (theSockId.thisSocket == m_Socket) End ();
 		}
 		catch(SocketException se)
 		{
 			Debug.Log ("DoRead, #ERROR " + se.Message);
-			End ();
+			if (theSockId.thisSocket == m_Socket) End ();
 		}
 
 	}
