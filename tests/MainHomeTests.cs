@@ -271,7 +271,7 @@ public class MainHomeTests : IDisposable
 		MainHomeSocketProcess.Instance.PP_SyncAddressReady();	// as the address-book row does
 		Assert.True(Until(() => a.nSYNCADDRESS == 1 && Stage.Requests.Any(r => r.Contains("registGCM"))));
 		Play.Exec("click JavaCallTest.PushRegistered REG-13");	// the device answers
-		Assert.True(Until(() => a.szPUSHID == "REG-13"));
+		Assert.True(Until(() => srv.st.push.TryGetValue(a.szID, out int n) && n == 1));
 	}
 
 	// a game left unfinished: the activity check brings PANEL_Reconnection (4078/4079), OK goes back to it (4080 -> 4008 -> lobby)

@@ -1,5 +1,5 @@
 // Stand-in for the game's info server: the main home scene's messages (main info, nickname, channels, ranking, profiles,
-// likes, messages, gold gifts, gold box, free gold, my page, account link, phone, address book, push, reconnection, invites).
+// likes, messages, gold gifts, gold box, free gold, my page, account link, phone, address book, reconnection, invites).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,7 +11,7 @@ namespace StandIn
 	{
 		public int nCHARGECNT = 10, nPHONEAUTH, nSYNCADDRESS, nUNFINISHEDCH, nFBINVITES, nGAME, nWIN, nLOSE;
 		public DateTime tCharge = DateTime.MinValue;
-		public string szPHONE = "", szAUTHNUM = "", szPUSHID = "", szPARTNERID = "", szSTATUS = "";
+		public string szPHONE = "", szAUTHNUM = "", szPARTNERID = "", szSTATUS = "";
 		public HashSet<string> likedBy = new HashSet<string>(), goldSentTo = new HashSet<string>();
 		public List<stINFO_GOLDBOXMSG> goldbox = new List<stINFO_GOLDBOXMSG>();
 		public List<stINFO_MESSAGE> messages = new List<stINFO_MESSAGE>();
@@ -37,7 +37,7 @@ namespace StandIn
 		public static void Add(InfoServer info, State st)
 		{
 			Dictionary<int, PacketServer.Handler> h = info.net.handlers;
-			info.noEnd.UnionWith(new[] { 4062, 4024, 4026, 4071 });	// set nick, address book and push answers close the socket on the client
+			info.noEnd.UnionWith(new[] { 4062, 4024, 4026 });	// the set-nick and address-book answers close the socket on the client
 			// answers with the id and the fields written by w
 			void Send(Session s, int nID, Action<ByteBuffer> w) { ByteBuffer o = new ByteBuffer(); w(o); s.Send(nID, o); }
 			void Str(ByteBuffer o, string v) => PKMAKER.make_String(o, v);
@@ -259,18 +259,6 @@ namespace StandIn
 				lock (st) a.nSYNCADDRESS = 1;
 				Send(s, 4027, o => { Str(o, "Your address book is linked."); Byte(o, nCnt); Option(a).get(o); });
 			}
-			// 4071 S_INFO_SETPUSHMESSAGE -> 4072 (its layout puts the game code before nLANG)
-			h[4071] = (s, b) =>
-			{
-				Account a = st.Find(PKMAKER.get_String(b));
-				if (a == null || a.szSID != PKMAKER.get_String(b)) { info.ReqErr(s, 4071, 2, "Login again, please."); return; }
-				PKMAKER.get_String(b); PKMAKER.get_Byte(b); PKMAKER.get_Byte(b);
-				int nSet = PKMAKER.get_Byte(b);
-				string szDevice = Encoding.UTF8.GetString(PKMAKER.get_ByteArray(b));
-				lock (st) a.szPUSHID = nSet == 1 ? szDevice : "";
-				Send(s, 4072, o => { Byte(o, 1); Byte(o, nSet); Str(o, nSet == 1 ? "Push messages on." : "Push messages off."); });
-			};
-
 			// 4078 S_INFO_ACTIVITYCHECK -> 4079 when a game was left unfinished; the daily event page 4110 when one is set
 			h[4078] = (s, b) =>
 			{
@@ -369,7 +357,7 @@ namespace StandIn
 			new stINFO_NOTICEINFO { nCHARGECNT = a.nCHARGECNT, nCHARGETIME = Wait(a), nNEWMSGCNT = a.messages.Count, szUSERIP = "127.0.0.1",
 				nACCOUNTTYPE = a.szFBID.Length > 0 ? 1 : 0, nSHOPOPENIOS = 1, nSHOPOPENAND = 1, nUSERGIFTGOLD = 1, szFACEBOOKID = a.szFBID,
 				stSELFGOLDGIFTINFO = new stINFO_SELFGOLDGIFTINFO { nTIMELIMIT = 10, nAMOUNTLIMIT = 10000, szITEMARRAY = "10000,50000,100000" },
-				nGOLDGIFTLVLIMIT = 1, nSAFELVLIMIT = 1 }.get(o);
+				nGOLDGIFTLVLIMIT = 1, nSAFELVLIMIT = SafeBox.nLEVELLIMIT }.get(o);
 			PKMAKER.make_Long(o, 0);	// extended channel list (GAMECODE 35 only)
 		}
 	}
