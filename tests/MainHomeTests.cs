@@ -305,9 +305,12 @@ public class MainHomeTests : IDisposable
 	{
 		FB.StandInFriendIds = new[] { "f1", "f2" };
 		Account a = Login("tester16", "Tester", null, "Android", "fb16");
-		Play.Exec("click PANEL_Recommend.OnLogin");
+		int n = Stage.Scripts("MainHomeRankingInfoItem").FindIndex(m => ((MainHomeRankingInfoItem)m).GetRankingInfo() == null && ((MainHomeRankingInfoItem)m).GetLinkageKind() == FriendLinkKind.Invite);
+		Play.Exec("click MainHomeRankingInfo.OnBtnLinkFriend MainHomeRankingInfoItem[" + n + "].ubmLinkFriend");	// the invite row opens PANEL_Recommend
+		Idle();
 		Play.Exec("click PANEL_Recommend.OnFacebook");
-		Play.RunUntil(null, 1);
+		Assert.True(Until(() => GameSocket.isActive));
+		Idle();
 		Play.Exec("click PANEL_Recommend.CreateFacebookFriends");	// the stand-in's dialogs answer at once, before 4102: pick the friends again
 		Assert.True(Shows("PANEL_Recommend", "ulInviteCnt: 2"));
 		Play.Exec("click PANEL_Recommend.OnCancel");
