@@ -224,6 +224,8 @@ public class MainHomeTests : IDisposable
 			Play.RunUntil(null, 0.5f);
 			Play.Exec("click " + szBack);
 			Assert.True(Until(() => Play.Exec("scene") == "SCMainHome"), "back from " + szScene);
+			Assert.True(Until(() => GameSocket.isActive));	// the main info refresh (4010/4011)
+			Idle();
 		}
 		Assert.Equal("ID", gPTBuffer.countryCode);
 	}
