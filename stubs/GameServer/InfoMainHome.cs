@@ -38,6 +38,7 @@ namespace StandIn
 		{
 			Dictionary<int, PacketServer.Handler> h = info.net.handlers;
 			info.noEnd.UnionWith(new[] { 4062, 4024, 4026 });	// the set-nick and address-book answers close the socket on the client
+			info.lateEnd.Add(4068);	// a confirmed phone goes on with the gift take that waited for it
 			// answers with the id and the fields written by w
 			void Send(Session s, int nID, Action<ByteBuffer> w) { ByteBuffer o = new ByteBuffer(); w(o); s.Send(nID, o); }
 			void Str(ByteBuffer o, string v) => PKMAKER.make_String(o, v);

@@ -19,14 +19,16 @@ namespace StandIn
 			InfoNewsOption.Add(this, st);
 		}
 
-		// R_INFO_CONNECTEDEND closes each transaction once the client has asked nothing more for a moment (a handler may ask again at once)
+		// R_INFO_CONNECTEDEND closes each transaction; after a lateEnd answer it waits a moment, as the client may ask again at once
+		public HashSet<int> lateEnd = new HashSet<int>();
 		Dictionary<Session, int> nAsked = new Dictionary<Session, int>();
 		void End(Session s, int nID)
 		{
 			if (noEnd.Contains(nID)) return;
 			int n;
 			lock (nAsked) n = nAsked[s] = nAsked.GetValueOrDefault(s) + 1;
-			System.Threading.Tasks.Task.Delay(100).ContinueWith(_ => { lock (nAsked) { if (nAsked[s] != n) return; nAsked.Remove(s); } s.Send(4001); });
+			if (!lateEnd.Contains(nID)) s.Send(4001);
+			else System.Threading.Tasks.Task.Delay(300).ContinueWith(_ => { lock (nAsked) { if (nAsked[s] != n) return; nAsked.Remove(s); } s.Send(4001); });
 		}
 
 		// Most requests start with szID, szSID (the web session) and nLANG; answers 4012 and gives null when they do not match.
