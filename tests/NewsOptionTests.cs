@@ -15,6 +15,7 @@ public class NewsOptionTests : IDisposable
 	{
 		Stage.Reset();
 		PlayerPrefs.DeleteAll();
+		webAppInfos.appList.Clear();	// as at a fresh start: an earlier test's list (icons set) would pass the login's wait for this one's
 		srv.st.Add("reader1", "secret1", "r1@mail.example");
 	}
 
