@@ -39,7 +39,7 @@ namespace Host
 
 		public static Type Script(string name)
 		{
-			Type t = typeof(gPTBuffer).Assembly.GetType(name);
+			Type t = typeof(gPTBuffer).Assembly.GetType(name) ?? typeof(HelpMenu).Assembly.GetType(name);
 			return t != null && typeof(UnityEngine.MonoBehaviour).IsAssignableFrom(t) ? t : null;
 		}
 	}

@@ -1,3 +1,4 @@
+// Stands in for the help scene's own part (SCHelp holds no script of the project): its back button or Escape returns to the lobby.
 using UnityEngine;
 
 /// <summary>
