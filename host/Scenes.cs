@@ -18,7 +18,7 @@ namespace Host
 			("SCGameLobby", CONNECTED + "GameLobbySocketProcess GameLobbyInterface GameLobbyMenu GameLobbyRoomInfos GameLobbyOptionFilter Panel_Chat_Lobby PANCheckPW REC_DLG_MAKEROOM REC_DLG_MAKEROOM_DOMINO REC_DLG_MAKEROOM_DOMINO99 REC_DLG_MAKEROOM_JANG REC_DLG_MAKEROOM_PHOM REC_DLG_MAKEROOM_VELLALIN REC_DLG_MAKEROOM_SUSUN PANInviteMsg"),
 			("Game", "GameMain SOUND Panel_Chat PanCBox PanCEmo REC_DLG_RESULT REC_DLG_REPORT REC_DLG_OPTION REC_DLG_PROMOTION REC_DLG_USERINFO REC_DLG_INVITELIST REC_DLG_SEND_MESSAGE REC_DLG_WATCHERINFO REC_DLG_WARN REC_DLG_MSGBOX REC_DLG_CONFIRM REC_DLG_RESPONSE REC_DLG_CHANGEPWD"),
 			("SCFriends", CONNECTED + "FriendsSocketProcess FriendsInterface FriendsCatalogOfFriends FriendsCatalogOfMessage FriendsCatalogOfBlock PANEL_FindFriend PANEL_MessageView PANEL_MessageReply PANEL_Recommend PANEL_UserProfile PANEL_SetGiftGold PANEL_GiftGoldConfirm PANEL_QA PANEL_QA_PHOTO FBShareManager FBUserManager FacebookAddressManager PhoneAddressManager"),
-			("SCMyInfo", CONNECTED + "MyInfoSocketProcess MyInfoInterface PANEL_Linkage PANChangePW PANEL_PhoneConfirm PicPlane webChangePassword FacebookAddressManager PhoneAddressManager PANEL_QA"),
+			("SCMyInfo", CONNECTED + "MyInfoSocketProcess MyInfoInterface PANEL_Linkage PANChangePW PANChangeEmail PANEL_PhoneConfirm PicPlane AvtDownloader webShop webChangePassword webChangeEmail FacebookAddressManager PhoneAddressManager PANEL_QA"),
 			("SCStore", CONNECTED + "StoreSocketProcess StoreInterface PANConfirm PANStoreSMS PANEL_BuyProgress PANEL_SelectPayment PANEL_PPCard webShop webPPCard"),
 			("SCNews", CONNECTED + "NewsSocketProcess NewsInterface"),
 			("SCOption", CONNECTED + "OptionSocketProcess OptionInterface PANTurnVolume"),

@@ -672,6 +672,7 @@ public class MyInfoInterface: MonoBehaviour
 	
 	void OnEditEmail()
 	{
+		PANChangeEmail.Instance.EnableWindow( true );
 	}
 	
 	void OnEditPassword()

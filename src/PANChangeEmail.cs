@@ -106,6 +106,7 @@ public class PANChangeEmail : MonoBehaviour
 
 		webChangeEmail.Instance.Reset();
 		saveNewEmail = uiEmail.value;
+		webChangeEmail.Instance.ReqChangeEmail(gPTBuffer.szLoginID, uiPassword.value, saveNewEmail);
 		// OK stays disabled until the web request reports done, which blocks repeat submits.
 		ubOK.isEnabled = false;
 	}

@@ -197,7 +197,7 @@ namespace StandIn
 			h[4016] = (s, b) =>
 			{
 				Account a = info.Check(s, b, 4016);
-				if (a != null) Send(s, 4017, o => { UserInfo(a, a).get(o); InfoServer.Level(a).get(o); Option(a).get(o); new stINFO_PHOTOINFO { szPHOTO = a.szPHOTO, nUSE = 1 }.get(o); });
+				if (a != null) Send(s, 4017, o => { UserInfo(a, a).get(o); InfoServer.Level(a).get(o); Option(a).get(o); MyInfoPages.Photo(a).get(o); });
 			};
 			// 4022 S_INFO_INTERWORK -> 4023: links the partner account that REQ_ACCOUNT_CHECK found
 			h[4022] = (s, b) =>
@@ -321,9 +321,9 @@ namespace StandIn
 
 		static int Wait(Account a) { return Math.Max(0, State.FREEWAIT - (int)(DateTime.Now - a.tCharge).TotalSeconds); }
 
-		static stINFO_USEROPTION Option(Account a)
+		public static stINFO_USEROPTION Option(Account a)
 		{
-			return new stINFO_USEROPTION { nRECMSG = 1, nRECINVITEFRIEND = 1, szSTATUSMSG = a.szSTATUS, nISCONFIRMPHONNUM = a.nPHONEAUTH,
+			return new stINFO_USEROPTION { nRECMSG = a.nRECMSG, nRECINVITEFRIEND = a.nRECINVITE, szSTATUSMSG = a.szSTATUS, nISCONFIRMPHONNUM = a.nPHONEAUTH,
 				nISINTEGONGAMEID = a.szPARTNERID.Length > 0 ? 1 : 0, nISSYNCADDRESS = a.nSYNCADDRESS };
 		}
 

@@ -26,6 +26,7 @@ namespace StandIn
 			new Thread(Run) { IsBackground = true }.Start();
 			LoginPages.Add(this, st);
 			MainHomeInfo.AddPages(this, st);
+			MyInfoPages.AddPages(this, st);
 		}
 
 		public string Url(WEBURL e)
