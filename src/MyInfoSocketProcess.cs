@@ -585,6 +585,7 @@ public class MyInfoSocketProcess : MonoBehaviour
 		if(PANEL_Linkage.Instance.isEnable()) {
 			PANEL_Linkage.Instance.RefreshOpenWindow();
 		}
+		ResetConnection();
 	}
 	//----------------------------------------------------------------------
 	public void PP_InetrWork(int provide, string id, string pw)
