@@ -30,10 +30,13 @@ public class MainHomeTests : IDisposable
 		Play.Exec("click PANLogin.OnOK");
 		Assert.True(Play.RunUntil(() => Play.Exec("scene") == "SCMainHome", 10));
 		Play.RunUntil(null, 2f);
+		Idle();
 		return a;
 	}
 
 	static bool Until(Func<bool> f, float s = 5) { return Play.RunUntil(f, s); }
+	// the last info transaction is over (buttons ignore clicks while a socket is open)
+	static void Idle() { Assert.True(Until(() => !GameSocket.isActive)); }
 	static bool Shows(string szScript, string szText, float s = 5) { return Until(() => Play.Exec("show " + szScript).Contains(szText), s); }
 
 	static T Get<T>(string szScript, int i = 0) where T : class { return Stage.Scripts(szScript)[i] as T; }
@@ -44,6 +47,9 @@ public class MainHomeTests : IDisposable
 		int i = l.FindIndex(m => ((MainHomeRankingInfoItem)m).GetRankingInfo()?.szID == szID);
 		return "MainHomeRankingInfoItem[" + i + "]";
 	}
+
+	// the gold box rows shown
+	static int Gifts() { return Stage.Scripts("MainHomeRankingInfoItem").Count(m => ((MainHomeRankingInfoItem)m).GetGoldBoxInfo() != null); }
 
 	// my info after login: money, level, free gold, gift count and the welcome scroll
 	[Fact]
@@ -113,6 +119,7 @@ public class MainHomeTests : IDisposable
 		Play.Exec("type PANEL_MessageReply.uiMessage hello");
 		Play.Exec("click PANEL_MessageReply.OnSend");
 		Assert.True(Shows("PANEL_ScrollMessage", "Message sent to Giver."));
+		Idle();
 		Play.Exec("click MainHomeRankingInfo.OnBtnUserInfo " + Row("giver4") + ".ubmUserInfo");
 		Assert.True(Until(() => Get<PANEL_UserProfile>("PANEL_UserProfile").gameObject.activeSelf));
 		Play.Exec("click PANEL_UserProfile.OnReqGift");
@@ -132,10 +139,12 @@ public class MainHomeTests : IDisposable
 		Play.Exec("click MainHomeRankingInfo.OnBtnTake " + Row("giver5") + ".ubmTake");
 		Assert.True(Shows("PANEL_ScrollMessage", "You sent gold to Giver."));
 		Assert.True(Shows("MainHomeInterface", "ulSilverVar: 999,900"));
+		Idle();
 		Play.Exec("click MainHomeRankingInfo.OnBtnUserInfo " + Row("giver5") + ".ubmUserInfo");
 		Assert.True(Shows("PANEL_UserProfile", "Giver"));
 		Play.Exec("click PANEL_UserProfile.OnGift");
-		Play.Exec("click PANEL_SetGiftGold.OnSelectItem RollNumberItem[1]");
+		Play.RunUntil(null, 0.3f);
+		Play.Exec("click PANEL_SetGiftGold.OnBtn2");	// + the second amount of the server's list
 		Play.Exec("click PANEL_SetGiftGold.OnOk");
 		Assert.Contains("Giver", Play.Exec("show PANEL_GiftGoldConfirm"));
 		Play.Exec("click PANEL_GiftGoldConfirm.OnOk");
@@ -151,12 +160,13 @@ public class MainHomeTests : IDisposable
 		Account b = Other("giver6", "Giver");
 		Login("tester6", "Tester", a => { a.nPHONEAUTH = 1; for (int i = 1; i <= 3; i++) srv.st.Gift(b, a, i * 10000, "gift"); });
 		Play.Exec("click MainHomeMenu.OnBtnGoldBox");
-		Assert.True(Until(() => Stage.Scripts("MainHomeRankingInfoItem").Count == 3));
+		Assert.True(Until(() => Gifts() == 3));
 		Play.Exec("click MainHomeGoldBox.OnBtnTake MainHomeRankingInfoItem[0].ubmTake");
-		Assert.True(Until(() => Stage.Scripts("MainHomeRankingInfoItem").Count == 2));
+		Assert.True(Until(() => Gifts() == 2));
+		Idle();
 		Assert.True(Shows("MainHomeInterface", "ulSilverVar: 1,000,100"));
 		Play.Exec("click MainHomeGoldBox.GoldBoxReceiveAllReq");
-		Assert.True(Until(() => Stage.Scripts("MainHomeRankingInfoItem").Count == 0));
+		Assert.True(Until(() => Gifts() == 0));
 		Assert.True(Shows("MainHomeInterface", "ulSilverVar: 1,000,600"));
 		Assert.Contains("ulGoldBoxEmpty: ", Play.Exec("show MainHomeGoldBox"));
 	}
@@ -193,6 +203,8 @@ public class MainHomeTests : IDisposable
 		Play.Exec("click MainHomeMenu.OnBtnOption");
 		Assert.True(Until(() => Play.Exec("scene") == "SCOption"));
 		a.nGOLD = 200000000;
+		Play.RunUntil(null, 1);
+		Assert.True(Until(() => !GameSocket.isActive));
 		Play.Exec("click OptionInterface.OnBack");
 		Assert.True(Until(() => Play.Exec("scene") == "SCMainHome"));
 		Assert.True(Shows("MainHomeInterface", "ulSilverVar: 2,000,000"));
@@ -216,21 +228,17 @@ public class MainHomeTests : IDisposable
 		Assert.Equal("ID", gPTBuffer.countryCode);
 	}
 
-	// link the account to a partner account: PANEL_CydazoCheck -> REQ_ACCOUNT_CHECK -> yes -> 4022/4023
+	// link the account (4022/4023): the web sign-in page answers through the device with "0|facebook id", then yes links it
+	// (PANEL_CydazoCheck, the partner-id way in, keeps itself hidden: EnableWindow forces it off)
 	[Fact]
-	public void LinkPartnerAccount()
+	public void LinkAccount()
 	{
-		Other("partner11", "Partner");
 		Account a = Login("tester11");
-		PANEL_CydazoCheck.Instance.SetConfirmEvent(MainHomeRankingInfo.Instance.gameObject, "OnCheckedConfirmOfCydazo");	// as its link row does
-		PANEL_CydazoCheck.Instance.EnableWindow(true);
-		Play.Exec("type PANEL_CydazoCheck.uiID partner11");
-		Play.Exec("type PANEL_CydazoCheck.uiPassword secret11");
-		Play.Exec("click PANEL_CydazoCheck.OnOk");
-		Assert.True(Shows("PANEL_QA", "[Partner]"));
+		Play.Exec("click MainHomeRankingInfo.FacebookIdConnection 0|fb11");
+		Assert.True(Shows("PANEL_QA", "[Tester]"));
 		Play.Exec("click PANEL_QA.OnYES");
-		Assert.True(Shows("PANMsgBox", "Your account is linked to partner11."));
-		Assert.Equal("partner11", a.szPARTNERID);
+		Assert.True(Shows("PANMsgBox", "Your account is linked to fb11."));
+		Assert.Equal("fb11", a.szFBID);
 	}
 
 	// taking a gift asks for the phone number first: the code request (4066/4067), then the code (4068/4069), then the take goes on
@@ -240,7 +248,7 @@ public class MainHomeTests : IDisposable
 		Account b = Other("giver12", "Giver");
 		Account a = Login("tester12", "Tester", x => srv.st.Gift(b, x, 10000, "gift"));
 		Play.Exec("click MainHomeMenu.OnBtnGoldBox");
-		Assert.True(Until(() => Stage.Scripts("MainHomeRankingInfoItem").Count == 1));
+		Assert.True(Until(() => Gifts() == 1));
 		Play.Exec("click MainHomeGoldBox.OnBtnTake MainHomeRankingInfoItem[0].ubmTake");
 		Assert.True(Until(() => PANEL_PhoneConfirm.Instance.isEnable()));
 		Play.Exec("type PANEL_PhoneConfirm.uInNumber 0812345678");
@@ -249,7 +257,7 @@ public class MainHomeTests : IDisposable
 		Play.Exec("type PANEL_PhoneConfirm.uInCode " + a.szAUTHNUM);	// the code the SMS brought
 		Play.Exec("click PANEL_PhoneConfirm.OnAccreditation");
 		Assert.True(Shows("PANMsgBox", "Your phone number is confirmed."));
-		Assert.True(Until(() => Stage.Scripts("MainHomeRankingInfoItem").Count == 0));
+		Assert.True(Until(() => Gifts() == 0));
 		Assert.Equal(1, a.nPHONEAUTH);
 		Assert.Empty(a.goldbox);
 	}
@@ -270,8 +278,9 @@ public class MainHomeTests : IDisposable
 	[Fact]
 	public void UnfinishedGame()
 	{
-		Login("tester14", "Tester", a => a.nUNFINISHEDCH = 101);
-		Assert.True(Shows("PANEL_Reconnection", "Your game on Server 1 is not finished."));
+		Login("tester14", "Tester", a => a.nUNFINISHEDCH = 101, "Android");
+		Play.Exec("click JavaCallTest.PushRegistered REG-14");	// the device answers; the activity check follows the push registration
+		Assert.True(Shows("PANEL_Reconnection", "100Gold"));	// the penalty for giving it up
 		Play.Exec("click PANEL_Reconnection.OnOK");
 		Assert.True(Until(() => Play.Exec("scene") == "SCGameLobby"));
 	}
@@ -282,6 +291,7 @@ public class MainHomeTests : IDisposable
 	{
 		srv.st.szEventURL = "http://127.0.0.1:" + srv.st.nHttpPort + "/EVENT";
 		Login("tester15", "Tester", null, "Android");
+		Play.Exec("click JavaCallTest.PushRegistered REG-15");
 		Assert.True(Until(() => Stage.Requests.Count(r => r.Contains("/EVENT?userid=tester15")) == 1));
 		Assert.True(Until(() => !GameSocket.isActive));
 		Play.Exec("click MainHomeSocketProcess.PP_ActivityCheck");
@@ -297,6 +307,8 @@ public class MainHomeTests : IDisposable
 		Account a = Login("tester16", "Tester", null, "Android", "fb16");
 		Play.Exec("click PANEL_Recommend.OnLogin");
 		Play.Exec("click PANEL_Recommend.OnFacebook");
+		Play.RunUntil(null, 1);
+		Play.Exec("click PANEL_Recommend.CreateFacebookFriends");	// the stand-in's dialogs answer at once, before 4102: pick the friends again
 		Assert.True(Shows("PANEL_Recommend", "ulInviteCnt: 2"));
 		Play.Exec("click PANEL_Recommend.OnCancel");
 		Assert.True(Until(() => a.nFBINVITES == 2));

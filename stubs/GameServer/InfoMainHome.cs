@@ -200,17 +200,17 @@ namespace StandIn
 				Account a = info.Check(s, b, 4016);
 				if (a != null) Send(s, 4017, o => { UserInfo(a, a).get(o); InfoServer.Level(a).get(o); Option(a).get(o); MyInfoPages.Photo(a).get(o); });
 			};
-			// 4022 S_INFO_INTERWORK -> 4023: links the partner account that REQ_ACCOUNT_CHECK found
+			// 4022 S_INFO_INTERWORK -> 4023: provide code 0 links the partner account that REQ_ACCOUNT_CHECK found, 1 a Facebook id
 			h[4022] = (s, b) =>
 			{
 				Account a = info.Check(s, b, 4022);
 				if (a == null) return;
-				PKMAKER.get_Byte(b);
+				int nCode = PKMAKER.get_Byte(b);
 				string szPID = PKMAKER.get_String(b), szPPW = PKMAKER.get_String(b);
 				Account p = st.Find(szPID);
-				if (p == null || p == a || p.szPWD != szPPW) { info.ReqErr(s, 4022, 23, "The partner account was not found."); return; }
-				lock (st) a.szPARTNERID = p.szID;
-				Send(s, 4023, o => { Str(o, "Your account is linked to " + p.szID + "."); InfoServer.MiniProfile(a).get(o); Option(a).get(o); });
+				if (nCode == 0 ? p == null || p == a || p.szPWD != szPPW : szPID.Length == 0) { info.ReqErr(s, 4022, 23, "The account to link was not found."); return; }
+				lock (st) { if (nCode == 0) a.szPARTNERID = p.szID; else a.szFBID = szPID; }
+				Send(s, 4023, o => { Str(o, "Your account is linked to " + szPID + "."); InfoServer.MiniProfile(a).get(o); Option(a).get(o); });
 			};
 
 			// 4066 S_INFO_REQAUTHPHONEREADY -> 4067: the code goes to the phone by SMS (here: the console)
@@ -292,21 +292,14 @@ namespace StandIn
 				if (nCh != 0) CheckIn(s, a, nCh);
 			};
 
-			// 4101 S_INFO_FBINVITEINFO -> 4102: the reward steps by invite count; 4103 S_INFO_FBINVITECOUNT adds the invites sent
+			// 4101 S_INFO_FBINVITEINFO -> 4102: the reward steps by invite count (counted by REQ_FBINVITE_REWARD_MOBILE); 4103 S_INFO_FBINVITECOUNT needs no answer
 			h[4101] = (s, b) =>
 			{
 				Account a = info.Check(s, b, 4101);
 				if (a == null) return;
 				Send(s, 4102, o => { Long(o, 3); foreach (int n in new[] { 5, 10, 20 }) new stINFO_FBINVITEDATA { nINVITECOUNT = n, nRECEIVEGOLD = n * 1000, nISGET = a.nFBINVITES >= n ? 1 : 0 }.get(o); Str(o, ""); });
 			};
-			h[4103] = (s, b) =>
-			{
-				Account a = info.Check(s, b, 4103);
-				if (a == null) return;
-				PKMAKER.get_String(b);
-				int n = PKMAKER.get_Long(b);
-				lock (st) a.nFBINVITES += n;
-			};
+			h[4103] = (s, b) => info.Check(s, b, 4103);
 		}
 
 		// the main home's web endpoints
@@ -315,9 +308,16 @@ namespace StandIn
 			w.handlers["REQ_GET_CONTRYCODE"] = (q, r) => "ID";
 			// code|nick of a partner account (0 found, 1 not)
 			w.handlers["REQ_ACCOUNT_CHECK"] = (q, r) => { Account p = st.Find(q["userid"]); return p != null && p.szPWD == q["passwd"] ? "0|" + (p.szNICK.Length > 0 ? p.szNICK : p.szID) : "1|"; };
-			// 1: the invites are counted (then 4103); a bare answer
+			// counts the invited ids; 1 (a bare answer) when some were counted
 			w.raw.Add("REQ_FBINVITE_REWARD_MOBILE");
-			w.handlers["REQ_FBINVITE_REWARD_MOBILE"] = (q, r) => st.Find(q["userid"]) != null && (q["ids"] ?? "").Length > 0 ? "1" : "0";
+			w.handlers["REQ_FBINVITE_REWARD_MOBILE"] = (q, r) =>
+			{
+				Account a = st.Find(q["userid"]);
+				int n = (q["ids"] ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries).Length;
+				if (a == null || n == 0) return "0";
+				lock (st) a.nFBINVITES += n;
+				return "1";
+			};
 		}
 
 		static int Wait(Account a) { return Math.Max(0, State.FREEWAIT - (int)(DateTime.Now - a.tCharge).TotalSeconds); }
