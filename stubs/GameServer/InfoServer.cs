@@ -17,6 +17,7 @@ namespace StandIn
 			net.handlers[4002] = ConnectReq;
 			MainHomeInfo.Add(this, st);
 			MyInfoPages.Add(this, st);
+			InfoNewsOption.Add(this, st);
 		}
 
 		// R_INFO_CONNECTEDEND closes each transaction once the client has asked nothing more for a moment (a handler may ask again at once)
@@ -61,14 +62,16 @@ namespace StandIn
 			MainHomeInfo.Main(st, a, o);
 			s.Send(4003, o);
 			o = new ByteBuffer();
+			PKMAKER.make_Long(o, 2);	// two integers: the first 0 (no Mangopay), the second shows the safe button
 			PKMAKER.make_Long(o, 0);
+			PKMAKER.make_Long(o, 1);
 			PKMAKER.make_Long(o, 0);
 			s.Send(4083, o);
 		}
 
 		public static stINFO_MINIPROFILE MiniProfile(Account a)
 		{
-			return new stINFO_MINIPROFILE { szNICK = a.szNICK, szPHOTO = a.szPHOTO, nSEX = a.nSEX, nCARDLV = a.nLEVEL,
+			return new stINFO_MINIPROFILE { szNICK = a.szNICK, szPHOTO = a.szPHOTO, nSEX = a.nSEX, nCARDLV = a.nLEVEL, nGRADE = a.nLEVEL,
 				nHGOLD = State.Hi(a.nGOLD), nLGOLD = State.Lo(a.nGOLD) };
 		}
 
