@@ -142,4 +142,20 @@ public class MyInfoTests : IDisposable
 		Assert.True(Until(() => a.nPHONEAUTH == 1 && !PANEL_PhoneConfirm.Instance.isEnable()));
 		Assert.True(Shows("PANEL_ScrollMessage", LTEXTUI.get(LTEXTUIIDX.LINKAGE_COMPLETE)));
 	}
+
+	// on a phone: the Facebook link opens the sign-in page (REQ_FACEBOOK_LOGIN) in the device's web view; its "0|facebook id" answer, then yes, links it (4022/4023)
+	// (no row of the link window calls OnFacebook: AutoOpenWindow adds the phone and phone-book rows only)
+	[Fact]
+	public void LinkFacebook()
+	{
+		Account a = Open("Android");
+		Play.Exec("click MyInfoInterface.OnLinkage");
+		Play.Exec("click PANEL_Linkage.OnFacebook");
+		Assert.Contains(Stage.Requests, r => r.Contains("openWebClient(http://127.0.0.1:" + srv.st.nHttpPort + "/REQ_FACEBOOK_LOGIN?C&gcode=06"));
+		Play.Exec("click PANEL_Linkage.FacebookIdConnection 0|fb22");
+		Assert.True(Shows("PANEL_QA", "[Mia]"));
+		Play.Exec("click PANEL_QA.OnYES");
+		Assert.True(Shows("PANMsgBox", "Your account is linked to fb22."));
+		Assert.Equal("fb22", a.szFBID);
+	}
 }
