@@ -662,6 +662,7 @@ public class MyInfoInterface: MonoBehaviour
 		
 		this.currentMsg = this.uiMyMsg.value;
 		MyInfoSocketProcess.Instance.PP_OptionChange( MYINFO.stMYOPTION.nRECMSG, MYINFO.stMYOPTION.nRECINVITEFRIEND, this.currentMsg );
+		MyInfoSocketProcess.Instance.PP_OptionChange( MYINFO.stMYOPTION.nRECMSG, MYINFO.stMYOPTION.nRECINVITEFRIEND, this.uiMyMsg.value );
 	}
 	
 	void OnLinkage()
