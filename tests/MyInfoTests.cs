@@ -31,6 +31,7 @@ public class MyInfoTests : IDisposable
 	static void OpenAgain()
 	{
 		Play.RunUntil(null, 1.5f);
+		Assert.True(Until(() => !GameSocket.isActive));	// the main home's own requests are over
 		Play.Exec("click MainHomeMenu.OnMyPhoto");
 		Assert.True(Until(() => Play.Exec("scene") == "SCMyInfo"));
 		Play.RunUntil(null, 0.5f);
