@@ -7,14 +7,27 @@ namespace StandIn
 	{
 		public PacketServer net;
 		State st;
+		public HashSet<int> noEnd = new HashSet<int>();	// requests whose answer the client closes itself (no 4001)
 
 		public InfoServer(State st, int nPort)
 		{
 			this.st = st;
 			net = new PacketServer(nPort, 4000);
-			net.afterEach = (s, nID) => s.Send(4001);	// R_INFO_CONNECTEDEND closes each transaction
+			net.afterEach = End;
 			net.handlers[4002] = ConnectReq;
+			MainHomeInfo.Add(this, st);
+			MyInfoPages.Add(this, st);
 			InfoNewsOption.Add(this, st);
+		}
+
+		// R_INFO_CONNECTEDEND closes each transaction once the client has asked nothing more for a moment (a handler may ask again at once)
+		Dictionary<Session, int> nAsked = new Dictionary<Session, int>();
+		void End(Session s, int nID)
+		{
+			if (noEnd.Contains(nID)) return;
+			int n;
+			lock (nAsked) n = nAsked[s] = nAsked.GetValueOrDefault(s) + 1;
+			System.Threading.Tasks.Task.Delay(100).ContinueWith(_ => { lock (nAsked) { if (nAsked[s] != n) return; nAsked.Remove(s); } s.Send(4001); });
 		}
 
 		// Most requests start with szID, szSID (the web session) and nLANG; answers 4012 and gives null when they do not match.
@@ -46,20 +59,7 @@ namespace StandIn
 			Account a = Check(s, b, 4002);
 			if (a == null) return;
 			ByteBuffer o = new ByteBuffer();
-			MiniProfile(a).get(o);
-			Level(a).get(o);
-			new stINFO_USEROPTION { nRECMSG = 1, nRECINVITEFRIEND = 1, szSTATUSMSG = "" }.get(o);
-			List<Account> rank = st.Ranking();
-			PKMAKER.make_Long(o, rank.Count);
-			for (int i = 0; i < rank.Count; i++)
-				new stINFO_RANKINFO { szID = rank[i].szID, szNICK = rank[i].szNICK, nSEX = rank[i].nSEX, szPHOTO = rank[i].szPHOTO,
-					nHGOLD = State.Hi(rank[i].nGOLD), nLGOLD = State.Lo(rank[i].nGOLD), nGOLDRANK = i + 1 }.get(o);
-			PKMAKER.make_Long(o, st.channels.Count);
-			foreach (stINFO_CHANNELLIST c in st.channels) c.get(o);
-			PKMAKER.make_Long(o, 0);	// gold box
-			new stINFO_NOTICEINFO { szUSERIP = "127.0.0.1", nACCOUNTTYPE = a.szFBID.Length > 0 ? 1 : 0, nSHOPOPENIOS = 1, nSHOPOPENAND = 1,
-				nUSERGIFTGOLD = 1, nCHARGECNT = 3, nSAFELVLIMIT = SafeBox.nLEVELLIMIT }.get(o);
-			PKMAKER.make_Long(o, 0);	// extended channel list (GAMECODE 35 only)
+			MainHomeInfo.Main(st, a, o);
 			s.Send(4003, o);
 			o = new ByteBuffer();
 			PKMAKER.make_Long(o, 2);	// two integers: the first 0 (no Mangopay), the second shows the safe button
