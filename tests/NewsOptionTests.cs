@@ -15,6 +15,7 @@ public class NewsOptionTests : IDisposable
 	{
 		Stage.Reset();
 		PlayerPrefs.DeleteAll();
+		webAppInfos.appList.Clear();	// as at a fresh start: an earlier test's list (icons set) would pass the login's wait for this one's
 		srv.st.Add("reader1", "secret1", "r1@mail.example");
 	}
 
@@ -141,7 +142,7 @@ public class NewsOptionTests : IDisposable
 		Assert.Equal(new[] { "Chess", "Cards", "Domino" }, items.Select(i => i.ulAppInfo.text));
 		Assert.Equal(new[] { LTEXTUI.get(LTEXTUIIDX.OTHER_T_CURRENT), LTEXTMSG.get(LTEXTMSGIDX.ALL_NOT_YET_SERVICE), LTEXTUI.get(LTEXTUIIDX.OTHER_T_PLAY) },
 			items.Select(i => i.ulAppPlay.text));
-		Assert.NotNull(items[2].utAppIcon.material.mainTexture);
+		Assert.True(Until(() => items[2].utAppIcon.material != null && items[2].utAppIcon.material.mainTexture != null));	// the icon's download
 		Play.Exec("click OtherGamesItem[1].OnPlay");	// not yet in service: nothing opens
 		Play.Exec("click OtherGamesItem[2].OnPlay");
 		Assert.Equal(new[] { "Android com.unity3d.player.UnityPlayer.currentActivity.startApplication(com.example.domino)" },

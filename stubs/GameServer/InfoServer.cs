@@ -16,6 +16,7 @@ namespace StandIn
 			net.afterEach = End;
 			net.handlers[4002] = ConnectReq;
 			MainHomeInfo.Add(this, st);
+			MyInfoPages.Add(this, st);
 			InfoNewsOption.Add(this, st);
 		}
 
