@@ -10,7 +10,14 @@ public class MainHomeTests : IDisposable
 {
 	Server srv = Server.Start(0, 0, 0);
 
-	public void Dispose() { Stage.Reset(); srv.Stop(); Application.platform = RuntimePlatform.WindowsPlayer; }
+	public void Dispose()
+	{
+		Stage.Reset();
+		srv.Stop();
+		Application.platform = RuntimePlatform.WindowsPlayer;
+		FB.Logout();	// the sign-in stand-in keeps its state in statics
+		FB.StandInFriendIds = new string[0];
+	}
 
 	// a user the server holds, logged in from the start; true once the main home shows
 	Account Login(string szID, string szNick = "Tester", Action<Account> setup = null, string szPlatform = null, string szFbUser = null)
