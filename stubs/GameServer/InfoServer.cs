@@ -28,8 +28,13 @@ namespace StandIn
 			if (noEnd.Contains(nID)) return;
 			int n;
 			lock (nAsked) n = nAsked[s] = nAsked.GetValueOrDefault(s) + 1;
-			if (!lateEnd.Contains(nID)) s.Send(4001);
-			else System.Threading.Tasks.Task.Delay(300).ContinueWith(_ => { lock (nAsked) { if (nAsked[s] != n) return; nAsked.Remove(s); } s.Send(4001); });
+			if (lateEnd.Contains(nID)) System.Threading.Tasks.Task.Delay(300).ContinueWith(_ => Late(s, n));
+			else Late(s, n);
+		}
+		void Late(Session s, int n)
+		{
+			lock (nAsked) { if (nAsked.GetValueOrDefault(s) != n) return; nAsked.Remove(s); }
+			s.Send(4001);
 		}
 
 		// Most requests start with szID, szSID (the web session) and nLANG; answers 4012 and gives null when they do not match.
