@@ -64,11 +64,12 @@ public class MainHomeTests : IDisposable
 	{
 		Account b = srv.st.Add("giver1", "secret11", "g@x.com");
 		b.szNICK = "Giver";
-		Account a = Login("tester1", "Tester", a => srv.st.Gift(b, a, 5000, "hello"));
+		Account a = Login("tester1", "Tester", a => { a.nLEVEL = 12; srv.st.Gift(b, a, 5000, "hello"); });
 		Assert.Contains("ulSilverVar: 1,000,000", Play.Exec("show MainHomeInterface"));
 		Assert.Contains("[Tester] " + LTEXTMSG.get(LTEXTMSGIDX.WELCOME_MESSAGE), Play.Exec("show PANEL_ScrollMessage"));
 		Assert.Contains("ulGiftBoxCnt: 1", Play.Exec("show MainHomeMenu"));
 		Assert.Equal("free_10", Get<MainHomeMenu>("MainHomeMenu").usFreeGoldBtnFreeCount.spriteName);
+		Assert.Equal("LV" + gPTBuffer.Convert24LvTo11Lv(12), Get<MainHomeInterface>("MainHomeInterface").usLevelMark.spriteName);
 	}
 
 	// no nickname yet opens PANSetNickSex; its slang and length checks, then 4062/4063 sets it
