@@ -19,15 +19,13 @@ public class MainHomeTests : IDisposable
 		FB.StandInFriendIds = new string[0];
 	}
 
-	// a user the server holds, logged in from the start; true once the main home shows
+	// a user the server holds, logged in from the start; returned once the main home shows and its first requests are over
 	Account Login(string szID, string szNick = "Tester", Action<Account> setup = null, string szPlatform = null, string szFbUser = null)
 	{
 		Account a = srv.st.Add(szID, "secret11", szID + "@x.com");
 		a.szNICK = szNick;
 		setup?.Invoke(a);
-		int[] d = new int[2];
-		while (GameSocket.GetPacket(d, new[] { new ByteBuffer() })) { }	// the client's socket and queue outlive a test
-		GameSocket.End();
+		GameSocket.End();	// the client's socket outlives a test
 		Stage.Reset();
 		PlayerPrefs.DeleteAll();
 		Play.Start("http://127.0.0.1:" + srv.st.nHttpPort, szFbUser, szPlatform);
