@@ -64,8 +64,9 @@ namespace StandIn
 				int nSex = PKMAKER.get_Byte(b);
 				lock (st)
 				{
-					if (szNick.Length < 3 || szNick.Length > 10) { info.ReqErr(s, 4062, 1, "A nickname has 3 to 10 characters."); return; }
-					if (st.accounts.Values.Any(x => x != a && x.szNICK.Equals(szNick, StringComparison.OrdinalIgnoreCase))) { info.ReqErr(s, 4062, 1, "That nickname is taken."); return; }
+					string szErr = szNick.Length < 3 || szNick.Length > 10 ? "A nickname has 3 to 10 characters."
+						: st.accounts.Values.Any(x => x != a && x.szNICK.Equals(szNick, StringComparison.OrdinalIgnoreCase)) ? "That nickname is taken." : "";
+					if (szErr.Length > 0) { info.ReqErr(s, 4062, 1, szErr); s.Send(4001); return; }	// only a set nickname closes on the client
 					a.szNICK = szNick;
 					a.nSEX = nSex - 1;
 				}
