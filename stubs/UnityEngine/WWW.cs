@@ -1,5 +1,6 @@
 // Stands in for the engine's WWW, WWWForm and the yield instructions (WaitForSeconds, WaitForEndOfFrame, Coroutine).
 using System;
+using System.IO;
 using System.Collections;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -62,6 +63,7 @@ namespace UnityEngine
 			{
 				try
 				{
+					if (url.StartsWith("file://")) { data = await File.ReadAllBytesAsync(new Uri(url).LocalPath); szText = Encoding.UTF8.GetString(data); bDone = true; return; }
 					HttpRequestMessage req = new HttpRequestMessage(content == null ? HttpMethod.Get : HttpMethod.Post, url) { Content = content };
 					if (headers != null)
 						foreach (var h in headers)
