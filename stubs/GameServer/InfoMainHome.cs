@@ -334,7 +334,7 @@ namespace StandIn
 				stPROFILE = new stINFO_PROFILEINFO { szID = u.szID, szNICK = u.szNICK, nSEX = u.nSEX, nCARDLV = u.nLEVEL, szPHOTO = u.szPHOTO,
 					nHGOLD = State.Hi(u.nGOLD), nLGOLD = State.Lo(u.nGOLD), szSTATUSMSG = u.szSTATUS, nLIKECNT = u.likedBy.Count, nAUTHPHONE = u.nPHONEAUTH },
 				stRECORD = new stINFO_USERRECORD { nGAMECNT = u.nGAME, nWIN = u.nWIN, nLOSE = u.nLOSE, nMAXHGOLD = State.Hi(u.nGOLD), nMAXLGOLD = State.Lo(u.nGOLD) },
-				nISFRIEND = 0
+				nISFRIEND = (me.friends.Contains(u.szID) ? 1 : 0) + (u.likedBy.Contains(me.szID) ? 10 : 0)
 			};
 		}
 

@@ -21,6 +21,7 @@ namespace StandIn
 			s.game = new GameServer(s.st, nGame);
 			s.st.nInfoPort = s.info.net.nPort;
 			s.st.nGamePort = s.game.net.nPort;
+			FriendsInfo.Add(s.info, s.game, s.st);
 			for (int i = 1; i <= 2; i++)
 				s.st.channels.Add(new stINFO_CHANNELLIST { szSERVERNAME = "Server " + i, nCHNO = 100 + i, nCHLV = 0, nCURUSER = 0, nMAXUSER = 200,
 					szSERVERIP = "127.0.0.1", nPORT = s.st.nGamePort, nENTRY = 1 });
