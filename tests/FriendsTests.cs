@@ -21,6 +21,16 @@ public class FriendsTests : IDisposable
 		return a;
 	}
 
+	// a message waiting in the receiver's box
+	stINFO_MESSAGE Message(Account from, Account to, int nType, string szMsg)
+	{
+		stINFO_MESSAGE m = new stINFO_MESSAGE { stFROMPROFILE = FriendsInfo.Profile(from), szDATE = "2026-12-13 10:00", nLMSGIDX = ++srv.st.nMsgIdx, nMSGTYPE = nType, szMSG = szMsg };
+		to.messages.Add(m);
+		return m;
+	}
+
+	static int Count(string szText, string szPart) { return (szText.Length - szText.Replace(szPart, "").Length) / szPart.Length; }
+
 	static void Befriend(Account a, Account b) { a.friends.Add(b.szID); b.friends.Add(a.szID); }
 
 	// the user logs in from the start and opens the friends scene; true once its first list is in
@@ -67,5 +77,75 @@ public class FriendsTests : IDisposable
 		string szList = Play.Exec("show FriendsCatalogOfFriends");
 		Assert.Contains("ulChannelInfo: Server 1 / ", szList);
 		Assert.True(szList.IndexOf("Bobby") < szList.IndexOf("Cathy"));
+	}
+
+	[Fact]
+	public void MessagesComePageByPage()
+	{
+		Account bob = User("bobby1", "Bobby"), me = User("amyamy1", "Amy");
+		for (int i = 1; i <= 12; i++) Message(bob, me, 0, "note " + i);
+		Login("amyamy1");
+		Assert.True(Shows("FriendsInterface", "(12/100)"));
+		string szList = Play.Exec("show FriendsCatalogOfMessage");
+		Assert.Equal(12, Count(szList, "ulMessage: note "));
+		Assert.True(szList.IndexOf("note 12") < szList.IndexOf("note 11"));
+	}
+
+	[Fact]
+	public void AcceptReplyAddAndDeleteFromTheMessages()
+	{
+		Account bob = User("bobby1", "Bobby"), cat = User("cathy1", "Cathy"), me = User("amyamy1", "Amy");
+		Message(bob, me, 1, "");
+		Message(cat, me, 0, "hello");
+		Login("amyamy1");
+		Assert.True(Shows("FriendsCatalogOfMessage", "hello"));
+		// newest first: [0] Cathy's text, [1] Bobby's friend request
+		Play.Exec("click FriendsInfoMessageItem[1].OnAddFriend");
+		Idle();
+		Assert.Contains("bobby1", me.friends);
+		Assert.Contains("amyamy1", bob.friends);
+		Assert.Single(me.messages);
+		Assert.Single(Stage.Scripts("FriendsInfoMessageItem"));
+
+		Play.Exec("click FriendsInfoMessageItem[0].OnMessageBody");
+		Assert.Contains("ulMessage: hello", Play.Exec("show PANEL_MessageView"));
+		Play.Exec("click PANEL_MessageView.OnReply");
+		Play.Exec("type PANEL_MessageReply.uiMessage hi back");
+		Play.Exec("click PANEL_MessageReply.OnSend");
+		Idle();
+		Assert.Contains(cat.messages, m => m.nMSGTYPE == 0 && m.szMSG == "hi back" && m.stFROMPROFILE.szID == "amyamy1");
+
+		Play.Exec("click FriendsInfoMessageItem[0].OnMessageBody");
+		Play.Exec("click PANEL_MessageView.OnAddFriend");
+		Idle();
+		Assert.Contains(cat.messages, m => m.nMSGTYPE == 1 && m.stFROMPROFILE.szID == "amyamy1");
+
+		Play.Exec("click FriendsInfoMessageItem[0].OnMessageDelete");
+		Idle();
+		Assert.Empty(me.messages);
+		Assert.Empty(Stage.Scripts("FriendsInfoMessageItem"));
+	}
+
+	[Fact]
+	public void BlockAndUnblockAFriend()
+	{
+		Account bob = User("bobby1", "Bobby"), me = User("amyamy1", "Amy");
+		Befriend(me, bob);
+		Login("amyamy1");
+		Assert.True(Shows("FriendsCatalogOfFriends", "Bobby"));
+		Play.Exec("click FriendsInfoFriendItem[0].OnAddBlock");
+		Play.Exec("click PANEL_QA_PHOTO.OnYES");
+		Idle();
+		Assert.True(me.blocked.ContainsKey("bobby1"));
+		Assert.Empty(bob.friends);
+		Assert.DoesNotContain("Bobby", Play.Exec("show FriendsCatalogOfFriends"));
+
+		Play.Exec("click FriendsInterface.OnMenuBlockList");
+		Assert.True(Shows("FriendsCatalogOfBlock", "ulID: Bobby"));
+		Play.Exec("click FriendsInfoBlockItem[0].OnUnblock");
+		Idle();
+		Assert.Empty(me.blocked);
+		Assert.Contains("amyamy1", bob.friends);
+		Assert.DoesNotContain("Bobby", Play.Exec("show FriendsCatalogOfBlock"));
 	}
 }
