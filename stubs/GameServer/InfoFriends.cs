@@ -44,7 +44,10 @@ namespace StandIn
 				lock (st) l = a.friends.Select(st.Find).Where(f => f != null).ToList();
 				Send(s, 4041, o => { Long(o, l.Count); foreach (Account f in l) Friend(f).get(o); });
 			};
-			// 4046 S_INFO_MSGLISTREQ -> 4047: PAGE messages a page, newest first; senders this user blocked are left out
+			// 4046 S_INFO_MSGLISTREQ -> 4047: PAGE messages a page, newest first; senders this user blocked are left out.
+			// The client asks for the next page on the same connection, so 4001 follows only the last page.
+			Action<Session, int> end = info.net.afterEach;
+			info.net.afterEach = (s, nID) => { if (nID == 4046 && s.tag is string t && t == "more") s.tag = null; else end(s, nID); };
 			h[4046] = (s, b) =>
 			{
 				Account a = info.Check(s, b, 4046);
@@ -53,6 +56,7 @@ namespace StandIn
 				List<stINFO_MESSAGE> l = Box(a);
 				l.Reverse();
 				List<stINFO_MESSAGE> part = l.Skip((nPage - 1) * PAGE).Take(PAGE).ToList();
+				if (nPage * PAGE < l.Count) s.tag = "more";
 				Send(s, 4047, o => { Byte(o, (l.Count + PAGE - 1) / PAGE); Byte(o, l.Count); Long(o, part.Count); foreach (stINFO_MESSAGE m in part) m.get(o); });
 			};
 
