@@ -148,4 +148,42 @@ public class FriendsTests : IDisposable
 		Assert.Contains("amyamy1", bob.friends);
 		Assert.DoesNotContain("Bobby", Play.Exec("show FriendsCatalogOfBlock"));
 	}
+
+	[Fact]
+	public void FindAFriendByNickname()
+	{
+		User("bobby1", "Bobby");
+		User("amyamy1", "Amy");
+		Login("amyamy1");
+		Play.Exec("click FriendsInterface.OnFind");
+		Play.Exec("click PANEL_FindFriend.OnFind");	// an empty name sends nothing
+		Assert.False(GameSocket.isActive);
+		Play.Exec("type PANEL_FindFriend.uiNickName bob");
+		Play.Exec("click PANEL_FindFriend.OnFind");
+		Assert.True(Shows("PANEL_FindFriend", "ulID: Bobby"));
+		Assert.Single(Stage.Scripts("FindFriendItem"));
+	}
+
+	[Fact]
+	public void ProfileLikeAndGoldGift()
+	{
+		Account bob = User("bobby1", "Bobby"), me = User("amyamy1", "Amy");
+		Befriend(me, bob);
+		Login("amyamy1");
+		Assert.True(Shows("FriendsCatalogOfFriends", "Bobby"));
+		Play.Exec("click FriendsInfoFriendItem[0].OnPhoto");
+		Assert.True(Shows("PANEL_UserProfile", "ulID: Bobby"));
+		Idle();
+		Play.Exec("click PANEL_UserProfile.OnLike");
+		Idle();
+		Assert.Contains("amyamy1", bob.likedBy);
+		Play.Exec("click PANEL_UserProfile.OnGift");
+		Play.RunUntil(null, 0.3f);
+		Play.Exec("click PANEL_SetGiftGold.OnBtn1");	// + the first amount of the list: 100 gold
+		Play.Exec("click PANEL_SetGiftGold.OnOk");
+		Play.Exec("click PANEL_GiftGoldConfirm.OnOk");
+		Idle();
+		Assert.Equal(10000, bob.goldbox.Single().nRECGOLD);
+		Assert.Equal(100000000 - 10000, me.nGOLD);
+	}
 }
