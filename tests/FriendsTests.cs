@@ -186,4 +186,26 @@ public class FriendsTests : IDisposable
 		Assert.Equal(10000, bob.goldbox.Single().nRECGOLD);
 		Assert.Equal(100000000 - 10000, me.nGOLD);
 	}
+
+	[Fact]
+	public void JoinAFriendsChannel()
+	{
+		Account bob = User("bobby1", "Bobby"), me = User("amyamy1", "Amy");
+		Befriend(me, bob);
+		Online(bob, 102);
+		Login("amyamy1");
+		Assert.True(Shows("FriendsCatalogOfFriends", "Server 2 / "));
+		Play.Exec("click FriendsInfoFriendItem[0].CydaZo");
+		Assert.True(Play.RunUntil(() => Play.Exec("scene") == "SCGameLobby", 5));
+		Assert.Equal(102, gPTBuffer.stMyInfo.nChannel);
+	}
+
+	[Fact]
+	public void BackToTheMainHome()
+	{
+		User("amyamy1", "Amy");
+		Login("amyamy1");
+		Play.Exec("key Escape");
+		Assert.True(Play.RunUntil(() => Play.Exec("scene") == "SCMainHome", 5));
+	}
 }
