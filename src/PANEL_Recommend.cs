@@ -340,7 +340,8 @@ public class PANEL_Recommend : MonoBehaviour {
 
 	private void ReceiveFBFriendsGold(){
 		if(szInviteFBIDarray.Length > 0){
-			StartCoroutine(Check_FBInviteReward());
+			// Run by the scene's tick manager: OnCancel hides this window next, which stops its own coroutines.
+			AniTickMgrMain.Instance.StartCoroutine(Check_FBInviteReward());
 		}
 	}
 

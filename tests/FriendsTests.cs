@@ -12,7 +12,7 @@ public class FriendsTests : IDisposable
 	Server srv = Server.Start(0, 0, 0);
 	TcpClient peer;
 
-	public void Dispose() { Stage.Reset(); peer?.Close(); srv.Stop(); }
+	public void Dispose() { Stage.Reset(); peer?.Close(); srv.Stop(); FB.Logout(); FB.StandInFriendIds = new string[0]; Application.platform = RuntimePlatform.WindowsPlayer; }
 
 	Account User(string szID, string szNick)
 	{
@@ -34,11 +34,11 @@ public class FriendsTests : IDisposable
 	static void Befriend(Account a, Account b) { a.friends.Add(b.szID); b.friends.Add(a.szID); }
 
 	// the user logs in from the start and opens the friends scene; true once its first list is in
-	void Login(string szID)
+	void Login(string szID, string szFbUser = null, string szPlatform = null)
 	{
 		Stage.Reset();
 		PlayerPrefs.DeleteAll();
-		Play.Start("http://127.0.0.1:" + srv.st.nHttpPort);
+		Play.Start("http://127.0.0.1:" + srv.st.nHttpPort, szFbUser, szPlatform);
 		Assert.True(Play.RunUntil(() => Play.Exec("scene") == "SCLogin" && webServerSet.Instance.serverState == 0, 5));
 		Play.Exec("type PANLogin._scEditID " + szID);
 		Play.Exec("type PANLogin._scEditPWD secret11");
@@ -207,5 +207,23 @@ public class FriendsTests : IDisposable
 		Login("amyamy1");
 		Play.Exec("key Escape");
 		Assert.True(Play.RunUntil(() => Play.Exec("scene") == "SCMainHome", 5));
+	}
+
+	[Fact]
+	public void RecommendAndFacebookInvite()
+	{
+		Account me = User("amyamy1", "Amy");
+		FB.StandInFriendIds = new[] { "501", "502" };
+		Login("amyamy1", "777");
+		Play.Exec("click FriendsInterface.OnRecommend");
+		Idle();
+		Assert.Equal(3, Stage.Scripts("FBInviteStatItem").Count);
+		Play.Exec("click PANEL_Recommend.OnLogin");
+		Play.Exec("click PANEL_Recommend.OnFacebook");
+		Idle();
+		Play.RunUntil(null, 1.5f);
+		Assert.Contains("ulInviteCnt: 2", Play.Exec("show PANEL_Recommend"));
+		Play.Exec("click PANEL_Recommend.OnCancel");
+		Assert.True(Play.RunUntil(() => me.nFBINVITES == 2, 5));
 	}
 }

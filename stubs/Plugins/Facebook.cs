@@ -74,11 +74,20 @@ public static class FB
 		callback?.Invoke(new FBResult(null, "{\"id\":\"" + (++nRequestId) + "\"}"));
 	}
 
-	// The request dialog sends to the given ids, or to the friends the player picks.
+	// The request dialog sends to the given ids, or to the friends the player picks; it answers when the player is done (half a second on).
 	public static void AppRequest(string message, string[] to, object filters, string[] excludeIds, int? maxRecipients, string data, string title, Action<FBResult> callback)
 	{
 		string[] aTo = to ?? StandInFriendIds;
 		SentRequests.Add("AppRequest " + message + " to " + string.Join(",", aTo));
-		callback?.Invoke(new FBResult(null, JsonSerializer.Serialize(new Dictionary<string, object> { { "request", (++nRequestId).ToString() }, { "to", aTo } })));
+		FBResult r = new FBResult(null, JsonSerializer.Serialize(new Dictionary<string, object> { { "request", (++nRequestId).ToString() }, { "to", aTo } }));
+		new GameObject("FB dialog").AddComponent<FBDialog>().answer = () => callback?.Invoke(r);
 	}
+}
+
+// An open dialog of the stand-in: answers after a while, then closes.
+public class FBDialog : MonoBehaviour
+{
+	public Action answer;
+	void Start() { Invoke("Answer", 0.5f); }
+	void Answer() { answer(); Destroy(gameObject); }
 }
