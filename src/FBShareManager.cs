@@ -769,6 +769,7 @@ public class FBShareManager : MonoBehaviour {
 				gamelink = gamelink.Replace("@fbgamename", this.GetFBAppName());
 
 				string postmsg = infoCaseShareinfo.szPOSTMSG + " " + gamelink;
+				FB.API("/me/feed", Facebook.HttpMethod.POST, r => CaseShareResultHandlerInfo(r.Error, r.Text), new Dictionary<string, string>() { { "message", postmsg } });
 			}
 		}else if(gPTBuffer.isPlatformWeb())
 		{

@@ -400,11 +400,8 @@ public class FacebookAddressManager : MonoBehaviour {
 	}
 	void FB_GetSessioToken() {
 	}
-	/// <summary>
-	/// Always false as written, so every caller takes its not-logged-in branch.
-	/// </summary>
 	bool FB_isValid() {
-		bool tmpBool = false;
+		bool tmpBool = FB.IsLoggedIn;
 		
 		SetDebugMessage("Is session valid?: " + tmpBool);
 		return tmpBool;

@@ -12,7 +12,8 @@ public class FriendsTests : IDisposable
 	Server srv = Server.Start(0, 0, 0);
 	TcpClient peer;
 
-	public void Dispose() { Stage.Reset(); peer?.Close(); srv.Stop(); FB.Logout(); FB.StandInFriendIds = new string[0]; Application.platform = RuntimePlatform.WindowsPlayer; }
+	// the last transaction ends in its scene (a packet left in the client's queue would end the next test's first connection)
+	public void Dispose() { Idle(); Stage.Reset(); GameSocket.End(); peer?.Close(); srv.Stop(); FB.Logout(); FB.StandInFriendIds = new string[0]; Application.platform = RuntimePlatform.WindowsPlayer; }
 
 	Account User(string szID, string szNick)
 	{
@@ -40,9 +41,13 @@ public class FriendsTests : IDisposable
 		PlayerPrefs.DeleteAll();
 		Play.Start("http://127.0.0.1:" + srv.st.nHttpPort, szFbUser, szPlatform);
 		Assert.True(Play.RunUntil(() => Play.Exec("scene") == "SCLogin" && webServerSet.Instance.serverState == 0, 5));
-		Play.Exec("type PANLogin._scEditID " + szID);
-		Play.Exec("type PANLogin._scEditPWD secret11");
-		Play.Exec("click PANLogin.OnOK");
+		if (szFbUser != null) { Play.RunUntil(null, 1.5f); Play.Exec("click PANLogin.OnFacebook"); }	// once the start's web checks are over
+		else
+		{
+			Play.Exec("type PANLogin._scEditID " + szID);
+			Play.Exec("type PANLogin._scEditPWD secret11");
+			Play.Exec("click PANLogin.OnOK");
+		}
 		Assert.True(Play.RunUntil(() => Play.Exec("scene") == "SCMainHome", 10));
 		Play.RunUntil(null, 0.5f);
 		Play.Exec("click MainHomeMenu.OnBtnFriends");
@@ -212,18 +217,33 @@ public class FriendsTests : IDisposable
 	[Fact]
 	public void RecommendAndFacebookInvite()
 	{
-		Account me = User("amyamy1", "Amy");
+		Account me = User("fb777", "Amy");
+		me.szFBID = "777";
 		FB.StandInFriendIds = new[] { "501", "502" };
-		Login("amyamy1", "777");
+		Login("fb777", "777");
 		Play.Exec("click FriendsInterface.OnRecommend");
 		Idle();
 		Assert.Equal(3, Stage.Scripts("FBInviteStatItem").Count);
-		Play.Exec("click PANEL_Recommend.OnLogin");
 		Play.Exec("click PANEL_Recommend.OnFacebook");
 		Idle();
 		Play.RunUntil(null, 1.5f);
 		Assert.Contains("ulInviteCnt: 2", Play.Exec("show PANEL_Recommend"));
 		Play.Exec("click PANEL_Recommend.OnCancel");
 		Assert.True(Play.RunUntil(() => me.nFBINVITES == 2, 5));
+	}
+
+	[Fact]
+	public void ShareAMessageOnFacebook()
+	{
+		Account me = User("fb777", "Amy");
+		me.szFBID = "777";
+		stINFO_MESSAGE m = Message(me, me, 6, "Amy won with a queen sacrifice!");
+		Login("fb777", "777", "Android");
+		Assert.True(Shows("FriendsCatalogOfMessage", "queen sacrifice"));
+		Play.Exec("click FriendsInfoMessageItem[0].OnShare");
+		Assert.True(Shows("PANEL_ScrollMessage", "for sharing"));
+		Assert.Equal(100000000 + FriendsInfo.CASEGOLD, me.nGOLD);
+		Assert.Contains(FB.SentRequests, r => r.StartsWith("POST /me/feed") && r.Contains("queen sacrifice"));
+		Assert.Empty(me.messages);
 	}
 }

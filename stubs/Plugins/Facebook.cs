@@ -71,21 +71,25 @@ public static class FB
 	static void Answer(string szRequest, Action<FBResult> callback)
 	{
 		SentRequests.Add(szRequest);
-		callback?.Invoke(new FBResult(null, "{\"id\":\"" + (++nRequestId) + "\"}"));
+		FBResult r = new FBResult(null, "{\"id\":\"" + (++nRequestId) + "\"}");
+		Later(() => callback?.Invoke(r));
 	}
 
-	// The request dialog sends to the given ids, or to the friends the player picks; it answers when the player is done (half a second on).
+	// the answer comes a moment later, as over the network or from a dialog
+	static void Later(Action answer) { new GameObject("FB request").AddComponent<FBPending>().answer = answer; }
+
+	// The request dialog sends to the given ids, or to the friends the player picks; it answers when the player is done.
 	public static void AppRequest(string message, string[] to, object filters, string[] excludeIds, int? maxRecipients, string data, string title, Action<FBResult> callback)
 	{
 		string[] aTo = to ?? StandInFriendIds;
 		SentRequests.Add("AppRequest " + message + " to " + string.Join(",", aTo));
 		FBResult r = new FBResult(null, JsonSerializer.Serialize(new Dictionary<string, object> { { "request", (++nRequestId).ToString() }, { "to", aTo } }));
-		new GameObject("FB dialog").AddComponent<FBDialog>().answer = () => callback?.Invoke(r);
+		Later(() => callback?.Invoke(r));
 	}
 }
 
-// An open dialog of the stand-in: answers after a while, then closes.
-public class FBDialog : MonoBehaviour
+// A request or dialog of the stand-in in flight: answers half a second on, then goes (with the scene, unanswered).
+public class FBPending : MonoBehaviour
 {
 	public Action answer;
 	void Start() { Invoke("Answer", 0.5f); }
