@@ -13,7 +13,7 @@ public class FriendsTests : IDisposable
 	TcpClient peer;
 
 	// the last transaction ends in its scene (a packet left in the client's queue would end the next test's first connection)
-	public void Dispose() { Idle(); Stage.Reset(); GameSocket.End(); peer?.Close(); srv.Stop(); FB.Logout(); FB.StandInFriendIds = new string[0]; Application.platform = RuntimePlatform.WindowsPlayer; }
+	public void Dispose() { Idle(); Stage.Reset(); GameSocket.End(); peer?.Close(); srv.Stop(); FB.Logout(); FB.SentRequests.Clear(); FB.StandInFriendIds = new string[0]; Application.platform = RuntimePlatform.WindowsPlayer; }
 
 	Account User(string szID, string szNick)
 	{
@@ -245,5 +245,15 @@ public class FriendsTests : IDisposable
 		Assert.Equal(100000000 + FriendsInfo.CASEGOLD, me.nGOLD);
 		Assert.Contains(FB.SentRequests, r => r.StartsWith("POST /me/feed") && r.Contains("queen sacrifice"));
 		Assert.Empty(me.messages);
+	}
+
+	[Fact]
+	public void ShareAScreenshotOnFacebook()
+	{
+		User("fb777", "Amy").szFBID = "777";
+		Login("fb777", "777");
+		Play.Exec("click FBShareManager.OnSCREENSHOT");
+		Play.Exec("click FBShareManager.OnSCREENSHOT_SHARE");
+		Assert.True(Play.RunUntil(() => FB.SentRequests.Contains("POST me/photos"), 3));
 	}
 }
