@@ -15,6 +15,7 @@ namespace StandIn
 			net.afterEach = (s, nID) => s.Send(4001);	// R_INFO_CONNECTEDEND closes each transaction
 			net.handlers[4002] = ConnectReq;
 			MainHomeInfo.Add(this, st);
+			InfoNewsOption.Add(this, st);
 		}
 
 		// Most requests start with szID, szSID (the web session) and nLANG; answers 4012 and gives null when they do not match.
@@ -56,7 +57,7 @@ namespace StandIn
 
 		public static stINFO_MINIPROFILE MiniProfile(Account a)
 		{
-			return new stINFO_MINIPROFILE { szNICK = a.szNICK, szPHOTO = a.szPHOTO, nSEX = a.nSEX, nCARDLV = a.nLEVEL,
+			return new stINFO_MINIPROFILE { szNICK = a.szNICK, szPHOTO = a.szPHOTO, nSEX = a.nSEX, nCARDLV = a.nLEVEL, nGRADE = a.nLEVEL,
 				nHGOLD = State.Hi(a.nGOLD), nLGOLD = State.Lo(a.nGOLD) };
 		}
 
