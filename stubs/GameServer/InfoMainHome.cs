@@ -1,5 +1,5 @@
 // Stand-in for the game's info server: the main home scene's messages (main info, nickname, channels, ranking, profiles,
-// likes, messages, gold gifts, gold box, free gold, my page, account link, phone, address book, push, reconnection, invites).
+// likes, messages, gold gifts, gold box, free gold, my page, account link, phone, address book, reconnection, invites).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,7 +11,7 @@ namespace StandIn
 	{
 		public int nCHARGECNT = 10, nPHONEAUTH, nSYNCADDRESS, nUNFINISHEDCH, nFBINVITES, nGAME, nWIN, nLOSE;
 		public DateTime tCharge = DateTime.MinValue;
-		public string szPHONE = "", szAUTHNUM = "", szPUSHID = "", szPARTNERID = "", szSTATUS = "";
+		public string szPHONE = "", szAUTHNUM = "", szPARTNERID = "", szSTATUS = "";
 		public HashSet<string> likedBy = new HashSet<string>(), goldSentTo = new HashSet<string>();
 		public List<stINFO_GOLDBOXMSG> goldbox = new List<stINFO_GOLDBOXMSG>();
 		public List<stINFO_MESSAGE> messages = new List<stINFO_MESSAGE>();
@@ -37,6 +37,7 @@ namespace StandIn
 		public static void Add(InfoServer info, State st)
 		{
 			Dictionary<int, PacketServer.Handler> h = info.net.handlers;
+			info.noEnd.UnionWith(new[] { 4062, 4024, 4026 });	// the set-nick and address-book answers close the socket on the client
 			// answers with the id and the fields written by w
 			void Send(Session s, int nID, Action<ByteBuffer> w) { ByteBuffer o = new ByteBuffer(); w(o); s.Send(nID, o); }
 			void Str(ByteBuffer o, string v) => PKMAKER.make_String(o, v);
@@ -199,17 +200,17 @@ namespace StandIn
 				Account a = info.Check(s, b, 4016);
 				if (a != null) Send(s, 4017, o => { UserInfo(a, a).get(o); InfoServer.Level(a).get(o); Option(a).get(o); new stINFO_PHOTOINFO { szPHOTO = a.szPHOTO, nUSE = 1 }.get(o); });
 			};
-			// 4022 S_INFO_INTERWORK -> 4023: links the partner account that REQ_ACCOUNT_CHECK found
+			// 4022 S_INFO_INTERWORK -> 4023: provide code 0 links the partner account that REQ_ACCOUNT_CHECK found, 1 a Facebook id
 			h[4022] = (s, b) =>
 			{
 				Account a = info.Check(s, b, 4022);
 				if (a == null) return;
-				PKMAKER.get_Byte(b);
+				int nCode = PKMAKER.get_Byte(b);
 				string szPID = PKMAKER.get_String(b), szPPW = PKMAKER.get_String(b);
 				Account p = st.Find(szPID);
-				if (p == null || p == a || p.szPWD != szPPW) { info.ReqErr(s, 4022, 23, "The partner account was not found."); return; }
-				lock (st) a.szPARTNERID = p.szID;
-				Send(s, 4023, o => { Str(o, "Your account is linked to " + p.szID + "."); InfoServer.MiniProfile(a).get(o); Option(a).get(o); });
+				if (nCode == 0 ? p == null || p == a || p.szPWD != szPPW : szPID.Length == 0) { info.ReqErr(s, 4022, 23, "The account to link was not found."); return; }
+				lock (st) { if (nCode == 0) a.szPARTNERID = p.szID; else a.szFBID = szPID; }
+				Send(s, 4023, o => { Str(o, "Your account is linked to " + szPID + "."); InfoServer.MiniProfile(a).get(o); Option(a).get(o); });
 			};
 
 			// 4066 S_INFO_REQAUTHPHONEREADY -> 4067: the code goes to the phone by SMS (here: the console)
@@ -258,18 +259,6 @@ namespace StandIn
 				lock (st) a.nSYNCADDRESS = 1;
 				Send(s, 4027, o => { Str(o, "Your address book is linked."); Byte(o, nCnt); Option(a).get(o); });
 			}
-			// 4071 S_INFO_SETPUSHMESSAGE -> 4072 (its layout puts the game code before nLANG)
-			h[4071] = (s, b) =>
-			{
-				Account a = st.Find(PKMAKER.get_String(b));
-				if (a == null || a.szSID != PKMAKER.get_String(b)) { info.ReqErr(s, 4071, 2, "Login again, please."); return; }
-				PKMAKER.get_String(b); PKMAKER.get_Byte(b); PKMAKER.get_Byte(b);
-				int nSet = PKMAKER.get_Byte(b);
-				string szDevice = Encoding.UTF8.GetString(PKMAKER.get_ByteArray(b));
-				lock (st) a.szPUSHID = nSet == 1 ? szDevice : "";
-				Send(s, 4072, o => { Byte(o, 1); Byte(o, nSet); Str(o, nSet == 1 ? "Push messages on." : "Push messages off."); });
-			};
-
 			// 4078 S_INFO_ACTIVITYCHECK -> 4079 when a game was left unfinished; the daily event page 4110 when one is set
 			h[4078] = (s, b) =>
 			{
@@ -291,21 +280,14 @@ namespace StandIn
 				if (nCh != 0) CheckIn(s, a, nCh);
 			};
 
-			// 4101 S_INFO_FBINVITEINFO -> 4102: the reward steps by invite count; 4103 S_INFO_FBINVITECOUNT adds the invites sent
+			// 4101 S_INFO_FBINVITEINFO -> 4102: the reward steps by invite count (counted by REQ_FBINVITE_REWARD_MOBILE); 4103 S_INFO_FBINVITECOUNT needs no answer
 			h[4101] = (s, b) =>
 			{
 				Account a = info.Check(s, b, 4101);
 				if (a == null) return;
 				Send(s, 4102, o => { Long(o, 3); foreach (int n in new[] { 5, 10, 20 }) new stINFO_FBINVITEDATA { nINVITECOUNT = n, nRECEIVEGOLD = n * 1000, nISGET = a.nFBINVITES >= n ? 1 : 0 }.get(o); Str(o, ""); });
 			};
-			h[4103] = (s, b) =>
-			{
-				Account a = info.Check(s, b, 4103);
-				if (a == null) return;
-				PKMAKER.get_String(b);
-				int n = PKMAKER.get_Long(b);
-				lock (st) a.nFBINVITES += n;
-			};
+			h[4103] = (s, b) => info.Check(s, b, 4103);
 		}
 
 		// the main home's web endpoints
@@ -314,9 +296,16 @@ namespace StandIn
 			w.handlers["REQ_GET_CONTRYCODE"] = (q, r) => "ID";
 			// code|nick of a partner account (0 found, 1 not)
 			w.handlers["REQ_ACCOUNT_CHECK"] = (q, r) => { Account p = st.Find(q["userid"]); return p != null && p.szPWD == q["passwd"] ? "0|" + (p.szNICK.Length > 0 ? p.szNICK : p.szID) : "1|"; };
-			// 1: the invites are counted (then 4103); a bare answer
+			// counts the invited ids; 1 (a bare answer) when some were counted
 			w.raw.Add("REQ_FBINVITE_REWARD_MOBILE");
-			w.handlers["REQ_FBINVITE_REWARD_MOBILE"] = (q, r) => st.Find(q["userid"]) != null && (q["ids"] ?? "").Length > 0 ? "1" : "0";
+			w.handlers["REQ_FBINVITE_REWARD_MOBILE"] = (q, r) =>
+			{
+				Account a = st.Find(q["userid"]);
+				int n = (q["ids"] ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries).Length;
+				if (a == null || n == 0) return "0";
+				lock (st) a.nFBINVITES += n;
+				return "1";
+			};
 		}
 
 		static int Wait(Account a) { return Math.Max(0, State.FREEWAIT - (int)(DateTime.Now - a.tCharge).TotalSeconds); }
@@ -368,7 +357,7 @@ namespace StandIn
 			new stINFO_NOTICEINFO { nCHARGECNT = a.nCHARGECNT, nCHARGETIME = Wait(a), nNEWMSGCNT = a.messages.Count, szUSERIP = "127.0.0.1",
 				nACCOUNTTYPE = a.szFBID.Length > 0 ? 1 : 0, nSHOPOPENIOS = 1, nSHOPOPENAND = 1, nUSERGIFTGOLD = 1, szFACEBOOKID = a.szFBID,
 				stSELFGOLDGIFTINFO = new stINFO_SELFGOLDGIFTINFO { nTIMELIMIT = 10, nAMOUNTLIMIT = 10000, szITEMARRAY = "10000,50000,100000" },
-				nGOLDGIFTLVLIMIT = 1, nSAFELVLIMIT = 1 }.get(o);
+				nGOLDGIFTLVLIMIT = 1, nSAFELVLIMIT = SafeBox.nLEVELLIMIT }.get(o);
 			PKMAKER.make_Long(o, 0);	// extended channel list (GAMECODE 35 only)
 		}
 	}

@@ -7,15 +7,26 @@ namespace StandIn
 	{
 		public PacketServer net;
 		State st;
+		public HashSet<int> noEnd = new HashSet<int>();	// requests whose answer the client closes itself (no 4001)
 
 		public InfoServer(State st, int nPort)
 		{
 			this.st = st;
 			net = new PacketServer(nPort, 4000);
-			net.afterEach = (s, nID) => s.Send(4001);	// R_INFO_CONNECTEDEND closes each transaction
+			net.afterEach = End;
 			net.handlers[4002] = ConnectReq;
 			MainHomeInfo.Add(this, st);
 			InfoNewsOption.Add(this, st);
+		}
+
+		// R_INFO_CONNECTEDEND closes each transaction once the client has asked nothing more for a moment (a handler may ask again at once)
+		Dictionary<Session, int> nAsked = new Dictionary<Session, int>();
+		void End(Session s, int nID)
+		{
+			if (noEnd.Contains(nID)) return;
+			int n;
+			lock (nAsked) n = nAsked[s] = nAsked.GetValueOrDefault(s) + 1;
+			System.Threading.Tasks.Task.Delay(100).ContinueWith(_ => { lock (nAsked) { if (nAsked[s] != n) return; nAsked.Remove(s); } s.Send(4001); });
 		}
 
 		// Most requests start with szID, szSID (the web session) and nLANG; answers 4012 and gives null when they do not match.
@@ -50,7 +61,9 @@ namespace StandIn
 			MainHomeInfo.Main(st, a, o);
 			s.Send(4003, o);
 			o = new ByteBuffer();
+			PKMAKER.make_Long(o, 2);	// two integers: the first 0 (no Mangopay), the second shows the safe button
 			PKMAKER.make_Long(o, 0);
+			PKMAKER.make_Long(o, 1);
 			PKMAKER.make_Long(o, 0);
 			s.Send(4083, o);
 		}
