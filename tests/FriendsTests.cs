@@ -58,7 +58,8 @@ public class FriendsTests : IDisposable
 	// waits until the info transaction is over (the scene refuses tab changes while a socket is open)
 	static void Idle() { Play.RunUntil(null, 0.3f); Play.RunUntil(() => !GameSocket.isActive, 5); Play.RunUntil(null, 0.2f); }
 
-	static bool Shows(string szScript, string szText, float s = 5) { return Play.RunUntil(() => Play.Exec("show " + szScript).Contains(szText), s); }
+	// the script shows the text (then the transaction that brought it ends)
+	static bool Shows(string szScript, string szText, float s = 5) { bool b = Play.RunUntil(() => Play.Exec("show " + szScript).Contains(szText), s); Idle(); return b; }
 
 	// a game-server session holding the account on a channel: the friend is online there
 	void Online(Account a, int nCh)
