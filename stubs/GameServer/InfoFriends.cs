@@ -24,14 +24,18 @@ namespace StandIn
 			void Byte(ByteBuffer o, int v) => PKMAKER.make_Byte(o, v);
 			void Long(ByteBuffer o, int v) => PKMAKER.make_Long(o, v);
 			string Nick(Account a) => a.szNICK.Length > 0 ? a.szNICK : a.szID;
-			// online: a game-server session holds the account
-			bool Online(Account a) { lock (game.net.sessions) return a.nCURCH != 0 && game.net.sessions.Any(x => x.acc == a); }
+			// online: a game-server session holds the account; its channel is the last check-in's or its room's
+			bool Online(Account a) { lock (game.net.sessions) return game.net.sessions.Any(x => x.acc == a); }
 			stINFO_FRIENDINFO Friend(Account f)
 			{
-				stINFO_CHANNELLIST c = Online(f) ? st.channels.FirstOrDefault(x => x.nCHNO == f.nCURCH) : null;
+				Room r;
+				lock (game.lobby) r = game.lobby.rooms.FirstOrDefault(x => x.users.Contains(f));
+				int nCh = r != null ? r.nCH : f.nCURCH;
+				stINFO_CHANNELLIST c = Online(f) ? st.channels.FirstOrDefault(x => x.nCHNO == nCh) : null;
 				return new stINFO_FRIENDINFO { stFRIENDPROFILE = Profile(f), stTYPE = new stINFO_FRIENDTYPE { nISONGAME = 1 },
 					stCONNECTINFO = c == null ? new stINFO_CONNECTINFO { szLASTGAMECODE = "06", szLASTCONNECT = "Offline" }
-						: new stINFO_CONNECTINFO { nISCONNECTED = 1, szLASTGAMECODE = "06", szCURGAMECODE = "06", szCURCHANNEL = c.szSERVERNAME, nCURCHNO = c.nCHNO } };
+						: new stINFO_CONNECTINFO { nISCONNECTED = 1, szLASTGAMECODE = "06", szCURGAMECODE = "06", szCURCHANNEL = c.szSERVERNAME, nCURCHNO = c.nCHNO,
+							nCURROOMNO = r == null ? 0 : r.info.nNO + 1 } };
 			}
 			List<stINFO_MESSAGE> Box(Account a) { lock (st) return a.messages.Where(m => !a.blocked.ContainsKey(m.stFROMPROFILE.szID)).ToList(); }
 
@@ -93,6 +97,7 @@ namespace StandIn
 				if (szErr.Length > 0) { Send(s, 4043, o => { Str(o, Nick(u)); Str(o, szErr); }); return; }
 				b[0]._nPos = nPos;
 				send(s, b);
+				lock (st) if (nType == 1 && u != null && u.messages.Count > 0 && u.messages[^1].szMSG.Length == 0) u.messages[^1].szMSG = Nick(a) + " asks to be your friend.";
 			};
 
 			// 4048 S_INFO_BLOCKLISTREQ -> 4049
