@@ -54,7 +54,7 @@ namespace Host
 						{
 							int dot = w[1].LastIndexOf('.');
 							MonoBehaviour s = Find(w[1].Substring(0, dot));
-							s.gameObject.SendMessage(w[1].Substring(dot + 1), w.Length > 2 ? Arg(w[2]) : null);
+							s.gameObject.SendMessage(w[1].Substring(dot + 1), w.Length > 2 ? Arg(w[2]) : null, SendMessageOptions.DontRequireReceiver);
 							return "";
 						}
 					case "type":
