@@ -1,4 +1,4 @@
-// Stands in for the Facebook Unity SDK: sign-in answers the user id the start or a test sets; requests are recorded and answered as sent.
+// Stands in for the Facebook Unity SDK: sign-in answers the user id the start or a test sets; requests are recorded and answered, as sent, a moment later.
 using System;
 using System.Collections.Generic;
 using System.Text.Json;
