@@ -63,6 +63,7 @@ namespace UnityEngine
 			{
 				try
 				{
+					if (!url.StartsWith("file://") && !new Uri(url).IsLoopback) throw new HttpRequestException("Couldn't resolve host: only this machine is reached");
 					if (url.StartsWith("file://")) { data = await File.ReadAllBytesAsync(new Uri(url).LocalPath); szText = Encoding.UTF8.GetString(data); bDone = true; return; }
 					HttpRequestMessage req = new HttpRequestMessage(content == null ? HttpMethod.Get : HttpMethod.Post, url) { Content = content };
 					if (headers != null)
