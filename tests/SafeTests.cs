@@ -36,14 +36,14 @@ public class SafeTests : IDisposable
 		return a;
 	}
 
-	// main home -> 4111/4112 -> the password box -> SCSafe
+	// main home -> 4111/4112 -> the password box -> SCSafe, once the 4111 transaction's 4001 has closed the socket
 	static void OpenSafe(string szPwd)
 	{
 		Play.Exec("click MainHomeMenu.OnSafe");
 		Assert.True(Until(() => PANEL_LOGINBOX.Instance.gameObject.activeSelf));
 		Play.Exec("type PANEL_LOGINBOX._scPass " + szPwd);
 		Play.Exec("click PANEL_LOGINBOX.OnOk");
-		Assert.True(Until(() => Play.Exec("scene") == "SCSafe" && P_GOLDBOX.Instance != null));
+		Assert.True(Until(() => Play.Exec("scene") == "SCSafe" && P_GOLDBOX.Instance != null && !GameSocket.isActive));
 	}
 
 	[Fact]
