@@ -100,7 +100,7 @@ public class ChessTests : IDisposable
 
 	static stBOARDPOINT Sq(string s) { return new stBOARDPOINT { nCOL = s[0] - 'a', nROW = '8' - s[1] }; }
 
-	// the client logs in from the start, goes to the lobby of the first channel (as the main home's channel answer does) and makes a room; the peer joins it
+	// the client logs in from the start, picks the first server in the main home, makes a room in the lobby; the peer joins it
 	Peer Room(string szPeer = "bob")
 	{
 		Account a = srv.st.Add("carol1", "secret11", "carol1@x.com");
@@ -113,9 +113,9 @@ public class ChessTests : IDisposable
 		Play.Exec("type PANLogin._scEditID carol1");
 		Play.Exec("type PANLogin._scEditPWD secret11");
 		Play.Exec("click PANLogin.OnOK");
-		Assert.True(Play.RunUntil(() => Play.Exec("scene") == "SCMainHome", 10));
-		Play.RunUntil(null, 0.5f);
-		MainHomeSocketProcess.Instance.reConnection("127.0.0.1", srv.st.nGamePort, srv.st.channels[0].nCHNO);
+		Assert.True(Play.RunUntil(() => Play.Exec("scene") == "SCMainHome" && Stage.Scripts("MainHomeServerInfoItem").Count > 0, 10));
+		Assert.True(Play.RunUntil(() => !GameSocket.isActive, 5));	// the main home's own requests done
+		Play.Exec("click MainHomeChannelInfo.OnSelectedServer MainHomeServerInfoItem[0]");
 		Assert.True(Play.RunUntil(() => Play.Exec("scene") == "SCGameLobby", 5));
 		Play.RunUntil(null, 1f);
 		Play.Exec("click GameLobbyMenu.OnMakeRoom");
