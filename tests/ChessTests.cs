@@ -265,7 +265,7 @@ public class ChessTests : IDisposable
 		Play.Exec("click GameMain.OnGiveup");
 		Play.Exec("click REC_DLG_REPORT.OnOK");
 		Assert.Equal("bob", new R_RESULTINFO(p.Wait(1531)).stWIN_USER.szID);
-		Assert.True(Until(() => Shown(REC_DLG_RESULT.Instance)));
+		Assert.True(Until(() => Shown(REC_DLG_RESULT.Instance) && Play.Exec("show REC_DLG_RESULT").Contains("_lbTakeGold: -100")));	// the stake lost
 	}
 
 	// the host changes the match option (REC_DLG_OPTION -> 1584), the other agrees (1585 -> 1586): both get 1587 and the new clocks

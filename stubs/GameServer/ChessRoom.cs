@@ -556,8 +556,8 @@ namespace StandIn
 			UserInfo(Seat(1)).get(o);
 			PKMAKER.make_Byte(o, aTeam[1]);
 			PKMAKER.make_Byte(o, nWin);
-			foreach ((Member x, long n) in new[] { (w, nBet), (l, -nBet) })
-				new stRESULTUSERINFO { szID = x.ID, nPOINT = 0, nEXTPOINT = 0, stMONEY = new stSR_MONEY { nHIMONEY = State.Hi(n), nLOMONEY = State.Lo(n) } }.get(o);
+			foreach (Member x in new[] { w, l })	// the stake won or lost (the dialog signs it)
+				new stRESULTUSERINFO { szID = x.ID, nPOINT = 0, nEXTPOINT = 0, stMONEY = new stSR_MONEY { nHIMONEY = State.Hi(nBet), nLOMONEY = State.Lo(nBet) } }.get(o);
 			Send(1531, o);
 			sumTimer = new Timer(_ => { lock (this) if (!bPlaying) Send(1532, null); }, null, RESULT_MS, Timeout.Infinite);
 		}
