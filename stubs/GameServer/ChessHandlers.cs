@@ -1,4 +1,4 @@
-// Stand-in for the game server's room messages (1507-1587): each handed to the session's ChessRoom (Session.tag, set by ChessRoom.Enter).
+// Stand-in for the game server's room messages (1507-1587, each handed to the session's ChessRoom, Session.tag set by ChessRoom.Enter) and a player's info, like and message (1017/1028/1030).
 using System.Linq;
 
 namespace StandIn
