@@ -61,8 +61,9 @@ namespace Host
 						{
 							int dot = w[1].LastIndexOf('.');
 							MonoBehaviour s = Find(w[1].Substring(0, dot));
-							UIInput input = (UIInput)Field(s, w[1].Substring(dot + 1)).GetValue(s);
-							input.value = w.Length > 2 ? w[2] : "";
+							object f = Field(s, w[1].Substring(dot + 1)).GetValue(s);
+							if (f is UIPopupList p) p.value = w.Length > 2 ? w[2] : "";	// a popup's choice
+							else ((UIInput)f).value = w.Length > 2 ? w[2] : "";
 							return "";
 						}
 					case "show": return Show(Find(w[1]));

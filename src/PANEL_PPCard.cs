@@ -106,6 +106,7 @@ public class PANEL_PPCard : MonoBehaviour
         if (szVendor.Equals("ONCASH") == true)
             szVendor = string.Empty;
 
+        webPPCard.Instance.ReqPPCardPay(szVendor, gPTBuffer.szLoginID, uiCardNumber.value, uiCardCode.value);
         // Setting the flag starts result polling in Update; the loading screen stays up until a
         // known result code arrives.
         bWebCheck = true;

@@ -1917,6 +1917,8 @@ public class StoreInterface : MonoBehaviour {
         {
             // On mobile the local payment page also gets the game number. GoWepShop and OnITEM
             // send only the user id.
+            // Without the Android in-app browser the store's own card form takes the card.
+            if (!gPTBuffer.isPlatformAndroid()) { PANEL_PPCard.Instance.EnableWindow(true); return; }
             string _url = string.Format(webServerSet.Instance.Get_Url(WEBURL.REQ_PPCARD_PUBLIC) + "?userid={0}&gameno={1}", EscapeQueryValue(gPTBuffer.szLoginID),gPTBuffer.GetGameCode());
 
             // Java Plugin 을 통해 In-app Browser로 지역결제페이지 오픈.

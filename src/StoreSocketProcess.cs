@@ -69,7 +69,7 @@ public class StoreSocketProcess : MonoBehaviour
 		SetPEHandler((int)IK.R_INFO_CONNECTED		   , new ProtocolEventCall(_rec_Connected					));
 		SetPEHandler((int)IK.R_INFO_CONNECTEDEND       , new ProtocolEventCall(_rec_ConnectEnd					));
 		SetPEHandler((int)IK.R_INFO_REQERR             , new ProtocolEventCall(_rec_ReqError					));
-		SetPEHandler((int)IK.R_INFO_SHOPINFO		   , new ProtocolEventCall(_rec_Info_ShopInfo				));
+		SetPEHandler((int)IK.R_INFO_SHOPINFO3		   , new ProtocolEventCall(_rec_Info_ShopInfo				));
 		SetPEHandler((int)IK.R_INFO_REFRESHMINIUSERINFO, new ProtocolEventCall(_rec_RefreshMiniUserInfo			));
 		SetPEHandler((int)IK.R_INFO_IABPENDINGCHECK    , new ProtocolEventCall(_rec_Info_IABPendingCheck		));
 		SetPEHandler((int)IK.R_INFO_REQCYPAYORDER      , new ProtocolEventCall(_rec_Info_CyPayOrder				));

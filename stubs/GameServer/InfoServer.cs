@@ -14,6 +14,7 @@ namespace StandIn
 			net = new PacketServer(nPort, 4000);
 			net.afterEach = (s, nID) => s.Send(4001);	// R_INFO_CONNECTEDEND closes each transaction
 			net.handlers[4002] = ConnectReq;
+			StoreInfo.Add(this, st);
 		}
 
 		// Most requests start with szID, szSID (the web session) and nLANG; answers 4012 and gives null when they do not match.

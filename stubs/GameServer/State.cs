@@ -5,14 +5,14 @@ using System.Linq;
 
 namespace StandIn
 {
-	public class Account
+	public partial class Account
 	{
 		public string szID, szPWD, szEMAIL, szNICK = "", szPHOTO = "", szSID = "", szFBID = "";
 		public int nSEX = 1, nLEVEL = 1;
 		public long nGOLD = 100000000;	// shown as /100
 	}
 
-	public class State
+	public partial class State
 	{
 		public int nServerState = 0;			// config page: 0 open, else the message box and quit; -1 answers nothing
 		public string szServerMsg = "OK";

@@ -24,6 +24,7 @@ namespace StandIn
 			listener.Start();
 			new Thread(Run) { IsBackground = true }.Start();
 			LoginPages.Add(this, st);
+			StoreInfo.AddPages(this, st);
 		}
 
 		public string Url(WEBURL e)
