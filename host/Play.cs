@@ -54,16 +54,17 @@ namespace Host
 						{
 							int dot = w[1].LastIndexOf('.');
 							MonoBehaviour s = Find(w[1].Substring(0, dot));
-							s.gameObject.SendMessage(w[1].Substring(dot + 1));
+							s.gameObject.SendMessage(w[1].Substring(dot + 1), w.Length > 2 ? w[2] : null);
 							return "";
 						}
 					case "type":
 						{
 							int dot = w[1].LastIndexOf('.');
 							MonoBehaviour s = Find(w[1].Substring(0, dot));
-							object f = Field(s, w[1].Substring(dot + 1)).GetValue(s);
-							if (f is UIPopupList p) p.value = w.Length > 2 ? w[2] : "";	// a popup's choice
-							else ((UIInput)f).value = w.Length > 2 ? w[2] : "";
+							object o = Field(s, w[1].Substring(dot + 1)).GetValue(s);
+							if (o is UISlider sl) sl.value = float.Parse(w[2], System.Globalization.CultureInfo.InvariantCulture);
+							else if (o is UIPopupList p) p.value = w.Length > 2 ? w[2] : "";	// a popup's choice
+							else ((UIInput)o).value = w.Length > 2 ? w[2] : "";
 							return "";
 						}
 					case "show": return Show(Find(w[1]));
