@@ -10,7 +10,6 @@ namespace StandIn
 	public partial class Account
 	{
 		public long nONCASH = 10000;	// web cash
-		public string szCOUNTRY = "ID";	// the country the address of this user's device is in
 		public List<IabOrder> iab = new List<IabOrder>();
 	}
 
@@ -43,7 +42,11 @@ namespace StandIn
 			new stINFO_SMSONCASH { szSMSNUM = "8123", szSMSTEXT = "NAP &lt;U&gt;", nSALEVALUE = 10000, nONCASH = 1000 },
 			new stINFO_SMSONCASH { szSMSNUM = "8523", szSMSTEXT = "NAP &lt;U&gt;", nSALEVALUE = 50000, nONCASH = 5000 },
 		};
-		public Dictionary<string, PPCard> cards = new Dictionary<string, PPCard>();	// by serial number
+		public string szCOUNTRY = "ID";	// the country the stand-in finds for every device address (REQ_GET_CONTRYCODE)
+		public Dictionary<string, PPCard> cards = new Dictionary<string, PPCard>	// by serial number
+		{
+			["11112222"] = new PPCard { szTYPE = "ONCASH", szCODE = "9876", nVALUE = 5000 },
+		};
 	}
 
 	public static class StoreInfo
@@ -113,6 +116,7 @@ namespace StandIn
 			Account User(string szID, string szSID) { Account a = st.Find(szID); return a != null && a.szSID.Length > 0 && a.szSID == szSID ? a : null; }
 			stINFO_GOLDITEMSALE Item(string szCode, int nType) => st.shop.FirstOrDefault(x => x.szCODE == szCode && x.nITEMTYPE == nType);
 
+			w.handlers["REQ_GET_CONTRYCODE"] = (q, r) => st.szCOUNTRY;
 			// the web cash (a number), or a text that is none
 			w.handlers["REQ_USER_ONCASH"] = (q, r) => User(q["userid"], q["sid"])?.nONCASH.ToString() ?? "ERR";
 			// 0 bought, 101 no such item, 102 no such user, 104 not enough cash

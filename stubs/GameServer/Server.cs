@@ -46,7 +46,7 @@ namespace StandIn
 			return n;
 		}
 
-		// --http PORT --info PORT --game PORT [--state N (-1: no answer)] [--msg TEXT] [--version Y|N]
+		// --http PORT --info PORT --game PORT [--state N (-1: no answer)] [--msg TEXT] [--version Y|N] [--country CC (the device country, ID by default)]
 		static void Main(string[] args)
 		{
 			State st = new State();
@@ -58,6 +58,7 @@ namespace StandIn
 				case "--http": nHttp = int.Parse(args[i + 1]); break;
 				case "--info": nInfo = int.Parse(args[i + 1]); break;
 				case "--game": nGame = int.Parse(args[i + 1]); break;
+				case "--country": st.szCOUNTRY = args[i + 1]; break;
 				case "--state": st.nServerState = int.Parse(args[i + 1]); break;
 				case "--msg": st.szServerMsg = args[i + 1]; break;
 				case "--version": st.szVersion = args[i + 1]; break;
