@@ -17,6 +17,7 @@ public class StoreTests : IDisposable
 	{
 		Account a = srv.st.Add(szID, "secret11", szID + "@x.com");
 		a.szNICK = "Tester";
+		a.nONCASH = 10000;
 		srv.st.szCOUNTRY = szCountry;
 		GameSocket.End();	// the client's socket outlives a test
 		gPTBuffer.countryCode = string.Empty;	// asked again on each entry, as after a fresh start
