@@ -10,17 +10,16 @@ public class StoreTests : IDisposable
 {
 	Server srv = Server.Start(0, 0, 0);
 
-	public void Dispose() { Stage.Reset(); srv.Stop(); Application.platform = RuntimePlatform.WindowsPlayer; }
+	public void Dispose() { Stage.Reset(); srv.Stop(); Application.platform = RuntimePlatform.WindowsPlayer; gPTBuffer.countryCode = string.Empty; }
 
 	// a user the server holds, logged in from the start, then in the store with its list shown
 	Account Store(string szID, string szPlatform = null, string szCountry = "ID")
 	{
 		Account a = srv.st.Add(szID, "secret11", szID + "@x.com");
 		a.szNICK = "Tester";
-		a.nONCASH = 10000;
+		a.nCASH = 10000;
 		srv.st.szCOUNTRY = szCountry;
 		GameSocket.End();	// the client's socket outlives a test
-		gPTBuffer.countryCode = string.Empty;	// asked again on each entry, as after a fresh start
 		Stage.Reset();
 		PlayerPrefs.DeleteAll();
 		Play.Start("http://127.0.0.1:" + srv.st.nHttpPort, null, szPlatform);
@@ -37,8 +36,6 @@ public class StoreTests : IDisposable
 	}
 
 	static bool Until(Func<bool> f, float s = 5) { return Play.RunUntil(f, s); }
-	// an item's button: OnITEM to the store with the item
-	static void Item(int i) { Stage.Scripts("StoreInterface")[0].gameObject.SendMessage("OnITEM", Stage.Scripts("ITEM_ITEM")[i].gameObject); }
 	static bool Shows(string szScript, string szText, float s = 5) { return Until(() => Play.Exec("show " + szScript).Contains(szText), s); }
 
 	// the shop list (4086/4087) and the web cash (REQ_USER_ONCASH); gold bought with cash (REQ_GOLDITEM_BUY, then 4034/4035); too little cash
@@ -49,13 +46,13 @@ public class StoreTests : IDisposable
 		Assert.Equal(new[] { "W1", "W2" }, Stage.Scripts("ITEM_ITEM").Select(m => ((ITEM_ITEM)m)._szCode));
 		Assert.True(Shows("StoreInterface", "ulOncash: 10,000"));
 		Assert.Contains("ulSilver: 1,000,000", Play.Exec("show StoreInterface"));
-		Item(0);
+		Play.Exec("click StoreInterface.OnITEM ITEM_ITEM[0]");
 		Play.Exec("click PANConfirm.OnOK");
 		Assert.True(Shows("PANMsgBox", LTEXTMSG.get(LTEXTMSGIDX.STORE_MSG_BUYSUCCESS)));
 		Assert.True(Shows("StoreInterface", "ulSilver: 1,010,000"));
 		Assert.True(Shows("StoreInterface", "ulOncash: 9,000"));
-		a.nONCASH = 500;	// spent on the web meanwhile
-		Item(0);
+		a.nCASH = 500;	// spent on the web meanwhile
+		Play.Exec("click StoreInterface.OnITEM ITEM_ITEM[0]");
 		Play.Exec("click PANConfirm.OnOK");
 		Assert.True(Shows("PANMsgBox", LTEXTMSG.get(LTEXTMSGIDX.STORE_MSG_BUYRESULT_104)));
 		Assert.Equal(1010000 * 100L, a.nGOLD);
@@ -69,11 +66,11 @@ public class StoreTests : IDisposable
 		Account a = Store("shopper2", "Android", "US");
 		Assert.Equal(new[] { "A1", "A2" }, Stage.Scripts("ITEM_ITEM").Select(m => ((ITEM_ITEM)m)._szCode));
 		Play.RunUntil(null, 0.5f);
-		Item(0);
+		Play.Exec("click StoreInterface.OnITEM ITEM_ITEM[0]");
 		Play.Exec("click PANConfirm.OnOK");
 		Assert.True(Shows("PANEL_BuyProgress", LTEXTMSG.get(LTEXTMSGIDX.IAP_FAILED_PURCHASE)));
 		GoogleIAB.SetPurchaseForTest(new GooglePurchase { orderId = "GPA.1234-5678", packageName = "com.example.chess", purchaseToken = "tok-1" });
-		Item(0);
+		Play.Exec("click StoreInterface.OnITEM ITEM_ITEM[0]");
 		Play.Exec("click PANConfirm.OnOK");
 		Assert.True(Until(() => Stage.Requests.Any(r => r.Contains("openWebClient") && r.Contains("REQ_IAB_CONFIRM"))));
 		string szUrl = Stage.Requests.Last(r => r.Contains("REQ_IAB_CONFIRM"));
@@ -95,7 +92,7 @@ public class StoreTests : IDisposable
 		Assert.Contains("ulBig[1]: 5000", Play.Exec("show PANStoreSMS"));
 		Play.Exec("click PANStoreSMS.OnITEM0");
 		Assert.Contains(Stage.Requests, r => r.EndsWith("runSMS(#D:8123#B:NAP shopper3)"));
-		a.nONCASH += 1000;	// the carrier's charge for that SMS
+		a.nCASH += 1000;	// the carrier's charge for that SMS
 		Play.Exec("click PANStoreSMS.OnOk");
 		Assert.True(Shows("StoreInterface", "ulOncash: 11,000"));
 	}

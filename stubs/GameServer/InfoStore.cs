@@ -1,5 +1,5 @@
-// Stand-in for the game's info and web servers: the store scene's messages and pages (shop list, money refresh, web cash,
-// gold bought with cash, prepaid cards, Google Play purchase log, receipt check and pending check).
+// Stand-in for the game's info and web servers: the store scene's messages and pages (shop list, money refresh,
+// gold bought with web cash, prepaid cards, Google Play purchase log, receipt check and pending check).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,7 +9,6 @@ namespace StandIn
 {
 	public partial class Account
 	{
-		public long nONCASH = 10000;	// web cash
 		public List<IabOrder> iab = new List<IabOrder>();
 	}
 
@@ -116,9 +115,6 @@ namespace StandIn
 			Account User(string szID, string szSID) { Account a = st.Find(szID); return a != null && a.szSID.Length > 0 && a.szSID == szSID ? a : null; }
 			stINFO_GOLDITEMSALE Item(string szCode, int nType) => st.shop.FirstOrDefault(x => x.szCODE == szCode && x.nITEMTYPE == nType);
 
-			w.handlers["REQ_GET_CONTRYCODE"] = (q, r) => st.szCOUNTRY;
-			// the web cash (a number), or a text that is none
-			w.handlers["REQ_USER_ONCASH"] = (q, r) => User(q["userid"], q["sid"])?.nONCASH.ToString() ?? "ERR";
 			// 0 bought, 101 no such item, 102 no such user, 104 not enough cash
 			w.handlers["REQ_GOLDITEM_BUY"] = (q, r) =>
 			{
@@ -128,8 +124,8 @@ namespace StandIn
 				if (it == null) return "101";
 				lock (st)
 				{
-					if (a.nONCASH < it.nONCASH) return "104";
-					a.nONCASH -= it.nONCASH;
+					if (a.nCASH < it.nONCASH) return "104";
+					a.nCASH -= it.nONCASH;
 					a.nGOLD += (long)it.nHGOLD * 100000000 + it.nLGOLD;
 				}
 				return "0";
@@ -144,7 +140,7 @@ namespace StandIn
 					if (!st.cards.TryGetValue(q["napSerial"], out PPCard c) || c.szCODE != q["napCardCode"] || c.szTYPE != (q["napCardType"] ?? "ONCASH")) return "1|wrong card";
 					if (c.bUsed) return "2|card used";
 					c.bUsed = true;
-					a.nONCASH += c.nVALUE;
+					a.nCASH += c.nVALUE;
 				}
 				return "0|ok";
 			};

@@ -14,6 +14,7 @@ namespace StandIn
 
 		// by WEBURL name; each answer is the text between <body> and </body>, a JSON text, or the bytes of a picture
 		public Dictionary<string, Handler> handlers = new Dictionary<string, Handler>();
+		public HashSet<string> raw = new HashSet<string>();	// endpoints answered without the page around the text
 		State st;
 		HttpListener listener = new HttpListener();
 
@@ -24,6 +25,8 @@ namespace StandIn
 			listener.Start();
 			new Thread(Run) { IsBackground = true }.Start();
 			LoginPages.Add(this, st);
+			MainHomeInfo.AddPages(this, st);
+			MyInfoPages.AddPages(this, st);
 			StoreInfo.AddPages(this, st);
 		}
 
@@ -68,7 +71,7 @@ namespace StandIn
 			}
 			catch (Exception e) { Console.WriteLine("web " + szName + ": " + e); nStatus = 500; }
 			string szText = body as string;
-			byte[] data = body as byte[] ?? Encoding.UTF8.GetBytes(szText == null ? "" : szText.StartsWith("{") ? szText : "<html><body>" + szText + "</body></html>");
+			byte[] data = body as byte[] ?? Encoding.UTF8.GetBytes(szText == null ? "" : szText.StartsWith("{") || raw.Contains(szName) ? szText : "<html><body>" + szText + "</body></html>");
 			ctx.Response.StatusCode = body == null && nStatus == 200 ? 404 : nStatus;
 			ctx.Response.ContentType = body is byte[] ? "image/png" : "text/html; charset=utf-8";
 			ctx.Response.OutputStream.Write(data, 0, data.Length);
