@@ -10,17 +10,22 @@ public class MainHomeTests : IDisposable
 {
 	Server srv = Server.Start(0, 0, 0);
 
-	public void Dispose() { Stage.Reset(); srv.Stop(); Application.platform = RuntimePlatform.WindowsPlayer; }
+	public void Dispose()
+	{
+		Stage.Reset();
+		srv.Stop();
+		Application.platform = RuntimePlatform.WindowsPlayer;
+		FB.Logout();	// the sign-in stand-in keeps its state in statics
+		FB.StandInFriendIds = new string[0];
+	}
 
-	// a user the server holds, logged in from the start; true once the main home shows
+	// a user the server holds, logged in from the start; returned once the main home shows and its first requests are over
 	Account Login(string szID, string szNick = "Tester", Action<Account> setup = null, string szPlatform = null, string szFbUser = null)
 	{
 		Account a = srv.st.Add(szID, "secret11", szID + "@x.com");
 		a.szNICK = szNick;
 		setup?.Invoke(a);
-		int[] d = new int[2];
-		while (GameSocket.GetPacket(d, new[] { new ByteBuffer() })) { }	// the client's socket and queue outlive a test
-		GameSocket.End();
+		GameSocket.End();	// the client's socket outlives a test
 		Stage.Reset();
 		PlayerPrefs.DeleteAll();
 		Play.Start("http://127.0.0.1:" + srv.st.nHttpPort, szFbUser, szPlatform);
@@ -57,11 +62,12 @@ public class MainHomeTests : IDisposable
 	{
 		Account b = srv.st.Add("giver1", "secret11", "g@x.com");
 		b.szNICK = "Giver";
-		Account a = Login("tester1", "Tester", a => srv.st.Gift(b, a, 5000, "hello"));
+		Account a = Login("tester1", "Tester", a => { a.nLEVEL = 12; srv.st.Gift(b, a, 5000, "hello"); });
 		Assert.Contains("ulSilverVar: 1,000,000", Play.Exec("show MainHomeInterface"));
 		Assert.Contains("[Tester] " + LTEXTMSG.get(LTEXTMSGIDX.WELCOME_MESSAGE), Play.Exec("show PANEL_ScrollMessage"));
 		Assert.Contains("ulGiftBoxCnt: 1", Play.Exec("show MainHomeMenu"));
 		Assert.Equal("free_10", Get<MainHomeMenu>("MainHomeMenu").usFreeGoldBtnFreeCount.spriteName);
+		Assert.Equal("LV" + gPTBuffer.Convert24LvTo11Lv(12), Get<MainHomeInterface>("MainHomeInterface").usLevelMark.spriteName);
 	}
 
 	// no nickname yet opens PANSetNickSex; its slang and length checks, then 4062/4063 sets it
@@ -224,6 +230,8 @@ public class MainHomeTests : IDisposable
 			Play.RunUntil(null, 0.5f);
 			Play.Exec("click " + szBack);
 			Assert.True(Until(() => Play.Exec("scene") == "SCMainHome"), "back from " + szScene);
+			Assert.True(Until(() => GameSocket.isActive));	// the main info refresh (4010/4011)
+			Idle();
 		}
 		Assert.Equal("ID", gPTBuffer.countryCode);
 	}

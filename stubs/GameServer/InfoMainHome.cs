@@ -38,6 +38,7 @@ namespace StandIn
 		{
 			Dictionary<int, PacketServer.Handler> h = info.net.handlers;
 			info.noEnd.UnionWith(new[] { 4062, 4024, 4026 });	// the set-nick and address-book answers close the socket on the client
+			info.lateEnd.Add(4068);	// a confirmed phone goes on with the gift take that waited for it
 			// answers with the id and the fields written by w
 			void Send(Session s, int nID, Action<ByteBuffer> w) { ByteBuffer o = new ByteBuffer(); w(o); s.Send(nID, o); }
 			void Str(ByteBuffer o, string v) => PKMAKER.make_String(o, v);
@@ -63,8 +64,9 @@ namespace StandIn
 				int nSex = PKMAKER.get_Byte(b);
 				lock (st)
 				{
-					if (szNick.Length < 3 || szNick.Length > 10) { info.ReqErr(s, 4062, 1, "A nickname has 3 to 10 characters."); return; }
-					if (st.accounts.Values.Any(x => x != a && x.szNICK.Equals(szNick, StringComparison.OrdinalIgnoreCase))) { info.ReqErr(s, 4062, 1, "That nickname is taken."); return; }
+					string szErr = szNick.Length < 3 || szNick.Length > 10 ? "A nickname has 3 to 10 characters."
+						: st.accounts.Values.Any(x => x != a && x.szNICK.Equals(szNick, StringComparison.OrdinalIgnoreCase)) ? "That nickname is taken." : "";
+					if (szErr.Length > 0) { info.ReqErr(s, 4062, 1, szErr); s.Send(4001); return; }	// only a set nickname closes on the client
 					a.szNICK = szNick;
 					a.nSEX = nSex - 1;
 				}
@@ -323,7 +325,7 @@ namespace StandIn
 				stPROFILE = new stINFO_PROFILEINFO { szID = u.szID, szNICK = u.szNICK, nSEX = u.nSEX, nCARDLV = u.nLEVEL, szPHOTO = u.szPHOTO,
 					nHGOLD = State.Hi(u.nGOLD), nLGOLD = State.Lo(u.nGOLD), szSTATUSMSG = u.szSTATUS, nLIKECNT = u.likedBy.Count, nAUTHPHONE = u.nPHONEAUTH },
 				stRECORD = new stINFO_USERRECORD { nGAMECNT = u.nGAME, nWIN = u.nWIN, nLOSE = u.nLOSE, nMAXHGOLD = State.Hi(u.nGOLD), nMAXLGOLD = State.Lo(u.nGOLD) },
-				nISFRIEND = 0
+				nISFRIEND = (me.friends.Contains(u.szID) ? 1 : 0) + (u.likedBy.Contains(me.szID) ? 10 : 0)
 			};
 		}
 
