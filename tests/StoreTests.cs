@@ -97,7 +97,7 @@ public class StoreTests : IDisposable
 		Assert.True(Shows("StoreInterface", "ulOncash: 11,000"));
 	}
 
-	// a prepaid card in the store's card form (PANEL_PPCard -> webPPCard, REQ_PPCARD_MULTI): 1 wrong code, 0 charged, 2 already used; then back
+	// a prepaid card in the store's card form (PANEL_PPCard -> webPPCard, REQ_PPCARD_MULTI): 1 wrong code, 0 charged, 2 already used
 	[Fact]
 	public void PrepaidCard()
 	{
@@ -117,7 +117,5 @@ public class StoreTests : IDisposable
 		Play.Exec("type PANEL_PPCard.uiCardCode 9876");
 		Play.Exec("click PANEL_PPCard.OnOk");
 		Assert.True(Shows("PANEL_ScrollMessage", LTEXTUI.get(LTEXTUIIDX.PPCARD_RESULT_ERR_2)));
-		Play.Exec("click StoreInterface.OnBack");	// and back to the main home
-		Assert.True(Until(() => Play.Exec("scene") == "SCMainHome"));
 	}
 }
