@@ -63,6 +63,7 @@ namespace Host
 							MonoBehaviour s = Find(w[1].Substring(0, dot));
 							object o = Field(s, w[1].Substring(dot + 1)).GetValue(s);
 							if (o is UISlider sl) sl.value = float.Parse(w[2], System.Globalization.CultureInfo.InvariantCulture);
+							else if (o is UIPopupList p) p.value = w.Length > 2 ? w[2] : "";	// a popup's choice
 							else ((UIInput)o).value = w.Length > 2 ? w[2] : "";
 							return "";
 						}

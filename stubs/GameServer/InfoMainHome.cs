@@ -295,7 +295,7 @@ namespace StandIn
 		// the main home's web endpoints
 		public static void AddPages(WebServer w, State st)
 		{
-			w.handlers["REQ_GET_CONTRYCODE"] = (q, r) => "ID";
+			w.handlers["REQ_GET_CONTRYCODE"] = (q, r) => st.szCOUNTRY;
 			// code|nick of a partner account (0 found, 1 not)
 			w.handlers["REQ_ACCOUNT_CHECK"] = (q, r) => { Account p = st.Find(q["userid"]); return p != null && p.szPWD == q["passwd"] ? "0|" + (p.szNICK.Length > 0 ? p.szNICK : p.szID) : "1|"; };
 			// counts the invited ids; 1 (a bare answer) when some were counted

@@ -18,6 +18,7 @@ namespace StandIn
 			MainHomeInfo.Add(this, st);
 			MyInfoPages.Add(this, st);
 			InfoNewsOption.Add(this, st);
+			StoreInfo.Add(this, st);
 		}
 
 		// R_INFO_CONNECTEDEND closes each transaction; after a lateEnd answer it waits a moment, as the client may ask again at once

@@ -27,6 +27,7 @@ namespace StandIn
 			LoginPages.Add(this, st);
 			MainHomeInfo.AddPages(this, st);
 			MyInfoPages.AddPages(this, st);
+			StoreInfo.AddPages(this, st);
 		}
 
 		public string Url(WEBURL e)
