@@ -680,11 +680,12 @@ public class GameSocket
 	private static void DoRead(IAsyncResult asyn )
 	{
 
-		// a read that ends on a socket already replaced by a new Connect must not end the new one
+		// a read that ends on a socket already replaced by a new Connect must neither end the new one nor feed it the old one's packets
 		SocketPacket theSockId = (SocketPacket)asyn.AsyncState;
 		try
 		{
 			int iRx  = theSockId.thisSocket.EndReceive (asyn);
+			if (theSockId.thisSocket != m_Socket) return;
 
 			if( iRx > 0 )
 			{
