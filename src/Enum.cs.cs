@@ -172,7 +172,7 @@ public enum IAP_STEP
 	IAP_REAL_RECEIPT_VALID_WAIT,
 	ONSMART_RECEIPT_VALID_WAIT,
 	PENDING_TRANSACTION_CHECK,
-	EVTANIA_RECEIPT_VALID_WAIT,
+	EVTANIA_RECEIPT_VALID_WAIT = ONSMART_RECEIPT_VALID_WAIT,	// the receipt check's wait under the name JavaCallTest.CallFromJS reads
 
 
 }
@@ -221,7 +221,7 @@ public enum IAB_STEP
 	/// member names, not numbers.
 	/// </summary>
 	ONSMART_RECEIPT_VALID_WAIT,
-	EVTANIA_RECEIPT_VALID_WAIT,
+	EVTANIA_RECEIPT_VALID_WAIT = ONSMART_RECEIPT_VALID_WAIT,	// the receipt check's wait under the name JavaCallTest.CallFromJS reads
 };
 
 /// <summary>

@@ -59,7 +59,8 @@ public class StoreTests : IDisposable
 	}
 
 	// Google Play (Android, a user abroad): unpaid by the billing stand-in the purchase fails; a purchase the test sets is logged (4088/4089),
-	// its receipt page opened for the device's web view, and after the client's 30-second wait the pending check (4081/4082) has it consumed
+	// its receipt page opened in the device's web view, whose answer (JavaCallTest.CallFromJS) has it consumed and credited ("0"),
+	// or shown as a failed check and kept pending ("1")
 	[Fact]
 	public void GooglePlayPurchase()
 	{
@@ -75,11 +76,21 @@ public class StoreTests : IDisposable
 		Assert.True(Until(() => Stage.Requests.Any(r => r.Contains("openWebClient") && r.Contains("REQ_IAB_CONFIRM"))));
 		string szUrl = Stage.Requests.Last(r => r.Contains("REQ_IAB_CONFIRM"));
 		szUrl = szUrl.Substring(szUrl.IndexOf("http")).TrimEnd(')');
-		Assert.Equal("0", new System.Net.Http.HttpClient().GetStringAsync(szUrl).Result.Replace("<html><body>", "").Replace("</body></html>", ""));	// the web view loads it
-		Assert.True(Until(() => Stage.Requests.Any(r => r.Contains("closeWebClient")), 35));	// no answer comes back: the wait ends, the store reloads
-		Assert.True(Shows("StoreInterface", "ulSilver: 1,010,000"));	// the store again, with the credited gold
-		Assert.True(Until(() => GoogleIABEventListener.purchasesList.Count == 0 && StoreInterface.Instance.lNeedConsumePurchase.Count == 0 && StoreInterface.eIABStep == IAB_STEP.NONE));
+		string szAnswer = new System.Net.Http.HttpClient().GetStringAsync(szUrl).Result.Replace("<html><body>", "").Replace("</body></html>", "");	// the web view loads it
+		Assert.Equal("0", szAnswer);
+		Play.Exec("click JavaCallTest.CallFromJS " + szAnswer);	// and hands its answer back
+		Assert.True(Shows("StoreInterface", "ulSilver: 1,010,000"));	// consumed, and the credited gold refreshed
+		Assert.True(Until(() => GoogleIABEventListener.purchasesList.Count == 0 && StoreInterface.eIABStep == IAB_STEP.NONE));
 		Assert.True(a.iab.Single().bCredited);
+		Assert.DoesNotContain(LTEXTMSG.get(LTEXTMSGIDX.IAP_CONFIRM_REQTIME_DELAYED), Play.Exec("show PANEL_BuyProgress"));
+		GoogleIAB.SetPurchaseForTest(new GooglePurchase { orderId = "GPA.1234-5679", packageName = "com.example.chess", purchaseToken = "tok-2" });
+		Play.Exec("click StoreInterface.OnITEM ITEM_ITEM[0]");
+		Play.Exec("click PANConfirm.OnOK");
+		Assert.True(Until(() => StoreInterface.eIABStep == IAB_STEP.ONSMART_RECEIPT_VALID_WAIT));
+		Play.Exec("click JavaCallTest.CallFromJS 1");
+		Assert.True(Shows("PANEL_BuyProgress", LTEXTMSG.get(LTEXTMSGIDX.IAP_FAILED_CONFIRM_RECEIPT)));
+		Assert.Equal("GPA.1234-5679", GoogleIABEventListener.purchasesList.Single().orderId);	// pending for the next visit
+		Assert.False(a.iab.Single(o => o.szORDERID == "1234-5679").bCredited);
 	}
 
 	// SMS charge on Android: PANStoreSMS lists the server's packages, a package sends its SMS through the device; OK refreshes the cash
