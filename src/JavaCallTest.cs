@@ -365,7 +365,8 @@ public class JavaCallTest : MonoBehaviour {
 	
 	public void GetPhoneBookList()
 	{
-		return;
+		if( activeInitialize == false ) return;
+		activity.Call("GetContactDatas", "SetPhoneBookDB");
 	}
 	
 	public void RegPushMsg(bool bActivate)

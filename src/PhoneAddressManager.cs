@@ -113,6 +113,14 @@ public class PhoneAddressManager : MonoBehaviour
  
     public void InitPhoneBook()
     {
+        // The device answers with one SetPhoneBookDB call per contact.
+        JavaCallTest.Instance.OnCallBackPhoneBookDB += AddPhoneBook;
+        JavaCallTest.Instance.GetPhoneBookList();
+    }
+
+    void OnDestroy()
+    {
+        JavaCallTest.Instance.OnCallBackPhoneBookDB -= AddPhoneBook;
     }
  
     public int GetPhonebookCount()
@@ -191,7 +199,19 @@ public class PhoneAddressManager : MonoBehaviour
 
     public int isNewPhoneBook()
     {
-        return 0;
+        // The numbers read that were not saved after the last sync are the ones to upload.
+        NewPhoneBook.Clear();
+        for (int i = 0; i < ReadPhoneBook.Count; ++i)
+        {
+            for (int j = 0; j < ReadPhoneBook[i].numbers.Count; ++j)
+            {
+                if (!LoadPhoneBook.Contains(ReadPhoneBook[i].numbers[j]))
+                {
+                    NewPhoneBook.Add(ReadPhoneBook[i].numbers[j]);
+                }
+            }
+        }
+        return NewPhoneBook.Count;
     }
  
     public string GetBlockOnNewPhoneBook(int block)

@@ -270,14 +270,20 @@ public class MainHomeTests : IDisposable
 		Assert.Empty(a.goldbox);
 	}
 
-	// on Android: the address book link (4024-4027), then push registration with the device's id (4071/4072)
+	// on Android: the device's contacts, sent by the address book link (4024-4027, the last nine digits, a short number left out),
+	// then push registration with the device's id (4071/4072)
 	[Fact]
 	public void AndroidAddressBookAndPush()
 	{
 		Account a = Login("tester13", "Tester", null, "Android");
 		Assert.True(Until(() => !GameSocket.isActive));
+		Assert.Contains(Stage.Requests, r => r.EndsWith("GetContactDatas(SetPhoneBookDB)"));
+		Play.Exec("click JavaCallTest.SetPhoneBookDB #N:Ann#P:0812-3456-7890");	// the device answers, a contact a call
+		Play.Exec("click JavaCallTest.SetPhoneBookDB #N:Budi#P:+62-813-1111-2222#E:budi@x.com");
+		Play.Exec("click JavaCallTest.SetPhoneBookDB #N:Cici#P:12345");
 		MainHomeSocketProcess.Instance.PP_SyncAddressReady();	// as the address-book row does
 		Assert.True(Until(() => a.nSYNCADDRESS == 1 && Stage.Requests.Any(r => r.Contains("registGCM"))));
+		Assert.Equal(new[] { "234567890", "311112222" }, a.phonebook);
 		Play.Exec("click JavaCallTest.PushRegistered REG-13");	// the device answers
 		Assert.True(Until(() => srv.st.push.TryGetValue(a.szID, out int n) && n == 1));
 	}
