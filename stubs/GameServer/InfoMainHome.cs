@@ -30,6 +30,19 @@ namespace StandIn
 			lock (this) to.goldbox.Add(new stINFO_GOLDBOXMSG { nHMSGIDX = 0, nLMSGIDX = ++nMsgIdx, szFROMID = from.szID, szFROMNICK = from.szNICK,
 				nFROMSEX = from.nSEX, szPHOTO = from.szPHOTO, szMSG = szMsg, nRECGOLD = (int)nGold });
 		}
+
+		// a like of a user, one per liker (the main home's and the game room's)
+		public bool Like(Account from, Account to)
+		{
+			lock (this) return to != null && to != from && to.likedBy.Add(from.szID);
+		}
+
+		// a message (0 text, 1 friend request, 5 gold request) into the receiver's box
+		public void Message(Account a, Account u, int nType, string szMsg)
+		{
+			lock (this) u.messages.Add(new stINFO_MESSAGE { stFROMPROFILE = new stINFO_LISTPROFILE { szID = a.szID, szNICK = a.szNICK, szPHOTO = a.szPHOTO, nSEX = a.nSEX, nAUTHPHONE = a.nPHONEAUTH },
+				szDATE = DateTime.Now.ToString("yyyy-MM-dd HH:mm"), nLMSGIDX = ++nMsgIdx, nMSGTYPE = nType, szMSG = szMsg });
+		}
 	}
 
 	public static class MainHomeInfo
@@ -104,8 +117,7 @@ namespace StandIn
 				Account a = info.Check(s, b, 4064);
 				if (a == null) return;
 				Account u = st.Find(PKMAKER.get_String(b));
-				bool bOk;
-				lock (st) bOk = u != null && u != a && u.likedBy.Add(a.szID);
+				bool bOk = st.Like(a, u);
 				Send(s, 4065, o => { Byte(o, bOk ? 1 : 0); Str(o, bOk ? "You like " + Nick(u) + "." : "You cannot like this user again."); Str(o, u == null ? "" : Nick(u)); });
 			};
 			// 4073 S_INFO_SENDMESSAGE2 -> 4043: the message (0 text, 1 friend request, 5 gold request) waits in the receiver's box
@@ -118,8 +130,7 @@ namespace StandIn
 				int nType = PKMAKER.get_Byte(b);
 				string szMsg = Encoding.UTF8.GetString(PKMAKER.get_ByteArray(b));
 				if (u == null) { info.ReqErr(s, 4073, 23, "No such user."); return; }
-				lock (st) u.messages.Add(new stINFO_MESSAGE { stFROMPROFILE = new stINFO_LISTPROFILE { szID = a.szID, szNICK = a.szNICK, szPHOTO = a.szPHOTO, nSEX = a.nSEX, nAUTHPHONE = a.nPHONEAUTH },
-					szDATE = DateTime.Now.ToString("yyyy-MM-dd HH:mm"), nLMSGIDX = ++st.nMsgIdx, nMSGTYPE = nType, szMSG = szMsg });
+				st.Message(a, u, nType, szMsg);
 				Send(s, 4043, o => { Str(o, Nick(u)); Str(o, (nType == 1 ? "Friend request sent to " : nType == 5 ? "Gold request sent to " : "Message sent to ") + Nick(u) + "."); });
 			};
 
