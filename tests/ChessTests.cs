@@ -310,11 +310,11 @@ public class ChessTests : IDisposable
 		Play.Exec("click GameMain.OnUserInfo1");
 		Assert.True(Until(() => Play.Exec("show REC_DLG_USERINFO").Contains("bob")));
 		Play.Exec("click REC_DLG_USERINFO.OnLike");
-		Assert.True(Until(() => ChessRoom.Rec(p.acc).nLIKE == 1));
+		Assert.True(Until(() => p.acc.likedBy.Contains("carol1")));	// on the account, as the main home's profile counts it
 		Play.Exec("click REC_DLG_USERINFO.OnMessage");
 		Play.Exec("type REC_DLG_SEND_MESSAGE._input good game");
 		Play.Exec("click REC_DLG_SEND_MESSAGE.OnSend");
-		Assert.True(Until(() => ChessRoom.Rec(p.acc).messages.Contains("carol1: good game")));
+		Assert.True(Until(() => { lock (srv.st) return p.acc.messages.Any(m => m.nMSGTYPE == 0 && m.stFROMPROFILE.szID == "carol1" && m.szMSG == "good game"); }));	// in bob's message box
 		Play.Exec("click GameMain.OnInvite");
 		UILabel row = null;
 		Assert.True(Until(() => (row = REC_DLG_INVITELIST.Instance._scListGrid.GetComponentsInChildren<UILabel>(true).FirstOrDefault(l => l.text == "dave01")) != null));
@@ -345,6 +345,8 @@ public class ChessTests : IDisposable
 		long nBet = FUNCTION.__INT64(r.stWIN_USER.stMONEY.nHIMONEY, r.stWIN_USER.stMONEY.nLOMONEY);
 		Assert.True(nBet > 0);
 		Assert.Equal(nGold - nBet, p.acc.nGOLD);
+		Account a = srv.st.Find("carol1");
+		Assert.Equal((1, 1, 0, 1, 0, 1), (a.nGAME, a.nWIN, a.nLOSE, p.acc.nGAME, p.acc.nWIN, p.acc.nLOSE));	// on the accounts, as the main home's profile reads them
 		Assert.True(Until(() => Shown(REC_DLG_RESULT.Instance)));
 		Assert.Equal(srv.st.Find("carol1").nGOLD, gPTBuffer.stMyInfo.n64Money);
 		Play.Exec("click GameMain.OnHistoryBegin");

@@ -1,11 +1,11 @@
-// Stand-in for the game server's room messages (1507-1587, each handed to the session's ChessRoom, Session.tag set by ChessRoom.Enter) and a player's info, like and message (1017/1028/1030).
+// Stand-in for the game server's room messages (1507-1587, each handed to the session's ChessRoom, Session.tag set by ChessRoom.Enter) and a player's info, like and message (1017/1028/1030, on the account as the info server's).
 using System.Linq;
 
 namespace StandIn
 {
 	public static class ChessHandlers
 	{
-		public static void Add(PacketServer net)
+		public static void Add(PacketServer net, State st)
 		{
 			void On(int nID, System.Action<ChessRoom, Session, ByteBuffer[]> f)
 			{
@@ -42,11 +42,8 @@ namespace StandIn
 				ByteBuffer o = new ByteBuffer();
 				PKMAKER.make_Long(o, l.Length);
 				foreach (Session x in l)
-				{
-					Record rec = ChessRoom.Rec(x.acc);
 					new stSESSIONINVITELIST { szID = x.acc.szID, nSEX = x.acc.nSEX, stLEVEL = ChessRoom.Level(x.acc), nHPOINT = State.Hi(x.acc.nGOLD),
-						nLPOINT = State.Lo(x.acc.nGOLD), nGAME = rec.nGAME, nWIN = rec.nWIN, nLOSE = rec.nLOSE }.get(o);
-				}
+						nLPOINT = State.Lo(x.acc.nGOLD), nGAME = x.acc.nGAME, nWIN = x.acc.nWIN, nLOSE = x.acc.nLOSE }.get(o);
 				s.Send(1510, o);
 			});
 			// a player's info (1017 -> 1018), like (1028 -> 1029, once per player) and message (1030 -> 1031); the lobby's own come first
@@ -56,7 +53,6 @@ namespace StandIn
 				string szID = PKMAKER.get_String(b).ToLower();
 				Account a = net.sessions.ToArray().Select(x => x.acc).FirstOrDefault(x => x != null && x.szID == szID);
 				if (a == null) return;
-				Record rec = ChessRoom.Rec(a);
 				ByteBuffer o = new ByteBuffer();
 				PKMAKER.make_String(o, a.szID);
 				PKMAKER.make_String(o, a.szNICK);
@@ -64,9 +60,9 @@ namespace StandIn
 				PKMAKER.make_Byte(o, a.nSEX);
 				new stLEVEL { nLEVEL = a.nLEVEL, nMAX_POINT_L = 1000 * a.nLEVEL }.get(o);
 				new stPHOTO_INFO { nCONN = 1, szPHOTO = a.szPHOTO }.get(o);
-				foreach (int n in new[] { State.Hi(a.nGOLD), State.Lo(a.nGOLD), rec.nGAME, rec.nWIN, rec.nLOSE, 0 }) PKMAKER.make_Long(o, n);
+				foreach (int n in new[] { State.Hi(a.nGOLD), State.Lo(a.nGOLD), a.nGAME, a.nWIN, a.nLOSE, 0 }) PKMAKER.make_Long(o, n);
 				PKMAKER.make_Byte(o, 0);
-				PKMAKER.make_Long(o, rec.nLIKE);
+				PKMAKER.make_Long(o, a.likedBy.Count);
 				PKMAKER.make_String(o, "");
 				PKMAKER.make_Byte(o, 0);
 				for (int i = 0; i < 3; i++) PKMAKER.make_Long(o, 0);
@@ -77,8 +73,7 @@ namespace StandIn
 				PKMAKER.get_Long(b);
 				string szID = PKMAKER.get_String(b).ToLower();
 				Account a = net.sessions.ToArray().Select(x => x.acc).FirstOrDefault(x => x != null && x.szID == szID);
-				bool bOk = a != null && a != s.acc && ChessRoom.Rec(s.acc).liked.Add(szID);
-				if (bOk) ChessRoom.Rec(a).nLIKE++;
+				bool bOk = st.Like(s.acc, a);
 				ByteBuffer o = new ByteBuffer();
 				PKMAKER.make_Byte(o, bOk ? 1 : 0);
 				PKMAKER.make_String(o, bOk ? "You like " + szID + "." : "You cannot like " + szID + " again.");
@@ -91,7 +86,7 @@ namespace StandIn
 				string szID = PKMAKER.get_String(b).ToLower();
 				PKMAKER.get_Byte(b);
 				Account a = net.sessions.ToArray().Select(x => x.acc).FirstOrDefault(x => x != null && x.szID == szID);
-				if (a != null) lock (ChessRoom.Rec(a).messages) ChessRoom.Rec(a).messages.Add(s.acc.szID + ": " + System.Text.Encoding.UTF8.GetString(PKMAKER.get_ByteArray(b)));
+				if (a != null) st.Message(s.acc, a, 0, System.Text.Encoding.UTF8.GetString(PKMAKER.get_ByteArray(b)));	// a text message, as the info server's
 				ByteBuffer o = new ByteBuffer();
 				PKMAKER.make_String(o, szID);
 				PKMAKER.make_String(o, a != null ? "The message was sent." : "No such player.");

@@ -7,9 +7,6 @@ using System.Threading;
 
 namespace StandIn
 {
-	// a player's games, wins, losses, likes (and whom it liked) and messages, kept beside the account
-	public class Record { public int nGAME, nWIN, nLOSE, nLIKE; public HashSet<string> liked = new HashSet<string>(); public List<string> messages = new List<string>(); }
-
 	public class ChessRoom
 	{
 		public class Member
@@ -21,8 +18,6 @@ namespace StandIn
 			public long nTime, nSecTime; public int nSecCnt; public bool bSec;	// clock: main ms, period ms and count
 			public string ID { get { return s.acc.szID; } }
 		}
-
-		public static ConditionalWeakTable<Account, Record> records = new ConditionalWeakTable<Account, Record>();
 
 		public int nNO;
 		public string szNAME = "", szPWD = "";
@@ -67,8 +62,6 @@ namespace StandIn
 			nBetSel = i;
 		}
 
-		public static Record Rec(Account a) { return records.GetValue(a, _ => new Record()); }
-
 		Member Get(Session s) { return members.FirstOrDefault(m => m.s == s); }
 		Member Seat(int n) { return members.FirstOrDefault(m => m.nSerial == n); }
 
@@ -83,10 +76,9 @@ namespace StandIn
 		public stMATCHUSERINFO UserInfo(Member m)
 		{
 			Account a = m.s.acc;
-			Record r = Rec(a);
 			return new stMATCHUSERINFO { nSERIAL = m.nSerial, szID = a.szID, nISHOST = m.nSerial == nHost ? 1 : 0, stLEVEL = Level(a),
 				stMONEY = new stSR_MONEY { nHIMONEY = State.Hi(a.nGOLD), nLOMONEY = State.Lo(a.nGOLD) }, szPHOTO = a.szPHOTO, nSEX = a.nSEX,
-				szLEVEL = a.nLEVEL.ToString(), nGAME = r.nGAME, nWIN = r.nWIN, nLOSE = r.nLOSE, szUSERIP = "127.0.0.1" };
+				szLEVEL = a.nLEVEL.ToString(), nGAME = a.nGAME, nWIN = a.nWIN, nLOSE = a.nLOSE, szUSERIP = "127.0.0.1" };
 		}
 
 		static stMATCHTIME List(int[] a, int sel) { var l = new stMATCHTIME { nSEL = sel }; foreach (int n in a) l.lTIME.Add(new stSR_BYTE { nDATA = n }); return l; }
@@ -542,13 +534,11 @@ namespace StandIn
 			if (nWin < 2)
 			{
 				nBet = Math.Min(anBET[nBetSel], l.s.acc.nGOLD);
-				lock (w.s.acc) w.s.acc.nGOLD += nBet;
-				lock (l.s.acc) l.s.acc.nGOLD -= nBet;
-				Rec(w.s.acc).nWIN++;
-				Rec(l.s.acc).nLOSE++;
+				lock (w.s.acc) { w.s.acc.nGOLD += nBet; w.s.acc.nWIN++; }
+				lock (l.s.acc) { l.s.acc.nGOLD -= nBet; l.s.acc.nLOSE++; }
 			}
-			Rec(w.s.acc).nGAME++;
-			Rec(l.s.acc).nGAME++;
+			lock (w.s.acc) w.s.acc.nGAME++;	// on the account, as the info server's profile reads it
+			lock (l.s.acc) l.s.acc.nGAME++;
 			o = new ByteBuffer();
 			PKMAKER.make_Byte(o, nStep);
 			UserInfo(Seat(0)).get(o);

@@ -12,7 +12,7 @@ namespace StandIn
 			this.st = st;
 			net = new PacketServer(nPort, 1001);	// R_CONNECTED first
 			lobby = new GameLobby(st, net);
-			ChessHandlers.Add(net);
+			ChessHandlers.Add(net, st);
 		}
 	}
 }
