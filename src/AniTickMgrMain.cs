@@ -126,6 +126,12 @@ public class AniTickMgrMain : MonoBehaviour {
 			// SendMessage calls the method named by receiveEvent on the target, passing nID.
 			obj.target.SendMessage (obj.receiveEvent, obj.nID);
 		}
+
+		if ((obj.activeMode & aniEndAniSprOFF) == aniEndAniSprOFF && (obj.activeMode & (aniMoveFlag | aniScaleFlag | aniRotFlag | aniBlendFlag)) == 0) {
+			if (obj.spr != null)
+				obj.spr.enabled = false;
+			obj.activeMode &= (~aniEndAniSprOFF);
+		}
 	}
 
 	void UpdateAniTrans (stAniTickInfoMain obj) {
@@ -403,7 +409,7 @@ public class AniTickMgrMain : MonoBehaviour {
 
 	void UpdateAniBlendTurn (stAniTickInfoMain obj) {
 		obj.BlendCount--;
-		// When a leg ends, the blend bit and the one-turn bit are cleared.
+		// When the last one-turn leg ends, the blend bit and the one-turn bit are cleared.
 		if (obj.BlendCount <= 0) {
 			obj.loopTransTurnCount++;
 			if ((obj.activeMode & aniEx_Loop) == aniEx_Loop) {
@@ -425,11 +431,10 @@ public class AniTickMgrMain : MonoBehaviour {
 					obj.stepBlend = (obj.x1 - obj.x2) / obj.saveAniCount;
 				} else{
 					obj.curBlend = obj.x2;
+					obj.activeMode &= ~(aniBlendFlag);
+					obj.activeMode &= (~aniEx_OneTurn);
 				}
 			}
-
-			obj.activeMode &= ~(aniBlendFlag);
-			obj.activeMode &= (~aniEx_OneTurn);
 		} else {
 			obj.curBlend += obj.stepBlend;
 		}
@@ -943,12 +948,20 @@ public class AniTickMgrMain : MonoBehaviour {
 
 	// 애니매이션 끝내기
 	public void FinishAniAllObj () {
-		for (int i=0; i<aniObjs.Count; i++) {
-			// Each pass sets only the move counter to 0 and runs a full update, so moves snap to
-			// their original positions on the next decrement.
-			aniObjs [i].AniCount = 0;
-			Update ();
+		lock (aniObjs) {
+			for (int i=0; i<aniObjs.Count; i++) {
+				// Each pass puts a running move on its last step and runs that step, so moves snap
+				// to their original positions.
+				stAniTickInfoMain obj = aniObjs [i];
+				if ((obj.activeMode & aniMoveFlag) == aniMoveFlag) {
+					obj.AniCount = 1;
+					if ((obj.activeMode & aniEx_OneTurn) == aniEx_OneTurn)
+						obj.loopTransTurnCount = 1;
+					UpdateAniTrans (obj);
+				}
+			}
 		}
+		Update ();
 	}
 
 	public void SetUISpriteEndAniOff (GameObject _obj, UISprite spr) {
