@@ -121,7 +121,7 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 							}
 						}
 					}
-					else if (req.bBreakProcess)
+					else if (req.bBreakProcess && !req.isDownloading)
 					{
 						Debug.Log("AvtDownloader:Update, BREAK name = " + req.name);
 						req.isCompleted = true;
@@ -302,7 +302,8 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 					bool bGIF = false;
 					// An 8x8 result is treated as no real image; it is neither shown nor cached,
 					// and the placeholder stays.
-					bool isPlaceholderSize = www.texture.width == 8 && www.texture.height == 8;
+					Texture2D downloadedTex = www.texture;
+					bool isPlaceholderSize = downloadedTex.width == 8 && downloadedTex.height == 8;
 					if (isPlaceholderSize)
 					{
 						bGIF = true;
@@ -311,7 +312,7 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 					if (canApply)
 					{
 						Target.material = new Material(Shader.Find("Unlit/Transparent Colored"));
-						Target.material.mainTexture = www.texture;
+						Target.material.mainTexture = downloadedTex;
 						bool bEnabled = req.bEnabled;
 						if (bEnabled)
 						{
@@ -334,7 +335,7 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 							req.objParent.GetComponent<UIButton>().tweenTarget = Target.gameObject;
 						}
 					}
-					bool canStore = www.texture != null && !bGIF;
+					bool canStore = downloadedTex != null && !bGIF;
 					if (canStore)
 					{
 						bool storeToFile = req.ACCESS_MODE == 1 && !req.bDirectUrl;
@@ -346,7 +347,7 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 							if (cacheFilePath != null)
 							{
 								FileStream fileStream = new FileStream(cacheFilePath, FileMode.Create, FileAccess.Write);
-								byte[] pngBytes = www.texture.EncodeToPNG();
+								byte[] pngBytes = downloadedTex.EncodeToPNG();
 								fileStream.Write(pngBytes, 0, pngBytes.Length);
 								fileStream.Close();
 							}
@@ -361,14 +362,14 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 								bool iosOtherUser = gPTBuffer.isPlatformIOS() && !req.name.Equals(gPTBuffer.stMyInfo.szId + ".png");
 								if (iosOtherUser)
 								{
-									VelroNexCache.TexListAdd(req.name, www.texture);
+									VelroNexCache.TexListAdd(req.name, downloadedTex);
 								}
 								else
 								{
 									bool notIOS = !gPTBuffer.isPlatformIOS();
 									if (notIOS)
 									{
-										VelroNexCache.TexListAdd(req.name, www.texture);
+										VelroNexCache.TexListAdd(req.name, downloadedTex);
 									}
 								}
 							}
@@ -380,7 +381,7 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 						{
 							stDownloadedEventArg arg = default(stDownloadedEventArg);
 							arg.name = req.name;
-							arg.tex = www.texture;
+							arg.tex = downloadedTex;
 							req.eventTarget.SendMessage(req.eventFunc, arg);
 						}
 					}
@@ -732,7 +733,7 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 			emptyReq.bBreakProcess = false;
 			// A memory-cache hit is served at once and the slot stays free (actionMode 0), so it
 			// is not counted in keepCount.
-			bool servedFromMemory = !isRefresh && this.CheckMemoryCacheAndProcess(emptyReq);
+			bool servedFromMemory = !isRefresh && (uTex != null || parent != null) && this.CheckMemoryCacheAndProcess(emptyReq);
 			if (!servedFromMemory)
 			{
 				bool notDirect = !bDirect;
