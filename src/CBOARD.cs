@@ -1727,7 +1727,7 @@ public class CBOARD
         CPLAYER pOutPlayer = new CPLAYER();
         _mpPlayer.TryGetValue(strID, out pOutPlayer);
 
-        Debug.Log("del Player -> " + pOutPlayer.GetID());
+        Debug.Log("del Player -> " + strID);
 
         bool isOutList = false;
 
@@ -1762,7 +1762,7 @@ public class CBOARD
 
         _mpPlayer.Remove(strID);
 
-        if (isOutList == true)
+        if (isOutList == false && pOutPlayer != null)
         {
             pOutPlayer.ObjectClear();
         }
