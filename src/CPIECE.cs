@@ -206,7 +206,7 @@ public class CPIECE
 
 		Point pt		= this.Get_BoardPos((float)nCol, (float)nRow);
 
-		start			= _ptMyPos;
+		start			= this.Get_BoardPos(_ptMyPos);
 		end				= pt;
 
 		ani.Setting(_sprPiece, start, end, 0.3f, true);
@@ -230,7 +230,7 @@ public class CPIECE
 
 		Point pt		= this.Get_BoardPos((float)nCol, (float)nRow);
 
-		start			= _ptMyPos;
+		start			= this.Get_BoardPos(_ptMyPos);
 		end				= pt;
 
 		ani.Setting(_sprPiece, start, end, 0.3f, true);
