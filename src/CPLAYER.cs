@@ -628,6 +628,7 @@ public class CPLAYER {
 
 		Set_UserInfo(info);
 
+		_nLevel = info.stLEVEL.nLV;
 		_sprLevel_Hor.spriteName = "Class" + gPTBuffer.Convert24LvTo11Lv(info.stLEVEL.nLV).ToString();
 		_sprLevel_Ver.spriteName = "Class" + gPTBuffer.Convert24LvTo11Lv(info.stLEVEL.nLV).ToString();
 
