@@ -264,10 +264,11 @@ public class FBPictureManager : MonoBehaviour
             yield return wPic;
             if (wPic.error == null)
             {
+				Texture2D downTex = wPic.texture;
 				if(Target != null)
 				{
 					Target.material = new Material(Shader.Find("Unlit/Transparent Colored"));
-					if(wPic.texture == null)
+					if(downTex == null)
 					{
 						// If the request succeeds without a texture, the default avatar is shown
 						// instead.
@@ -275,7 +276,7 @@ public class FBPictureManager : MonoBehaviour
 					}
 					else
 					{
-						Target.material.mainTexture = wPic.texture;
+						Target.material.mainTexture = downTex;
 					}			
 	                Target.enabled = true;
 					Target.uvRect = new Rect(0.01f,0.01f,0.98f,0.98f);
@@ -283,7 +284,7 @@ public class FBPictureManager : MonoBehaviour
 					Target.height = (int)req.height;
 				}
 				
-				if(wPic.texture != null)
+				if(downTex != null)
 				{
 					if(req.ACCESS_MODE == 1)
 					{
@@ -292,7 +293,7 @@ public class FBPictureManager : MonoBehaviour
 						FileStream file = new FileStream(Application.persistentDataPath 
 														+ "/" + req.name + ".png"
 									                    , FileMode.Create, FileAccess.Write);
-						byte[] buf = wPic.texture.EncodeToPNG();
+						byte[] buf = downTex.EncodeToPNG();
 						file.Write(buf, 0, buf.Length);
 						file.Close();
 						// --------------------
@@ -300,7 +301,7 @@ public class FBPictureManager : MonoBehaviour
 					else if(req.ACCESS_MODE == 2)
 					{
 						// 메모리에 저장 합니다
-						VelroNexCache.TexListAdd(req.name,  wPic.texture);
+						VelroNexCache.TexListAdd(req.name,  downTex);
 					}
 				}
 				
@@ -320,9 +321,10 @@ public class FBPictureManager : MonoBehaviour
 						Target.material.mainTexture = (Texture)Resources.Load("K_BASEAVT");
 						Target.enabled = true;
 						Target.uvRect = new Rect(0.01f,0.01f,0.98f,0.98f);
-						// On the final failure the size is set through localScale, not width and
+						// On the final failure the size is set through width and
 						// height as on the success paths.
-						Target.transform.localScale = new Vector3(req.width, req.height, 1);
+						Target.width = (int)req.width;
+						Target.height = (int)req.height;
 
 					}
 					
