@@ -236,6 +236,7 @@ public class FBShareManager : MonoBehaviour {
 		WWW w = new WWW(url, form);
 		yield return w;
 		if (w.error != null) {
+			Set_Loading(false);
 
 			PANEL_ScrollMessage.Instance.ShowMessage("Failed to post image!!", false);
 
@@ -452,7 +453,7 @@ public class FBShareManager : MonoBehaviour {
 
 			wwwForm.AddField("message", postmsg);
 
-			FB.API("me/photos", Facebook.HttpMethod.POST, Callback, wwwForm);
+			FB.API("me/photos", Facebook.HttpMethod.POST, result => ShareResultHandler(result.Error, result.Text), wwwForm);
 		}else if(gPTBuffer.isPlatformFBWeb()){
 
 			string szCASECD = "C00";	// 스크린 공유 
@@ -661,7 +662,7 @@ public class FBShareManager : MonoBehaviour {
 	/// </summary>
 	public void OnSCREENSHOT_SHARE()
 	{
-		EnablePopShare(true);
+		EnablePopShare(false);
 		Set_Loading(true);
 		// 잠시 팝업이 껌벅이는 현상이 있어서 딜레이 줌
 		Invoke("Share_ScreenShot", 0.5f);
@@ -711,9 +712,9 @@ public class FBShareManager : MonoBehaviour {
 
 				string postmsg = infoCaseShare.szPOSTINGMSG + " " + gamelink;
 
-				FB.API("/me/feed", Facebook.HttpMethod.POST, Callback, new Dictionary<string, string>() 
+				FB.API("/me/feed", Facebook.HttpMethod.POST, result => CaseShareResultHandler(result.Error, result.Text), new Dictionary<string, string>() 
 				       {
-					{ "message", "Won" }
+					{ "message", postmsg }
 					,{ "caption", gPTBuffer.GET_GAMENAME() }
 					,{ "picture", infoCaseShare.szIMGURL }
 					,{ "link", this.GetFBAppName() }
