@@ -145,8 +145,8 @@ public class FacebookAddressManager : MonoBehaviour {
 		dict = url.parseQueryString();
 		// Reads keys to[0] … to[n-1] for the expected invite count; with n = 3 and all present the
 		// result is "a,b,c".
-		int nCount = PANEL_Recommend.Instance.Get_FBInviteCnt();
-		PANEL_Recommend.Instance.szInviteFBIDarray = string.Empty;
+		int nCount = PANEL_Recommend.Instance != null ? PANEL_Recommend.Instance.Get_FBInviteCnt() : 0;
+		if( PANEL_Recommend.Instance != null ) PANEL_Recommend.Instance.szInviteFBIDarray = string.Empty;
 		for(int i=0; i<nCount; i++)
 		{
 			string keyStr = "to[" + i.ToString() + "]";
