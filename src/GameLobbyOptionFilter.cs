@@ -723,6 +723,7 @@ public class GameLobbyOptionFilter : MonoBehaviour {
 			}
 		}
 		
+		bool bKeepAnteFocus = gPTBuffer.LastSceneName().Equals("SCMainHome") == false && gPTBuffer.stMyInfo.nChLevel == Config.getInt( CONFIGIDX.OLD_CHANNEL );
 		string szAnteSelectionIndex = Config.getString(CONFIGIDX.OPTION_ANTE);
 		// A channel change discards the saved ante choice, stores "0" and records the new channel.
 		// Later calls on the same channel then read the saved value again.
@@ -742,10 +743,10 @@ public class GameLobbyOptionFilter : MonoBehaviour {
 			SetFocusAnte (szAnteSelectionIndex);
 		}
 		
-		// The focus that SetFocusAnte just chose from the saved config is overwritten here by the
-		// index held before the list was rebuilt. So the config-based selection only survives if
-		// this restore does not happen; the bounds checks below are the only guard.
-		listAnteFocus = nTmpAnteListCopy;
+		// The index held before the list was rebuilt replaces the focus from the saved config only
+		// on the same channel and when not coming from SCMainHome; the bounds checks below guard it.
+		if( bKeepAnteFocus )
+			listAnteFocus = nTmpAnteListCopy;
 
 		// Rebuilding the ante list can shrink it, so a kept focus past the end falls back to 0,
 		// meaning "all antes". The rule and entry focuses are static and outlive this instance, so
@@ -794,6 +795,7 @@ public class GameLobbyOptionFilter : MonoBehaviour {
 			}
 		}
 
+		bool bKeepAnteFocus = gPTBuffer.LastSceneName().Equals("SCMainHome") == false && gPTBuffer.stMyInfo.nChLevel == Config.getInt( CONFIGIDX.OLD_CHANNEL );
 		string szAnteSelectionIndex = Config.getString(CONFIGIDX.OPTION_ANTE);
 		if( gPTBuffer.stMyInfo.nChLevel != Config.getInt( CONFIGIDX.OLD_CHANNEL ) ){
 			szAnteSelectionIndex = LTEXTUI.get(LTEXTUIIDX.COMMON_T_ALLANTI);
@@ -811,7 +813,8 @@ public class GameLobbyOptionFilter : MonoBehaviour {
 			SetFocusAnte (szAnteSelectionIndex);
 		}
 
-		listAnteFocus = nTmpAnteListCopy;
+		if( bKeepAnteFocus )
+			listAnteFocus = nTmpAnteListCopy;
 
 		if (listAnte.Count <= listAnteFocus)
 			listAnteFocus = 0;
