@@ -45,8 +45,15 @@ public class MainHomeChannelInfo : MonoBehaviour {
 		// Clicks on disabled items are ignored.
 		if ( script.bEnabled )
 		{
-			forCheckIn = script.info;
-			MainHomeSocketProcess.Instance.PP_ChannelCheckIn(forCheckIn.nCHNO);
+			if ( gPTBuffer.GAMECODE == 35 )
+			{
+				MainHomeSocketProcess.Instance.PP_ChannelCheckIn(script.infoExt.nCHNO);
+			}
+			else
+			{
+				forCheckIn = script.info;
+				MainHomeSocketProcess.Instance.PP_ChannelCheckIn(forCheckIn.nCHNO);
+			}
 		}
 	}
 	
