@@ -253,8 +253,8 @@ public class MainHomeInterface : MonoBehaviour
 			ulSilverVar.enabled = true;
 			usSilverVar.enabled = true;
 		}
-        // Passes the plain sum of the two fields, not the combined total scaled back by 100.
-        MainHomeMenu.Instance.SetFreeGoldMoneyForCheck(i64GoldMoney + i64SilverMoney);
+        // Passes the combined total in hundredths, rebuilt from the two fields.
+        MainHomeMenu.Instance.SetFreeGoldMoneyForCheck(i64GoldMoney * 100 + i64SilverMoney);
     }
 
     //////////////////////////////////////////////////////////////////////////////
