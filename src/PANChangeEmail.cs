@@ -142,7 +142,7 @@ public class PANChangeEmail : MonoBehaviour
 			}
 		}
 
-		if(atCount != 1 || dotCount != 1) return false;
+		if(atCount != 1 || dotCount < 1) return false;
 
 		return true;
 	}
