@@ -93,18 +93,25 @@ public class PANEL_QAWithPointer : MonoBehaviour {
 	}
 
 	public void		OnCancel() {
-		// The reply is sent before EnableWindow(false) because hiding clears the target. Nothing
-		// is sent unless both the object and a non-empty method name were given.
-		if (_objMethodObject != null && _szMethodName.Length > 0)
-			_objMethodObject.SendMessage(_szMethodName, false); // 취소했다고 알려줌
-		
+		// Target and method are kept before EnableWindow(false) clears them, and the reply is sent
+		// after it, so a box the receiver opens stays. Nothing is sent unless both the object and
+		// a non-empty method name were given.
+		GameObject objTarget = _objMethodObject;
+		string szMethod = _szMethodName;
+
 		EnableWindow(false);
+
+		if (objTarget != null && szMethod.Length > 0)
+			objTarget.SendMessage(szMethod, false); // 취소했다고 알려줌
 	}
 	
 	public void		OnOk() {
-		if (_objMethodObject != null && _szMethodName.Length > 0)
-			_objMethodObject.SendMessage(_szMethodName, true); // 확인했다고 알려줌
+		GameObject objTarget = _objMethodObject;
+		string szMethod = _szMethodName;
 
 		EnableWindow(false);
+
+		if (objTarget != null && szMethod.Length > 0)
+			objTarget.SendMessage(szMethod, true); // 확인했다고 알려줌
 	}
 }
