@@ -193,8 +193,8 @@ public class PANEL_SetGiftGold : MonoBehaviour
         else
         {
             strInfo = LTEXTUI.get(LTEXTUIIDX.GOLDGIFT_GUIDETEXT);
-            // Only this branch divides the amount limit by 100 before formatting it.
-            strInfo = strInfo.Replace("@money",  gPTBuffer.GetMoneyString(gPTBuffer.INFO_CONNECT.stNOTICEINFO.stSELFGOLDGIFTINFO.nAMOUNTLIMIT / 100));
+            // This branch formats the amount limit the same way as the other branches.
+            strInfo = strInfo.Replace("@money",  gPTBuffer.GetMoneyString(gPTBuffer.INFO_CONNECT.stNOTICEINFO.stSELFGOLDGIFTINFO.nAMOUNTLIMIT));
             strInfo = strInfo.Replace("@count", gPTBuffer.INFO_CONNECT.stNOTICEINFO.stSELFGOLDGIFTINFO.nTIMELIMIT.ToString());
             strInfo = strInfo.Replace("@fee", (gPTBuffer.INFO_CONNECT.stNOTICEINFO.nGOLDGIFTPEEPER / 1000f).ToString());
         }
