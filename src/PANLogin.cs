@@ -737,6 +737,7 @@ public class PANLogin : MonoBehaviour
 		}
 		else
 		{
+			PANLoading.Instance.EnableWindow (false);
 			PANMsgBox.Instance.Set_NetMsg (MSG_TYPE.NULL);
 			PANMsgBox.Instance.MessageBox("", "Get Facebook key failed");
 		}
@@ -752,6 +753,14 @@ public class PANLogin : MonoBehaviour
 			// REQ_FBOOKLOGIN 프로토콜, response를 가지고 ip, port, id, pass를 받아서 처리
 			string[] strLoginResponse = strReturn.Split('|');
 			
+			if(strLoginResponse.Length < 3)
+			{
+				PANLoading.Instance.EnableWindow (false);
+				PANMsgBox.Instance.Set_NetMsg (MSG_TYPE.NULL);
+				PANMsgBox.Instance.MessageBox("", "Auth Facebook failed");
+				return;
+			}
+			
 			// id, pw
 			gPTBuffer.szLoginID = strLoginResponse[2];
 			gPTBuffer.szLoginPW = strLoginResponse[1];
@@ -762,6 +771,7 @@ public class PANLogin : MonoBehaviour
 		}
 		else
 		{
+			PANLoading.Instance.EnableWindow (false);
 			PANMsgBox.Instance.Set_NetMsg (MSG_TYPE.NULL);
 			PANMsgBox.Instance.MessageBox("", "Auth Facebook failed");
 		}
