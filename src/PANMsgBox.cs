@@ -82,13 +82,23 @@ public class PANMsgBox : MonoBehaviour {
         // Hiding first clears activeMode, so the timer cannot call OnOk a second time.
         EnableWindow(false);
 
-		if ( ojAfterEvent != null && szAfterEvent.Length != 0 )
+		GameObject ojEvent = ojAfterEvent;
+		string szEvent = szAfterEvent;
+		MSG_TYPE eMsgType = _eMsgType;
+
+		// Reset before handling, so the next box starts with no callback and no network action.
+		ojAfterEvent = null;
+		szAfterEvent = string.Empty;
+
+		_eMsgType = MSG_TYPE.NULL;
+
+		if ( ojEvent != null && szEvent.Length != 0 )
 		{
 			// The caller's callback runs before the scene change or exit below.
-			ojAfterEvent.SendMessage(szAfterEvent);
+			ojEvent.SendMessage(szEvent);
 		}
 
-		switch ( _eMsgType )
+		switch ( eMsgType )
 		{
 		case MSG_TYPE.LOGIN :
 			GameSocket.End();
@@ -125,12 +135,6 @@ public class PANMsgBox : MonoBehaviour {
 			Application.LoadLevel(gPTBuffer.SetCurrentSceneName("SCMainHome"));
 			break;
 		}
-
-		// Reset after handling, so the next box starts with no callback and no network action.
-		ojAfterEvent = null;
-		szAfterEvent = string.Empty;
-
-		_eMsgType = MSG_TYPE.NULL;
     }
 
 	void SetBlendWallScreen(float blend)
@@ -211,6 +215,7 @@ public class PANMsgBox : MonoBehaviour {
 	{
 		ojAfterEvent = null;
 		szAfterEvent = string.Empty;
+		activeMode &= ~modeTimer;
 
 		Show(title, msg);
 
