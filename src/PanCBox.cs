@@ -302,9 +302,9 @@ public class PanCBox : MonoBehaviour {
 		string	messageD	= msg ;
 		do
 		{
-			// Drops the oldest line once more than 5 are stored, so the list tops out at 6 entries
-			// before the next line is added.
-			if ( showMsg.Count > 5 ) ShiftUpLine() ;
+			// Drops the oldest line once 5 or more are stored, so the list tops out at 5 entries
+			// after the next line is added.
+			if ( showMsg.Count >= 5 ) ShiftUpLine() ;
 			// Runs before checkString because it rewrites uLabel.text while measuring, and
 			// checkString then sets the label again.
 			checkMaxWidth() ;
