@@ -75,6 +75,10 @@ public class REC_DLG_CONFIRM : MonoBehaviour
         {
             case CONFIRM_TYPE.BUY:
             {
+                if (_ojReturnObj == null)
+                {
+                    break;
+                }
                 ITEM_ITEM component = _ojReturnObj.GetComponent<ITEM_ITEM>();
                 _webShop.Buy_Gold(component._szCode);
                 break;
@@ -111,6 +115,7 @@ public class REC_DLG_CONFIRM : MonoBehaviour
             _scTitle.text = Title;
         }
         _scMsg.text = Msg;
+        _ojReturnObj = null;
     }
 
     private void Start()
