@@ -84,7 +84,7 @@ public class REC_DLG_INVITELIST : MonoBehaviour
 
         // The backdrop darkens by 0.01 per frame until it passes 0.5, which takes about 50 frames,
         // so the fade speed depends on frame rate.
-        if (_fWallScreenAlpha <= 0.5f && _ojInvite.activeSelf)
+        if (_fWallScreenAlpha <= 0.5f && _ojInvite != null && _ojInvite.activeSelf)
         {
             _fWallScreenAlpha += 0.01f;
             SetWallScreenAlpha(_fWallScreenAlpha);
