@@ -385,8 +385,8 @@ public class REC_DLG_MAKEROOM_PHOM : MonoBehaviour
 
 	void OnCHECKMISSION()
 	{
-		// The rule is 1 while the toggle's active sprite is shown and 0 otherwise.
-		_nCurSelRule = (ucbAll.activeSprite ? 1 : 0);
+		// The rule is 1 while the toggle is checked and 0 otherwise.
+		_nCurSelRule = (ucbAll.value ? 1 : 0);
 	}
 
     void OnCLOSE()

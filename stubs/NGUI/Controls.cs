@@ -75,6 +75,7 @@ public class UIInput : MonoBehaviour
 public class UIToggle : MonoBehaviour
 {
 	public UIWidget activeSprite;
+	public bool value;
 }
 
 public class UIPopupList : MonoBehaviour
