@@ -312,8 +312,9 @@ public class REC_DLG_OPTION : MonoBehaviour {
             // The server receives the actual time, take-back count and stake, not list positions.
             _Send.stOPTION.nTIME = _stOption.stLIMITTIME.lTIME[_nTime].nDATA;
             _Send.stOPTION.nREWIND = _stOption.stRETURNCNT.lCNT[_nRewind].nDATA;
-            _Send.stOPTION.nMONEY_H = _stOption.stBET.lMONEY[_nAnte].nHIMONEY;
-            _Send.stOPTION.nMONEY_L = _stOption.stBET.lMONEY[_nAnte].nLOMONEY;
+            // A negative stake index means the removed zero stake is still the choice.
+            _Send.stOPTION.nMONEY_H = _nAnte < 0 ? 0 : _stOption.stBET.lMONEY[_nAnte].nHIMONEY;
+            _Send.stOPTION.nMONEY_L = _nAnte < 0 ? 0 : _stOption.stBET.lMONEY[_nAnte].nLOMONEY;
 
             _Send.send();
         }
