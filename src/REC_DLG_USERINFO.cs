@@ -85,7 +85,10 @@ public class REC_DLG_USERINFO : MonoBehaviour
         if (!_bInit)
             _bInit = Init();
 
-        // This dereferences the panel even when Init has just failed and left it null.
+        if (!_bInit)
+            return;
+
+        // The panel is only read once Init has found it.
         if (_fWallScreenAlpha <= 0.5f && _ojUserInfo.activeSelf)
         {
             _fWallScreenAlpha += 0.01f;
