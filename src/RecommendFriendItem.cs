@@ -31,7 +31,8 @@ public class RecommendFriendItem : MonoBehaviour {
 	{
 		INFO = info;
 		ulID.text = INFO.szName;
-		ulData.text = INFO.szData;
+		if (ulData != null)
+			ulData.text = INFO.szData;
 	
 		SetFocusCheckMark(INFO.isSelected);
 		switch (INFO.itemType)
