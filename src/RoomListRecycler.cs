@@ -461,16 +461,17 @@ public class RoomListRecycler
 
     /// <summary>
     /// This is called when a room is going away. If that room is the current start, the start moves
-    /// to the next enabled room, or else to the previous one. The fallback receives -1 and so also
-    /// gives -1, which leaves no start point.
+    /// to the next enabled room, or else to the previous one. If neither exists, no start point
+    /// is left.
     /// </summary>
     public int AutoRepositionStartPoint(LinkRoomInfo info)
     {
         if (linkStartPoint != -1 && isStartPoint(info))
         {
-            linkStartPoint = GetNextEnableIndex(linkStartPoint);
+            int oldStart = linkStartPoint;
+            linkStartPoint = GetNextEnableIndex(oldStart);
             if (linkStartPoint == -1)
-                linkStartPoint = GetBackEnableIndex(linkStartPoint);
+                linkStartPoint = GetBackEnableIndex(oldStart);
         }
         return linkStartPoint;
     }
