@@ -180,6 +180,7 @@ public class SafeSocketProcess : MonoBehaviour
 			bSocketProcessEnable = true;
 			if ((ActiveSceneChange & ActiveMainHomeScene) != 0)
 			{
+				ActiveSceneChange &= ~ActiveMainHomeScene;
 				gPTBuffer.SceneMainHome();
 			}
 		}
@@ -242,9 +243,10 @@ public class SafeSocketProcess : MonoBehaviour
 		if (isReadyConnection() == false)
 		{
 			gPTBuffer.SceneMainHome();
+			return;
 		}
-		// The flag is set even after an immediate scene change; a later socket close will then
-		// also call SceneMainHome.
+		// The flag is set only while a socket is open; the socket close will then call
+		// SceneMainHome.
 		ActiveSceneChange |= ActiveMainHomeScene;
 	}
 
