@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 
 /// <summary>
-/// Trie node keyed by the low byte of each character. The leaf flag marks the end of a listed word.
+/// Trie node keyed by the full code of each character. The leaf flag marks the end of a listed word.
 /// </summary>
 public class CSlangNode : Dictionary<uint,CSlangNode>
 {
@@ -124,9 +124,8 @@ public class CSlangFilter : MonoBehaviour {
 		CSlangNode node = _Impl.nodeRoot;
 		for( uint i=0; i<slang.Length; i++ )
 		{
-			// The (byte) cast keeps only the low 8 bits, so different non-ASCII characters can
-			// share a node.
-			node = node.addChild( (byte)sz[ i ] );
+			// The full character code is the key, so different characters never share a node.
+			node = node.addChild( sz[ i ] );
 		}
 		node.setLeafNode( true );
 
@@ -216,7 +215,7 @@ public class CSlangFilter : MonoBehaviour {
 			//if no valid characters for a slang , then continue.
 			if( isPunctutation( text[ (int)(slangstart) ] ) ) { slangstart++; continue; }
 
-			uint index = (byte)text[ (int)(slangstart) ] ;
+			uint index = text[ (int)(slangstart) ] ;
 			node = node.findChild( index ) ;
 			
 			if( node == null )  
