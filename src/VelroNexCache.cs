@@ -151,6 +151,12 @@ public class VelroNexCache
 	/// </summary>
 	public static void TexListDelete(string fname, bool bPhoto)
 	{ 
+		if(texList == null) 
+		{	
+			TexListReset();
+			return;
+		}
+		
 		lock(texList)
 		{
 			// Without bPhoto, ".png" is appended to the name before the lookup.
