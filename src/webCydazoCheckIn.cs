@@ -87,6 +87,12 @@ public class webCydazoCheckIn : MonoBehaviour {
             string[] stringsplit1 = new string[] {"<body>", "</body>", "<BODY>", "</BODY>"};
             string[] token1 = result.Split(stringsplit1, StringSplitOptions.RemoveEmptyEntries);
 
+            if (token1.Length < 2)
+            {
+                nResultCode = -1;
+                yield break;
+            }
+
             result = token1[1];
 
             string szMsg1 = string.Empty;
@@ -95,7 +101,13 @@ public class webCydazoCheckIn : MonoBehaviour {
             szMsg2 = szMsg1.Replace("\r", string.Empty);
 
             string[] token = szMsg2.Split(new char[] { '|' });
-            nResultCode = int.Parse(token[0])+1;
+            int nCode;
+            if (!int.TryParse(token[0], out nCode))
+            {
+                nResultCode = -1;
+                yield break;
+            }
+            nResultCode = nCode+1;
 
             //리턴받은 닉네임
             if (nResultCode == 1)
