@@ -100,7 +100,7 @@ public class webSetBoxPass : MonoBehaviour {
             string[] stringsplit1 = new string[] {"<body>", "</body>", "<BODY>", "</BODY>"};
             string[] token1 = result.Split(stringsplit1, StringSplitOptions.RemoveEmptyEntries);
 
-            result = token1[1];
+            result = token1.Length > 1 ? token1[1] : string.Empty;
 
             string szMsg1 = string.Empty;
             string szMsg2 = string.Empty;
@@ -109,7 +109,9 @@ public class webSetBoxPass : MonoBehaviour {
 
             string[] token = szMsg2.Split(new char[] { '|' });
 
-            int rtnCode = int.Parse(token[0]);
+            int rtnCode;
+            if (!int.TryParse(token[0], out rtnCode))
+                rtnCode = -1;
             if (rtnCode == 0)
                 iResultCode = 1;
             else
