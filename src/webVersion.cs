@@ -112,7 +112,7 @@ public class webVersion : MonoBehaviour {
             string[] stringsplit1 = new string[] {"<body>", "</body>", "<BODY>", "</BODY>"};
             string[] token = szMsg3.Split(stringsplit1, StringSplitOptions.RemoveEmptyEntries);
 
-            if (token.Length > 0)
+            if (token.Length > 1)
             {
                 string szMsg = token[1].Trim();
                 versionConfirm = szMsg;
