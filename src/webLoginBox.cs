@@ -107,15 +107,15 @@ public class webLoginBox : MonoBehaviour
 			Debug.Log (result);
 			string[] stringsplit1 = new string[] { "<body>", "</body>", "<BODY>", "</BODY>" };
 			string[] token1 = result.Split(stringsplit1, System.StringSplitOptions.RemoveEmptyEntries);
-			result = token1 [1];
+			result = token1.Length > 1 ? token1 [1] : string.Empty;
 
 			string szMsg1 = string.Empty;
 			string szMsg2 = string.Empty;
 			szMsg1 = result.Replace("\n", string.Empty);
 			szMsg2 = szMsg1.Replace ("\r", string.Empty);
 			string[] token = szMsg2.Split('|');
-			int rtnCode = int.Parse(token[0]);
-			if ( rtnCode == 0)
+			int rtnCode;
+			if ( int.TryParse(token[0], out rtnCode) && rtnCode == 0)
 			{
 				iResultCode = 1;
 			}
