@@ -71,6 +71,13 @@ public class webSMSSignup : MonoBehaviour {
             string[] stringsplit1 = new string[] {"<body>", "</body>", "<BODY>", "</BODY>"};
             string[] token1 = result.Split(stringsplit1, StringSplitOptions.RemoveEmptyEntries);
 
+            if (token1.Length < 2)
+            {
+                getCheckOK = 0;
+                bEnd = true;
+                yield break;
+            }
+
             result = token1[1];
 
             string szMsg1 = string.Empty;
