@@ -240,6 +240,13 @@ public class webServerSet : MonoBehaviour {
             string[] stringsplit1 = new string[] {"<body>", "</body>", "<BODY>", "</BODY>"};
             string[] token1 = result.Split(stringsplit1, StringSplitOptions.RemoveEmptyEntries);
 
+            if (token1.Length < 2)
+            {
+                getStateOK = 0;
+                serverSetEnd = true;
+                yield break;
+            }
+
             result = token1[1];
 
             string szMsg1 = string.Empty;
