@@ -25,7 +25,7 @@ public class webFindPassword : MonoBehaviour
 			
 			bStart = true;
 			bEnd = true;
-			iResultCode = 0;
+			iResultCode = -1;
 			
 			timeout = 0.0f;
 			pasttime = 0.0f;
@@ -102,7 +102,7 @@ public class webFindPassword : MonoBehaviour
 			Debug.Log ("OnFindPasswordCallback : www.error != null");
 			Debug.Log (www.error);
 
-			iResultCode = 0;
+			iResultCode = -1;
 		}
 		else
 		{
