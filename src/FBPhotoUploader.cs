@@ -146,9 +146,10 @@ public class FBPhotoUploader : MonoBehaviour
 
 	public void	SmartPhoneProcess1 ()
 	{
+		Texture2D			texFBPhoto = WWWFBPhoto.texture;
 		// An 8x8 texture is taken as Facebook's placeholder for users without a photo; it is
 		// neither saved nor uploaded.
-		if( WWWFBPhoto.texture.width == 8 && WWWFBPhoto.texture.height == 8 )
+		if( texFBPhoto.width == 8 && texFBPhoto.height == 8 )
 		{
 			// 페이스북에서 사진을 셋팅하지 못한 유저
 			Set_Debug ( "The user facebook photo is not set( default profile )" );
@@ -162,7 +163,7 @@ public class FBPhotoUploader : MonoBehaviour
 			// 로그인을 진행하면 항상 페이스 북 사진을 다운로드 한다.
 			// 단말에 임시로 저장했다가 File Reff 방식으로 읽기 한다.
 			// iPhone은 .png를 저장할 수 없기 때문에 반드시 Application.persistentDataPath 을 사용해야 한다.
-			byte[] bytes = WWWFBPhoto.texture.EncodeToPNG ();
+			byte[] bytes = texFBPhoto.EncodeToPNG ();
 			// The download is written to the temp file and read back later, so both compared
 			// images pass through the same file-load path.
 			File.WriteAllBytes ( Application.persistentDataPath + "/" + szTempFileName, bytes );
@@ -238,7 +239,8 @@ public class FBPhotoUploader : MonoBehaviour
 
 	public void	WebPlayerProcess1 ()
 	{
-		if( WWWFBPhoto.texture.width == 8 && WWWFBPhoto.texture.height == 8 )
+		Texture2D			texFBPhoto = WWWFBPhoto.texture;
+		if( texFBPhoto.width == 8 && texFBPhoto.height == 8 )
 		{
 			// 페이스북에서 사진을 셋팅하지 못한 유저
 			Set_Debug ( "The user facebook photo is not set( default profile )" );
@@ -262,7 +264,7 @@ public class FBPhotoUploader : MonoBehaviour
 			// 데이터를 셋팅하고, 서버에 사진을 저장하도록 호출한다.
 
 			string				szTemp = string.Empty;
-			byte[]				bytes = WWWFBPhoto.texture.EncodeToPNG ();
+			byte[]				bytes = texFBPhoto.EncodeToPNG ();
 			for ( int i = 0; i < nPrefKeyCnt; ++i )
 			{
 				if ( i == bytes.Length )
@@ -283,7 +285,7 @@ public class FBPhotoUploader : MonoBehaviour
 
 			// 이미 있는 경우에는 다른지를 체크한 다음 다르면 
 			string				szTemp = string.Empty;
-			byte[]				bytes = WWWFBPhoto.texture.EncodeToPNG ();
+			byte[]				bytes = texFBPhoto.EncodeToPNG ();
 			for ( int i = 0; i < nPrefKeyCnt; ++i )
 			{
 				if ( i == bytes.Length )
