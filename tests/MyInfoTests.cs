@@ -118,12 +118,18 @@ public class MyInfoTests : IDisposable
 	public void EmailChanged()
 	{
 		Account a = Open("Android");
-		Play.Exec("click MyInfoInterface.OnEditEmail");
-		Play.Exec("type PANChangeEmail.uiPassword secret11");
-		Play.Exec("type PANChangeEmail.uiEmail mia@new.com");
-		Play.Exec("click PANChangeEmail.OnOK");
-		Assert.True(Shows("PANMsgBox", "mia@new.com"));
-		Assert.Equal("mia@new.com", a.szEMAIL);
+		void Change(string szEmail)
+		{
+			Play.Exec("click MyInfoInterface.OnEditEmail");
+			Play.Exec("type PANChangeEmail.uiPassword secret11");
+			Play.Exec("type PANChangeEmail.uiEmail " + szEmail);
+			Play.Exec("click PANChangeEmail.OnOK");
+			Assert.True(Shows("PANMsgBox", szEmail));
+			Assert.Equal(szEmail, a.szEMAIL);
+		}
+		Change("mia@new.com");
+		Play.Exec("click PANMsgBox.OnOk");
+		Change("mia.lee@mail.co.id");	// a dot before the @ and a two-level domain, as the register takes
 	}
 
 	// on a phone: the link window's phone book (4024-4027) and phone number (4066, 4068/4069) rows
