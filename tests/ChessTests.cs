@@ -100,8 +100,8 @@ public class ChessTests : IDisposable
 
 	static stBOARDPOINT Sq(string s) { return new stBOARDPOINT { nCOL = s[0] - 'a', nROW = '8' - s[1] }; }
 
-	// the client logs in from the start, picks the first server in the main home, makes a room in the lobby; the peer joins it
-	Peer Room(string szPeer = "bob")
+	// the client logs in from the start, picks the first server in the main home, makes a room in the lobby (free: at no stake); the peer joins it
+	Peer Room(string szPeer = "bob", bool bFree = false)
 	{
 		Account a = srv.st.Add("carol1", "secret11", "carol1@x.com");
 		Peer p = new Peer(srv, szPeer);
@@ -120,6 +120,7 @@ public class ChessTests : IDisposable
 		Play.RunUntil(null, 1f);
 		Play.Exec("click GameLobbyMenu.OnMakeRoom");
 		Play.RunUntil(null, 1f);
+		if (bFree) Play.Exec("click REC_DLG_MAKEROOM.OnSELECTANTI ITEM_ANTI[" + Stage.Scripts("ITEM_ANTI").FindIndex(i => ((ITEM_ANTI)i)._nAntiMoney == 0) + "]");
 		Play.Exec("click REC_DLG_MAKEROOM.OnOK");
 		Assert.True(Play.RunUntil(() => Play.Exec("scene") == "Game", 5));
 		int nNO = new R_GAMEROOMONEINSERT(p.Wait(1013)).stROOM.nNO;
@@ -268,16 +269,20 @@ public class ChessTests : IDisposable
 		Assert.True(Until(() => Shown(REC_DLG_RESULT.Instance) && Play.Exec("show REC_DLG_RESULT").Contains("_lbTakeGold: -100")));	// the stake lost
 	}
 
-	// the host changes the match option (REC_DLG_OPTION -> 1584), the other agrees (1585 -> 1586): both get 1587 and the new clocks
-	[Fact]
-	public void OptionChange()
+	// the host changes the match option (REC_DLG_OPTION -> 1584), the other agrees (1585 -> 1586): both get 1587 and the new clocks;
+	// in a free room the zero stake, left out of the dialog's list, stays the stake
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void OptionChange(bool bFree)
 	{
-		using Peer p = Room();
+		using Peer p = Room("bob", bFree);
 		Play.Exec("click GameMain.OnOption");
 		Assert.True(Shown(REC_DLG_OPTION.Instance));
 		REC_DLG_OPTION.Instance.gameObject.SendMessage("OnTimeOption", REC_DLG_OPTION.Instance.Option_Time[2].gameObject);
 		Play.Exec("click REC_DLG_OPTION.OnOK");
-		Assert.Equal(30, new R_CHANGE_REQUEST(p.Wait(1585)).stOPTION.nTIME);
+		stOPTION o = new R_CHANGE_REQUEST(p.Wait(1585)).stOPTION;
+		Assert.Equal((30, bFree), (o.nTIME, o.nMONEY_H == 0 && o.nMONEY_L == 0));
 		p.Send(1586, o => PKMAKER.make_Byte(o, 1));
 		Assert.Equal(1, new R_OPTION_CHANGE(p.Wait(1587)).nAGREETYPE);
 		Assert.True(Until(() => Play.Exec("show PANEL_USERINFO_HOR0/PANEL_PLAYER_TIME/MIN10") == "3"));
