@@ -254,7 +254,12 @@ public class FriendsTests : IDisposable
 		User("fb777", "Amy").szFBID = "777";
 		Login("fb777", "777");
 		Play.Exec("click FBShareManager.OnSCREENSHOT");
+		Assert.True(FBShareManager.Instance.upSharePop.gameObject.activeSelf);
 		Play.Exec("click FBShareManager.OnSCREENSHOT_SHARE");
+		Assert.False(FBShareManager.Instance.upSharePop.gameObject.activeSelf);	// closed before the picture is taken
 		Assert.True(Play.RunUntil(() => FB.SentRequests.Contains("POST me/photos"), 3));
+		Play.RunUntil(null, 1f);	// Facebook's answer ends the first share, so a second one can start
+		Play.Exec("click FBShareManager.OnSCREENSHOT");
+		Assert.True(FBShareManager.Instance.upSharePop.gameObject.activeSelf);
 	}
 }
