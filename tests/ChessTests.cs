@@ -370,4 +370,14 @@ public class ChessTests : IDisposable
 		Assert.Equal("carol1", new R_OTHERPLAYERLEFT(p.Wait(1506)).szOUTID);
 		Assert.True(Until(() => Play.Exec("scene") == "SCGameLobby" && Stage.Scripts("GameLobbyRoomItemB").Count == 1));	// the peer's room
 	}
+
+	// the peer leaves before a game: its seat is emptied
+	[Fact]
+	public void PeerLeavesBeforeAGame()
+	{
+		using Peer p = Room();
+		p.Send(1507);
+		Assert.True(Until(() => !GameObject.Find("PANEL_USERINFO_HOR1/USER_ID").GetComponent<UILabel>().enabled));
+		Assert.True(GameObject.Find("PANEL_USERINFO_HOR0/USER_ID").GetComponent<UILabel>().enabled);
+	}
 }
