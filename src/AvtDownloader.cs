@@ -49,8 +49,7 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 	{
 		this.keepCount = 0;
 		this.actionCount = 0;
-		List<stAvatarReq> syncRoot = this.reqKeep;
-		lock (syncRoot)
+		lock (this.reqKeep)
 		{
 			for (int i = 0; i < this.reqKeep.Count; i++)
 			{
@@ -86,8 +85,7 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 			return;
 		}
 		this.frameTick = 0f;
-		List<stAvatarReq> syncRoot = this.reqKeep;
-		lock (syncRoot)
+		lock (this.reqKeep)
 		{
 			for (int i = 0; i < this.reqKeep.Count; i++)
 			{
@@ -151,15 +149,13 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 	/// </summary>
 	private string GetFileNameForFileCache(string name)
 	{
-		bool tooShort = name.Length <= 4;
-		if (tooShort)
+		if (name.Length <= 4)
 		{
 			name += ".png";
 		}
 		else
 		{
-			bool noExtension = name[name.Length - 4] != '.';
-			if (noExtension)
+			if (name[name.Length - 4] != '.')
 			{
 				name += ".png";
 			}
@@ -178,34 +174,27 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 		bool downloadSvr = true;
 		UITexture Target = req.uTex;
 		bool cacheCheck = true;
-		bool skipCache = req.isRefresh || req.ACCESS_MODE == 0;
-		if (skipCache)
+		if (req.isRefresh || req.ACCESS_MODE == 0)
 		{
 			cacheCheck = false;
 		}
-		bool tryCache = cacheCheck && Target != null;
-		if (tryCache)
+		if (cacheCheck && Target != null)
 		{
-			bool useFileCache = req.ACCESS_MODE == 1 && !req.bDirectUrl;
-			if (useFileCache)
+			if (req.ACCESS_MODE == 1 && !req.bDirectUrl)
 			{
 				szUrl = "file://" + Application.persistentDataPath + "/" + this.GetFileNameForFileCache(req.name);
 				UnityEngine.WWW www = new WWW(szUrl);
 				yield return www;
 				// A cancelled disk load also skips the server, so a broken request never reaches
 				// the network.
-				bool notBroken = !req.bBreakProcess;
-				if (notBroken)
+				if (!req.bBreakProcess)
 				{
-					bool loadedOk = www.error == null;
-					if (loadedOk)
+					if (www.error == null)
 					{
-						bool hasParent = req.objParent != null;
-						if (hasParent)
+						if (req.objParent != null)
 						{
 							Target = req.objParent.GetComponentInChildren<UITexture>();
-							bool noTexture = Target == null;
-							if (noTexture)
+							if (Target == null)
 							{
 								Target = NGUITools.AddWidget<UITexture>(req.objParent);
 							}
@@ -214,8 +203,7 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 						// 1% from each edge of the photo.
 						Target.material = new Material(Shader.Find("Unlit/Transparent Colored"));
 						Target.material.mainTexture = www.texture;
-						bool bEnabled = req.bEnabled;
-						if (bEnabled)
+						if (req.bEnabled)
 						{
 							Target.enabled = true;
 						}
@@ -223,16 +211,14 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 						Target.width = (int)req.width;
 						Target.height = (int)req.height;
 						downloadSvr = false;
-						bool hasEventTarget = req.eventTarget != null;
-						if (hasEventTarget)
+						if (req.eventTarget != null)
 						{
 							stDownloadedEventArg arg = default(stDownloadedEventArg);
 							arg.name = req.name;
 							arg.tex = Target.material.mainTexture;
 							req.eventTarget.SendMessage(req.eventFunc, arg);
 						}
-						bool parentForTween = req.objParent != null;
-						if (parentForTween)
+						if (req.objParent != null)
 						{
 							req.objParent.GetComponent<UIButton>().tweenTarget = Target.gameObject;
 						}
@@ -248,16 +234,14 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 			}
 			else
 			{
-				bool foundInMemory = req.ACCESS_MODE == 2 && this.CheckMemoryCacheAndProcess(req);
-				if (foundInMemory)
+				if (req.ACCESS_MODE == 2 && this.CheckMemoryCacheAndProcess(req))
 				{
 					downloadSvr = false;
 					req.errorCode = 0;
 				}
 			}
 		}
-		bool fetchFromServer = downloadSvr;
-		if (fetchFromServer)
+		if (downloadSvr)
 		{
 			bool bDirectUrl = req.bDirectUrl;
 			if (bDirectUrl)
@@ -283,18 +267,15 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 			}
 			WWW www = new WWW(szUrl);
 			yield return www;
-			bool stillWanted = !req.bBreakProcess;
-			if (stillWanted)
+			if (!req.bBreakProcess)
 			{
 				bool downloaded = www.error == null;
 				if (downloaded)
 				{
-					bool hasParentObj = req.objParent != null;
-					if (hasParentObj)
+					if (req.objParent != null)
 					{
 						Target = req.objParent.GetComponentInChildren<UITexture>();
-						bool missingTexture = Target == null;
-						if (missingTexture)
+						if (Target == null)
 						{
 							Target = NGUITools.AddWidget<UITexture>(req.objParent);
 						}
@@ -303,43 +284,36 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 					// An 8x8 result is treated as no real image; it is neither shown nor cached,
 					// and the placeholder stays.
 					Texture2D downloadedTex = www.texture;
-					bool isPlaceholderSize = downloadedTex.width == 8 && downloadedTex.height == 8;
-					if (isPlaceholderSize)
+					if (downloadedTex.width == 8 && downloadedTex.height == 8)
 					{
 						bGIF = true;
 					}
-					bool canApply = Target != null && !bGIF;
-					if (canApply)
+					if (Target != null && !bGIF)
 					{
 						Target.material = new Material(Shader.Find("Unlit/Transparent Colored"));
 						Target.material.mainTexture = downloadedTex;
-						bool bEnabled = req.bEnabled;
-						if (bEnabled)
+						if (req.bEnabled)
 						{
 							Target.enabled = true;
 						}
 						Target.uvRect = new Rect(0.01f, 0.01f, 0.98f, 0.98f);
 						Target.width = (int)req.width;
 						Target.height = (int)req.height;
-						bool notifyTarget = req.eventTarget != null;
-						if (notifyTarget)
+						if (req.eventTarget != null)
 						{
 							stDownloadedEventArg arg = default(stDownloadedEventArg);
 							arg.name = req.name;
 							arg.tex = Target.material.mainTexture;
 							req.eventTarget.SendMessage(req.eventFunc, arg);
 						}
-						bool setTween = req.objParent != null;
-						if (setTween)
+						if (req.objParent != null)
 						{
 							req.objParent.GetComponent<UIButton>().tweenTarget = Target.gameObject;
 						}
 					}
-					bool canStore = downloadedTex != null && !bGIF;
-					if (canStore)
+					if (downloadedTex != null && !bGIF)
 					{
-						bool storeToFile = req.ACCESS_MODE == 1 && !req.bDirectUrl;
-						if (storeToFile)
+						if (req.ACCESS_MODE == 1 && !req.bDirectUrl)
 						{
 							// The cache path is checked to stay inside the data folder; a name
 							// that resolves outside it is not written.
@@ -354,20 +328,17 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 						}
 						else
 						{
-							bool storeToMemory = req.ACCESS_MODE == 2;
-							if (storeToMemory)
+							if (req.ACCESS_MODE == 2)
 							{
 								// On iOS only other users' photos go to the memory cache; the
 								// local player's own "<id>.png" is not kept there.
-								bool iosOtherUser = gPTBuffer.isPlatformIOS() && !req.name.Equals(gPTBuffer.stMyInfo.szId + ".png");
-								if (iosOtherUser)
+								if (gPTBuffer.isPlatformIOS() && !req.name.Equals(gPTBuffer.stMyInfo.szId + ".png"))
 								{
 									VelroNexCache.TexListAdd(req.name, downloadedTex);
 								}
 								else
 								{
-									bool notIOS = !gPTBuffer.isPlatformIOS();
-									if (notIOS)
+									if (!gPTBuffer.isPlatformIOS())
 									{
 										VelroNexCache.TexListAdd(req.name, downloadedTex);
 									}
@@ -376,8 +347,7 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 						}
 						// When no widget is there to show the texture, the listener still gets the
 						// raw downloaded texture.
-						bool notifyWithoutTarget = Target == null && req.eventTarget != null;
-						if (notifyWithoutTarget)
+						if (Target == null && req.eventTarget != null)
 						{
 							stDownloadedEventArg arg = default(stDownloadedEventArg);
 							arg.name = req.name;
@@ -389,12 +359,10 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 				}
 				else
 				{
-					bool parentOnError = req.objParent != null;
-					if (parentOnError)
+					if (req.objParent != null)
 					{
 						Target = req.objParent.GetComponentInChildren<UITexture>();
-						bool noTextureOnError = Target == null;
-						if (noTextureOnError)
+						if (Target == null)
 						{
 							Target = NGUITools.AddWidget<UITexture>(req.objParent);
 						}
@@ -403,8 +371,7 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 					// back-off.
 					req.errorCode = 11;
 					req.retryCount++;
-					bool tweenOnError = req.objParent != null && Target != null;
-					if (tweenOnError)
+					if (req.objParent != null && Target != null)
 					{
 						req.objParent.GetComponent<UIButton>().tweenTarget = Target.gameObject;
 					}
@@ -420,14 +387,12 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 		req.isCompleted = true;
 		// Up to 5 tries, waiting retryCount seconds before each: 1 s after the first failure, then
 		// 2, 3 and 4.
-		bool shouldRetry = req.errorCode != 0 && req.retryCount < 5;
-		if (shouldRetry)
+		if (req.errorCode != 0 && req.retryCount < 5)
 		{
-			bool retryAllowed = !req.bBreakProcess;
-			if (retryAllowed)
+			if (!req.bBreakProcess)
 			{
 				req.isCompleted = false;
-				req.delayCheck = (float)req.retryCount;
+				req.delayCheck = req.retryCount;
 			}
 			else
 			{
@@ -464,15 +429,12 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 	{
 		UITexture Target = req.uTex;
 		Texture texture = VelroNexCache.TexListFind(req.name);
-		bool cached = texture != null;
-		if (cached)
+		if (texture != null)
 		{
-			bool hasParent = req.objParent != null;
-			if (hasParent)
+			if (req.objParent != null)
 			{
 				Target = req.objParent.GetComponentInChildren<UITexture>();
-				bool noTexture = Target == null;
-				if (noTexture)
+				if (Target == null)
 				{
 					Target = NGUITools.AddWidget<UITexture>(req.objParent);
 				}
@@ -487,8 +449,7 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 			Target.uvRect = new Rect(0.01f, 0.01f, 0.98f, 0.98f);
 			Target.width = (int)req.width;
 			Target.height = (int)req.height;
-			bool hasEventTarget = req.eventTarget != null;
-			if (hasEventTarget)
+			if (req.eventTarget != null)
 			{
 				stDownloadedEventArg arg = new stDownloadedEventArg
 				{
@@ -497,8 +458,7 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 				};
 				req.eventTarget.SendMessage(req.eventFunc, arg);
 			}
-			bool hasParentButton = req.objParent != null;
-			if (hasParentButton)
+			if (req.objParent != null)
 			{
 				req.objParent.GetComponent<UIButton>().tweenTarget = Target.gameObject;
 			}
@@ -513,12 +473,10 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 	/// </summary>
 	private void JustSetManOrWoman(UITexture Target, float width, float height, int nSEX, bool bEnabled)
 	{
-		bool hasTarget = Target != null;
-		if (hasTarget)
+		if (Target != null)
 		{
 			Target.material = new Material(Shader.Find("Unlit/Transparent Colored"));
-			bool isMan = nSEX == 0;
-			if (isMan)
+			if (nSEX == 0)
 			{
 				Target.material.mainTexture = (Texture2D)Resources.Load("K_MAN");
 			}
@@ -526,8 +484,7 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 			{
 				Target.material.mainTexture = (Texture2D)Resources.Load("K_WOMAN");
 			}
-			bool show = bEnabled;
-			if (show)
+			if (bEnabled)
 			{
 				Target.enabled = true;
 			}
@@ -542,14 +499,12 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 	/// </summary>
 	private stAvatarReq GetEmptyReq()
 	{
-		List<stAvatarReq> syncRoot = this.reqKeep;
-		lock (syncRoot)
+		lock (this.reqKeep)
 		{
 			for (int i = 0; i < this.reqKeep.Count; i++)
 			{
 				stAvatarReq req = this.reqKeep[i];
-				bool isFree = req.actionMode == 0;
-				if (isFree)
+				if (req.actionMode == 0)
 				{
 					return req;
 				}
@@ -560,13 +515,11 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 
 	private bool isThereAction()
 	{
-		List<stAvatarReq> syncRoot = this.reqKeep;
-		lock (syncRoot)
+		lock (this.reqKeep)
 		{
 			for (int i = 0; i < this.reqKeep.Count; i++)
 			{
-				bool isActive = this.reqKeep[i].actionMode == 1;
-				if (isActive)
+				if (this.reqKeep[i].actionMode == 1)
 				{
 					return true;
 				}
@@ -577,14 +530,12 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 
 	public bool isProcessingUITexture(UITexture utTex)
 	{
-		List<stAvatarReq> syncRoot = this.reqKeep;
-		lock (syncRoot)
+		lock (this.reqKeep)
 		{
 			for (int i = 0; i < this.reqKeep.Count; i++)
 			{
 				stAvatarReq req = this.reqKeep[i];
-				bool matches = req.actionMode != 0 && req.uTex == utTex;
-				if (matches)
+				if (req.actionMode != 0 && req.uTex == utTex)
 				{
 					return true;
 				}
@@ -595,14 +546,12 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 
 	public bool SetBreakUITexture(UITexture utTex)
 	{
-		List<stAvatarReq> syncRoot = this.reqKeep;
-		lock (syncRoot)
+		lock (this.reqKeep)
 		{
 			for (int i = 0; i < this.reqKeep.Count; i++)
 			{
 				stAvatarReq req = this.reqKeep[i];
-				bool matches = req.actionMode != 0 && req.uTex == utTex;
-				if (matches)
+				if (req.actionMode != 0 && req.uTex == utTex)
 				{
 					req.bBreakProcess = true;
 					return true;
@@ -614,14 +563,12 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 
 	public bool ChangeUITexture(UITexture srcTex, UITexture destTex)
 	{
-		List<stAvatarReq> syncRoot = this.reqKeep;
-		lock (syncRoot)
+		lock (this.reqKeep)
 		{
 			for (int i = 0; i < this.reqKeep.Count; i++)
 			{
 				stAvatarReq req = this.reqKeep[i];
-				bool matches = req.uTex == srcTex && req.actionMode != 0;
-				if (matches)
+				if (req.uTex == srcTex && req.actionMode != 0)
 				{
 					req.uTex = destTex;
 					return true;
@@ -633,8 +580,7 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 
 	public void Set_3GPhotoDownload(bool bPermit)
 	{
-		bool permit = bPermit;
-		if (permit)
+		if (bPermit)
 		{
 			AvtDownloader.b3GPhotoDownload = true;
 			Config.setInt(CONFIGIDX.OPTION_3GPHOTODOWN, 1);
@@ -644,8 +590,7 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 			AvtDownloader.b3GPhotoDownload = false;
 			Config.setInt(CONFIGIDX.OPTION_3GPHOTODOWN, 0);
 		}
-		bool onLogin = Application.loadedLevelName.Equals("SCLogin");
-		if (onLogin)
+		if (Application.loadedLevelName.Equals("SCLogin"))
 		{
 			gPTBuffer.SceneMainHome();
 		}
@@ -655,8 +600,7 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 	{
 		// Off Wi-Fi, with mobile photo download turned off, only the player's own photo and one
 		// fixed name are still fetched; all others get the placeholder.
-		bool skipPhoto = Application.internetReachability != NetworkReachability.ReachableViaLocalAreaNetwork && !name.Equals(gPTBuffer.szLoginID + ".png") && !name.Equals("calrilix.png") && !AvtDownloader.b3GPhotoDownload;
-		if (skipPhoto)
+		if (Application.internetReachability != NetworkReachability.ReachableViaLocalAreaNetwork && !name.Equals(gPTBuffer.szLoginID + ".png") && !name.Equals("calrilix.png") && !AvtDownloader.b3GPhotoDownload)
 		{
 			this.SetBasePhoto(uTex, width, height, man_woman, bEnabled);
 		}
@@ -669,26 +613,21 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 	public void reqAvatar(bool isMain, bool isPhoto, bool isRefresh, string name, GameObject parent, UITexture uTex, float width, float height, bool bReady, bool bDirect, int man_woman, bool bEnabled, GameObject eTarget, string eName)
 	{
 		// Non-photo requests never download; they show the placeholder at once.
-		bool notPhoto = !isPhoto;
-		if (notPhoto)
+		if (!isPhoto)
 		{
 			UITexture avatarTex = uTex;
-			bool hasParent = parent != null;
-			if (hasParent)
+			if (parent != null)
 			{
 				avatarTex = parent.GetComponentInChildren<UITexture>();
-				bool noTexture = avatarTex == null;
-				if (noTexture)
+				if (avatarTex == null)
 				{
 					avatarTex = NGUITools.AddWidget<UITexture>(parent);
 				}
 			}
-			bool hasTexture = avatarTex != null;
-			if (hasTexture)
+			if (avatarTex != null)
 			{
 				this.JustSetManOrWoman(avatarTex, width, height, man_woman, bEnabled);
-				bool hasParentButton = parent != null;
-				if (hasParentButton)
+				if (parent != null)
 				{
 					parent.GetComponent<UIButton>().tweenTarget = avatarTex.gameObject;
 				}
@@ -697,13 +636,11 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 		else
 		{
 			stAvatarReq emptyReq = this.GetEmptyReq();
-			bool noFreeSlot = emptyReq == null;
-			if (noFreeSlot)
+			if (emptyReq == null)
 			{
 				emptyReq = new stAvatarReq();
 				emptyReq.actionMode = 0;
-				List<stAvatarReq> syncRoot = this.reqKeep;
-				lock (syncRoot)
+				lock (this.reqKeep)
 				{
 					this.reqKeep.Add(emptyReq);
 				}
@@ -736,16 +673,14 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 			bool servedFromMemory = !isRefresh && (uTex != null || parent != null) && this.CheckMemoryCacheAndProcess(emptyReq);
 			if (!servedFromMemory)
 			{
-				bool notDirect = !bDirect;
-				if (notDirect)
+				if (!bDirect)
 				{
 					// The placeholder is shown while the download is pending; direct links keep
 					// whatever is already shown.
 					this.JustSetManOrWoman(uTex, width, height, man_woman, bEnabled);
 				}
 				// Beyond 10 running requests, new ones wait as -1 until Update promotes them.
-				bool canStart = this.actionCount < 10;
-				if (canStart)
+				if (this.actionCount < 10)
 				{
 					this.actionCount++;
 					emptyReq.actionMode = 1;
@@ -761,12 +696,10 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 
 	public void SetBasePhoto(UITexture Target, float width, float height, int man_woman, bool bEnabled)
 	{
-		bool hasTarget = Target != null;
-		if (hasTarget)
+		if (Target != null)
 		{
 			Target.material = new Material(Shader.Find("Unlit/Transparent Colored"));
-			bool isMan = man_woman == 0;
-			if (isMan)
+			if (man_woman == 0)
 			{
 				Target.material.mainTexture = (Texture2D)Resources.Load("K_MAN");
 			}
@@ -774,8 +707,7 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 			{
 				Target.material.mainTexture = (Texture2D)Resources.Load("K_WOMAN");
 			}
-			bool show = bEnabled;
-			if (show)
+			if (bEnabled)
 			{
 				Target.enabled = true;
 			}
@@ -788,8 +720,7 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 	public void set_MyAvtInfo(UITexture Target, bool refresh, int man_woman)
 	{
 		// Nothing is requested when the player has no photo name.
-		bool hasPhoto = gPTBuffer.stMyInfo.stPHOTO.szPHOTO.Length > 0;
-		if (hasPhoto)
+		if (gPTBuffer.stMyInfo.stPHOTO.szPHOTO.Length > 0)
 		{
 			this.set_MyAvt(gPTBuffer.stMyInfo.stPHOTO.szPHOTO, Target, true, refresh, man_woman);
 		}
@@ -797,8 +728,7 @@ public class AvtDownloader : UnityEngine.MonoBehaviour
 
 	public void set_MyAvtInfo(UITexture Target, bool refresh, bool bReady, int man_woman)
 	{
-		bool hasPhoto = gPTBuffer.stMyInfo.stPHOTO.szPHOTO.Length > 0;
-		if (hasPhoto)
+		if (gPTBuffer.stMyInfo.stPHOTO.szPHOTO.Length > 0)
 		{
 			this.set_MyAvt(gPTBuffer.stMyInfo.stPHOTO.szPHOTO, Target, true, refresh, bReady, man_woman);
 		}

@@ -8,22 +8,19 @@ public class FBInviteStatItem : UnityEngine.MonoBehaviour
 	{
 		this.stInfo = info;
 		this.ulFriendsCount.text = info.nINVITECOUNT.ToString() + " Friends";
-		bool atLeast100 = info.nINVITECOUNT >= 100;
-		if (atLeast100)
+		if (info.nINVITECOUNT >= 100)
 		{
 			this.usFriendIcon.spriteName = "invitegold_4";
 		}
 		else
 		{
-			bool atLeast50 = info.nINVITECOUNT >= 50;
-			if (atLeast50)
+			if (info.nINVITECOUNT >= 50)
 			{
 				this.usFriendIcon.spriteName = "invitegold_3";
 			}
 			else
 			{
-				bool atLeast30 = info.nINVITECOUNT >= 30;
-				if (atLeast30)
+				if (info.nINVITECOUNT >= 30)
 				{
 					this.usFriendIcon.spriteName = "invitegold_2";
 				}
@@ -34,8 +31,7 @@ public class FBInviteStatItem : UnityEngine.MonoBehaviour
 			}
 		}
 		// A claimed reward (nISGET 1) is greyed out; any other value shows it in white.
-		bool alreadyTaken = info.nISGET == 1;
-		if (alreadyTaken)
+		if (info.nISGET == 1)
 		{
 			this.ulFriendsCount.color = UnityEngine.Color.gray;
 			this.usFriendIcon.color = UnityEngine.Color.gray;
