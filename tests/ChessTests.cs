@@ -281,8 +281,8 @@ public class ChessTests : IDisposable
 		Assert.True(Shown(REC_DLG_OPTION.Instance));
 		REC_DLG_OPTION.Instance.gameObject.SendMessage("OnTimeOption", REC_DLG_OPTION.Instance.Option_Time[2].gameObject);
 		Play.Exec("click REC_DLG_OPTION.OnOK");
-		stOPTION o = new R_CHANGE_REQUEST(p.Wait(1585)).stOPTION;
-		Assert.Equal((30, bFree), (o.nTIME, o.nMONEY_H == 0 && o.nMONEY_L == 0));
+		stOPTION opt = new R_CHANGE_REQUEST(p.Wait(1585)).stOPTION;
+		Assert.Equal((30, bFree), (opt.nTIME, opt.nMONEY_H == 0 && opt.nMONEY_L == 0));
 		p.Send(1586, o => PKMAKER.make_Byte(o, 1));
 		Assert.Equal(1, new R_OPTION_CHANGE(p.Wait(1587)).nAGREETYPE);
 		Assert.True(Until(() => Play.Exec("show PANEL_USERINFO_HOR0/PANEL_PLAYER_TIME/MIN10") == "3"));
