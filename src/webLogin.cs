@@ -71,8 +71,9 @@ public class webLogin : MonoBehaviour
 		
 		Dictionary<string, string> headers = new Dictionary<string, string>();
 		headers.Add("User-Agent", "UnityPlayer/4.6.3f1 (http://unity3d.com)");
-		byte[] postData = null;
-		WWW www = new WWW(url, postData, headers);
+		// The fields go in the POST body, not the address, so the password stays out of logs and caches.
+		byte[] postData = System.Text.Encoding.UTF8.GetBytes(url.Split('?')[1]);
+		WWW www = new WWW(url.Split('?')[0], postData, headers);
 		yield return www;
 				
 		timeout = 0f;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Host;
 using StandIn;
@@ -77,6 +78,7 @@ public class LoginTests : IDisposable
 	[Fact]
 	public void RegisterWithCaptchaFillsTheLoginForm()
 	{
+		List<string> lAddress = srv.web.Addresses();
 		Start();
 		for (int n = 0; n < 2; n++)
 		{
@@ -95,6 +97,7 @@ public class LoginTests : IDisposable
 		}
 		Assert.Equal("tester1", PANLogin.Instance._scEditID.value);
 		Assert.Equal("secret1", srv.st.Find("tester1").szPWD);
+		Assert.DoesNotContain(lAddress, u => u.Contains("secret1"));	// the password goes in the body
 	}
 
 	[Fact]

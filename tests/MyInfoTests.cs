@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Host;
 using StandIn;
 using UnityEngine;
@@ -91,6 +92,7 @@ public class MyInfoTests : IDisposable
 	[Fact]
 	public void NewPasswordWorksAtNextLogin()
 	{
+		List<string> lAddress = srv.web.Addresses();
 		Open();
 		string ChangePW(string szCur)
 		{
@@ -111,12 +113,14 @@ public class MyInfoTests : IDisposable
 		Play.Exec("type PANLogin._scEditPWD newpass22");
 		Play.Exec("click PANLogin.OnOK");
 		Assert.True(Until(() => Play.Exec("scene") == "SCMainHome", 10));
+		Assert.DoesNotContain(lAddress, u => u.Contains("secret11") || u.Contains("newpass22"));	// passwords go in the body
 	}
 
 	// on a phone: change e-mail opens PANChangeEmail, OK sends REQ_CHANGE_EMAIL and shows its answer
 	[Fact]
 	public void EmailChanged()
 	{
+		List<string> lAddress = srv.web.Addresses();
 		Account a = Open("Android");
 		void Change(string szEmail)
 		{
@@ -130,6 +134,7 @@ public class MyInfoTests : IDisposable
 		Change("mia@new.com");
 		Play.Exec("click PANMsgBox.OnOk");
 		Change("mia.lee@mail.co.id");	// a dot before the @ and a two-level domain, as the register takes
+		Assert.DoesNotContain(lAddress, u => u.Contains("secret11"));
 	}
 
 	// on a phone: the link window's phone book (4024-4027) and phone number (4066, 4068/4069) rows

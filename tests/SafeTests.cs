@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Host;
 using StandIn;
 using UnityEngine;
@@ -71,6 +73,7 @@ public class SafeTests : IDisposable
 	[Fact]
 	public void SetThePasswordThenLogInToTheSafeAWrongOneRefused()
 	{
+		List<string> lAddress = srv.web.Addresses();
 		Account a = Login("safe02");
 		Play.Exec("click MainHomeMenu.OnSafe");
 		Assert.True(Until(() => PANEL_SETBOXPASS.Instance.gameObject.activeSelf));
@@ -89,11 +92,13 @@ public class SafeTests : IDisposable
 		Play.Exec("type PANEL_LOGINBOX._scPass safe22");
 		Play.Exec("click PANEL_LOGINBOX.OnOk");
 		Assert.True(Until(() => Play.Exec("scene") == "SCSafe"));
+		Assert.DoesNotContain(lAddress, u => u.Contains("secret11") || u.Contains("safe22") || u.Contains("wrong22"));	// passwords go in the body
 	}
 
 	[Fact]
 	public void FindAndChangeTheSafePassword()
 	{
+		List<string> lAddress = srv.web.Addresses();
 		Account a = Login("safe03", "safe33");
 		Play.Exec("click MainHomeMenu.OnSafe");
 		Assert.True(Until(() => PANEL_LOGINBOX.Instance.gameObject.activeSelf));
@@ -115,6 +120,7 @@ public class SafeTests : IDisposable
 		Play.Exec("click PANChangePW.OnSafeOK");
 		Assert.True(Shows("PANEL_ScrollMessage", Msg(LTEXTMSGIDX.SAFEBOX_CHANGEPWD)));
 		Assert.Equal("newsafe3", a.szSAFEPWD);
+		Assert.DoesNotContain(lAddress, u => u.Contains("safe33") || u.Contains("newsafe3"));
 	}
 
 	[Fact]
@@ -146,5 +152,20 @@ public class SafeTests : IDisposable
 		OpenSafe("safe44");
 		Assert.Contains("lGoldPocket: [fe9a2f]800,000", Play.Exec("show P_GOLDBOX"));
 		Assert.Contains("lGoldZango: [fe9a2f]200,000", Play.Exec("show P_GOLDBOX"));
+	}
+}
+
+public static class WebPages
+{
+	// the addresses that the stand-in's pages are asked with from now on
+	public static List<string> Addresses(this WebServer web)
+	{
+		List<string> l = new List<string>();
+		foreach (string szName in web.handlers.Keys.ToList())
+		{
+			WebServer.Handler h = web.handlers[szName];
+			web.handlers[szName] = (q, r) => { lock (l) l.Add(r.Url.ToString()); return h(q, r); };
+		}
+		return l;
 	}
 }

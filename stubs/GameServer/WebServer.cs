@@ -2,9 +2,11 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.IO;
 using System.Net;
 using System.Text;
 using System.Threading;
+using System.Web;
 
 namespace StandIn
 {
@@ -66,7 +68,7 @@ namespace StandIn
 					if (st.nServerState < 0) nStatus = 503;
 					else body = Config();
 				}
-				else if (handlers.TryGetValue(szName, out Handler h)) body = h(ctx.Request.QueryString, ctx.Request);
+				else if (handlers.TryGetValue(szName, out Handler h)) body = h(Fields(ctx.Request), ctx.Request);
 				else nStatus = 404;
 			}
 			catch (Exception e) { Console.WriteLine("web " + szName + ": " + e); nStatus = 500; }
@@ -76,6 +78,15 @@ namespace StandIn
 			ctx.Response.ContentType = body is byte[] ? "image/png" : "text/html; charset=utf-8";
 			ctx.Response.OutputStream.Write(data, 0, data.Length);
 			ctx.Response.Close();
+		}
+
+		// the address's query and, for a posted form, the body's fields
+		static NameValueCollection Fields(HttpListenerRequest req)
+		{
+			NameValueCollection q = new NameValueCollection(req.QueryString);
+			if (req.HasEntityBody && req.ContentType != null && req.ContentType.StartsWith("application/x-www-form-urlencoded"))
+				using (StreamReader r = new StreamReader(req.InputStream, Encoding.UTF8)) q.Add(HttpUtility.ParseQueryString(r.ReadToEnd()));
+			return q;
 		}
 
 		public void Stop() { listener.Close(); }

@@ -55,7 +55,7 @@ namespace UnityEngine
 
 		public WWW(string url) : this(url, null, (HttpContent)null, null) { }
 		public WWW(string url, WWWForm form) : this(url, null, form.Content(), null) { }
-		public WWW(string url, byte[] postData, Dictionary<string, string> headers) : this(url, postData, postData == null ? null : new ByteArrayContent(postData), headers) { }
+		public WWW(string url, byte[] postData, Dictionary<string, string> headers) : this(url, postData, postData == null ? null : new ByteArrayContent(postData) { Headers = { { "Content-Type", "application/x-www-form-urlencoded" } } }, headers) { }	// Unity's default type for raw post data
 		WWW(string url, byte[] _, HttpContent content, Dictionary<string, string> headers)
 		{
 			this.url = url;
