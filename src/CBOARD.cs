@@ -448,13 +448,15 @@ public class CBOARD
             if (_Pieces_Mgr.Reset_Piece(pRet) == true && _History_Mgr.is_Play() == false)
             {
                 // The captured piece returns to the target square and the moving piece returns to
-                // its origin. A promotion then overrides the target square with the promotion
-                // kind.
+                // its origin. A promotion is undone too: the origin gets back the pawn whose number
+                // the promoted kind carries (ROOK_P1..QUEEN_P8 run through the pawns 1..8).
                 _enTable[pRet.nTo_Row, pRet.nTo_Col] = pRet.enEaten_Kind;
                 _enTable[pRet.nFrom_Row, pRet.nFrom_Col] = pRet.enEat_Kind;                
 
                 if (pRet.enPromotion_Kind != CPIECE.PIECES.PS_NOTHING)
-                    _enTable[pRet.nTo_Row, pRet.nTo_Col] = pRet.enPromotion_Kind;
+                    _enTable[pRet.nFrom_Row, pRet.nFrom_Col] = pRet.enPromotion_Kind < CPIECE.PIECES.PS_BOUNDARY
+                        ? CPIECE.PIECES.PS_BL_PAWN1 + (pRet.enPromotion_Kind - CPIECE.PIECES.PS_BL_ROOK_P1) % 8
+                        : CPIECE.PIECES.PS_WH_PAWN1 + (pRet.enPromotion_Kind - CPIECE.PIECES.PS_WH_ROOK_P1) % 8;
 
                 // 0xFF in both parts marks a move without castling, and the partner piece is moved
                 // back only otherwise.

@@ -222,7 +222,7 @@ public class ChessTests : IDisposable
 		Assert.Equal("4", Play.Exec("show PANEL_SIDE_BOARD_HOR/lb_MoveCnt"));
 	}
 
-	// castling, capture and promotion (1576 -> REC_DLG_PROMOTION -> 1577 -> 1578)
+	// castling, capture and promotion (1576 -> REC_DLG_PROMOTION -> 1577 -> 1578), and the promotion taken back (1557 -> 1561)
 	[Fact]
 	public void CastlingCaptureAndPromotion()
 	{
@@ -242,6 +242,14 @@ public class ChessTests : IDisposable
 		R_PROMOTION_SET ps = new R_PROMOTION_SET(p.Wait(1578));
 		Assert.Equal((int)CPIECE.PIECES.PS_WH_QUEEN_P8, ps.stTO.nKIND);
 		Assert.True(Until(() => Board.GetPieces(7, 0) == CPIECE.PIECES.PS_WH_QUEEN_P8));
+		// taken back: the pawn to its square, the rook it took to its own
+		Play.Exec("click GameMain.OnReturn");
+		Play.Exec("click REC_DLG_REPORT.OnOK");
+		p.Wait(1558);
+		p.Send(1559, o => PKMAKER.make_Byte(o, 1));
+		Assert.True(Until(() => Board.Get_HistorySize() == 16));
+		Assert.Equal(CPIECE.PIECES.PS_WH_PAWN8, Board.GetPieces(6, 1));
+		Assert.Equal(CPIECE.PIECES.PS_BL_ROOK2, Board.GetPieces(7, 0));
 	}
 
 	static bool Shown(MonoBehaviour m) { return m.gameObject.activeSelf; }
