@@ -141,15 +141,14 @@ public class MainHomeRankingInfo : MonoBehaviour {
         string msg = string.Empty;
 
         provideNick = PANEL_CydazoCheck.Instance.GetCheckedReturnNick();
-        // An empty nickname skips the confirmation dialog and links at once. It sends the ID and
-        // password stored earlier, not the ones in the check panel.
+        provideID = PANEL_CydazoCheck.Instance.GetCheckedID();
+        providePW = PANEL_CydazoCheck.Instance.GetCheckedPassword();
+        // An empty nickname skips the confirmation dialog and links at once, with the ID and
+        // password just checked in the panel.
         if(provideNick.Length == 0){
             MainHomeSocketProcess.Instance.PP_InetrWork(0, provideID, providePW);
             return;
         }
-
-        provideID = PANEL_CydazoCheck.Instance.GetCheckedID();
-        providePW = PANEL_CydazoCheck.Instance.GetCheckedPassword();
 
 
         msg += LTEXTUI.get(LTEXTUIIDX.LINKAGE_FB_TO_CYDAZO_1) + " [" + provideNick  + "]\n";

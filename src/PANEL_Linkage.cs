@@ -495,8 +495,10 @@ public class PANEL_Linkage : MonoBehaviour
         string contBuffer = string.Empty;
 
         provideNick = PANEL_CydazoCheck.Instance.GetCheckedReturnNick();
-        // An empty nick means no portal account matched, so the request is sent with the ID and
-        // password already stored, not new ones.
+        provideID = PANEL_CydazoCheck.Instance.GetCheckedID();
+        providePW = PANEL_CydazoCheck.Instance.GetCheckedPassword();
+        // An empty nick means no portal account matched, so the request is sent at once with the
+        // ID and password just checked in the panel.
         if (provideNick.Length == 0)
         {
             // 맞는 ID/PWD 이 없다고 나오므로, 그냥 ID를 새로 만든다...
@@ -504,9 +506,6 @@ public class PANEL_Linkage : MonoBehaviour
 
             return;
         }
-
-        provideID = PANEL_CydazoCheck.Instance.GetCheckedID();
-        providePW = PANEL_CydazoCheck.Instance.GetCheckedPassword();
 
         contBuffer += LTEXTUI.get(LTEXTUIIDX.LINKAGE_FB_TO_CYDAZO_1) + " [" + provideNick + "]\n";
         contBuffer += LTEXTUI.get(LTEXTUIIDX.LINKAGE_FB_TO_CYDAZO_2);
