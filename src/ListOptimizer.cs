@@ -71,9 +71,8 @@ public class ListOptimizer : MonoBehaviour {
 
 	// Script changing part
 	public void OnChangeItem(int nIndex) {
-		// With fewer entries than views, every entry already has its own view, so nothing is
-		// recycled.
-		if(lInfoList.Count < nObjectCount) return;
+		// With no more entries than views, every entry has its own view, so nothing is recycled.
+		if(lInfoList.Count <= nObjectCount) return;
 		if(usvScroll.movement == UIScrollView.Movement.Vertical) {
 			// Within two of the last shown index, the view at the minimum index moves one cell
 			// past the view at the maximum index, which lowers y by the cell height.
@@ -103,13 +102,13 @@ public class ListOptimizer : MonoBehaviour {
 				nCurMinIndex = nCurMinIndex - 1;
 			}
 		} else if(usvScroll.movement == UIScrollView.Movement.Horizontal) {
-			// These are the same steps on the x axis, using the cell width.
+			// These are the same steps on the x axis, using the cell width; x grows toward the end.
 			if(nIndex > nCurMaxIndex - 2) {
 				if(lInfoList.Count > nCurMaxIndex + 1) {
 					ListOptimizerItem FindItemMastRefresh = findItem(nCurMinIndex);
 					ListOptimizerItem FindItemStandItem = findItem(nCurMaxIndex);
 
-					FindItemMastRefresh.SetPosHor(FindItemStandItem.GetPosHor() - fHorGap);
+					FindItemMastRefresh.SetPosHor(FindItemStandItem.GetPosHor() + fHorGap);
 					FindItemMastRefresh.nItemIndex = nCurMaxIndex + 1;
 					FindItemMastRefresh.SendMessage(szRefreshMethodName, lInfoList[nCurMaxIndex + 1]);
 
@@ -120,7 +119,7 @@ public class ListOptimizer : MonoBehaviour {
 				ListOptimizerItem FindItemMastRefresh = findItem(nCurMaxIndex);
 				ListOptimizerItem FindItemStandItem = findItem(nCurMinIndex);
 
-				FindItemMastRefresh.SetPosHor(FindItemStandItem.GetPosHor() + fHorGap);
+				FindItemMastRefresh.SetPosHor(FindItemStandItem.GetPosHor() - fHorGap);
 				FindItemMastRefresh.nItemIndex = nCurMinIndex - 1;
 				FindItemMastRefresh.SendMessage(szRefreshMethodName, lInfoList[nCurMinIndex - 1]);
 
@@ -149,7 +148,7 @@ public class ListOptimizer : MonoBehaviour {
 				if(fThumbSize < 0.5f) fThumbSize = 0.5f;
 				if(fThumbSize > 1.0f) fThumbSize = 1.0f;
 				usbScrollBarHor.barSize = (float)fThumbSize;
-				usbScrollBarHor.value = (float)((float)nCurMinIndex - nObjectCount - 3) / (float)(lInfoList.Count);
+				usbScrollBarHor.value = (float)(nCurMinIndex + (nObjectCount / 2)) / (float)(lInfoList.Count);
 			}
 		}
 	}
@@ -218,11 +217,9 @@ public class ListOptimizer : MonoBehaviour {
 			go.SendMessage(szRefreshMethodName, lDataList[i]);
 			if(i == (nObjectCount - 1)) break;
 		}
-		// For shorter lists the window bounds keep their previous values.
-		if(lDataList.Count >= nObjectCount) {
-			nCurMinIndex = 0;
-			nCurMaxIndex = nObjectCount - 1;
-		}
+		// The window restarts at the first entry; a shorter list ends it at its last entry.
+		nCurMinIndex = 0;
+		nCurMaxIndex = Math.Min(lDataList.Count, nObjectCount) - 1;
 		// Items must be refetched after every create or destroy, because findItem searches only
 		// this array.
 		Items = ugGrid.GetComponentsInChildren<ListOptimizerItem>(true);
@@ -242,8 +239,8 @@ public class ListOptimizer : MonoBehaviour {
 			}
 		}
 
-		// While the list is shorter than the pool, every new entry gets its own view.
-		if(lInfoList.Count < nObjectCount) {
+		// Until the list fills the pool, every new entry gets its own view.
+		if(lInfoList.Count <= nObjectCount) {
 			GameObject go = NGUITools.AddChild(ugGrid.gameObject, pfListItem);
 			go.GetComponent<ListOptimizerItem>().nItemIndex = lInfoList.Count-1;
 			go.GetComponent<ListOptimizerItem>().SetListOptmz(this);
@@ -290,9 +287,10 @@ public class ListOptimizer : MonoBehaviour {
 				ugGrid.Reposition();
 				ResetPosition();
 			}
-		} else if((nDelIndex >= nCurMinIndex) && (nDelIndex <= nCurMaxIndex)) {
-			// The window still fits, so views from just before the deleted index to the window's
-			// end are refilled with the entries that moved up.
+		} else if(nDelIndex <= nCurMaxIndex) {
+			// The window still fits, so views from just before the deleted index (or the window's
+			// start, for an index below it) to the window's end are refilled with the entries that
+			// moved up.
 			if(nCurMaxIndex < lInfoList.Count) {
 				for(int i=nDelIndex-1;i<=nCurMaxIndex;i++) {
 					ListOptimizerItem a = findItem(i);
