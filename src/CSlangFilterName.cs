@@ -79,9 +79,9 @@ public class CSlangFilterName : MonoBehaviour
 		CSlangNode node = _Impl.nodeRoot;
 		for (uint i = 0; i < slang.Length; i++)
 		{
-			// Each char is truncated to its low byte, so characters sharing a low byte share a
-			// trie path; findChild in match() applies the same cast.
-			node = node.addChild((byte)cslang[i]);
+			// The full character code is the key, as findChild in match() looks it up, so different
+			// characters never share a trie path.
+			node = node.addChild(cslang[i]);
 		}
 		node.setLeafNode(true);
 	}
@@ -197,7 +197,7 @@ public class CSlangFilterName : MonoBehaviour
 				continue;
 			}
 			
-			uint ch = (uint)(byte)text[(int)i];
+			uint ch = (uint)text[(int)i];
 			leafNode = leafNode.findChild(ch);
 			
 			//필터 검색중 NULL일떄 발생

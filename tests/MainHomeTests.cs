@@ -70,7 +70,7 @@ public class MainHomeTests : IDisposable
 		Assert.Equal("LV" + gPTBuffer.Convert24LvTo11Lv(12), Get<MainHomeInterface>("MainHomeInterface").usLevelMark.spriteName);
 	}
 
-	// no nickname yet opens PANSetNickSex; its slang and length checks, then 4062/4063 sets it
+	// no nickname yet opens PANSetNickSex; its slang, length and taken checks, then 4062/4063 sets it
 	[Fact]
 	public void SetNicknameAndSex()
 	{
@@ -82,6 +82,10 @@ public class MainHomeTests : IDisposable
 		Play.Exec("type PANSetNickSex.ulNick_DATA Al");
 		Play.Exec("click PANSetNickSex.OnOK");
 		Assert.True(Shows("PANMsgBox", "3 to 10 characters"));
+		Other("hangul1", "걡걤걭걩걮");	// Hangul whose low bytes spell "admin": not slang, but taken
+		Play.Exec("type PANSetNickSex.ulNick_DATA 걡걤걭걩걮");
+		Play.Exec("click PANSetNickSex.OnOK");
+		Assert.True(Shows("PANMsgBox", "That nickname is taken."));
 		Play.Exec("type PANSetNickSex.ulNick_DATA Knight");
 		Play.Exec("click PANSetNickSex.OnOK");
 		Assert.True(Shows("PANEL_ScrollMessage", "[Knight] "));
