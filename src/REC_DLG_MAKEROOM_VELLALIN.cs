@@ -150,11 +150,11 @@ public class REC_DLG_MAKEROOM_VELLALIN : MonoBehaviour
 			{
 				if (i == autobetIndex)
 				{
-					ussAutoBets[i].spriteName = "b_blue_off";
+					ussAutoBets[i].spriteName = "b_makeblue";
 				}
 				else
 				{
-					ussAutoBets[i].spriteName = "b_makeblue";
+					ussAutoBets[i].spriteName = "b_blue_off";
 				}
 			}
 		}
