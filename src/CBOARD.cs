@@ -448,15 +448,19 @@ public class CBOARD
             if (_Pieces_Mgr.Reset_Piece(pRet) == true && _History_Mgr.is_Play() == false)
             {
                 // The captured piece returns to the target square and the moving piece returns to
-                // its origin. A promotion is undone too: the origin gets back the pawn whose number
-                // the promoted kind carries (ROOK_P1..QUEEN_P8 run through the pawns 1..8).
+                // its origin. A promotion is undone too: the origin, and the piece on it, get back the
+                // pawn whose number the promoted kind carries (ROOK_P1..QUEEN_P8 run through the pawns 1..8).
                 _enTable[pRet.nTo_Row, pRet.nTo_Col] = pRet.enEaten_Kind;
                 _enTable[pRet.nFrom_Row, pRet.nFrom_Col] = pRet.enEat_Kind;                
 
                 if (pRet.enPromotion_Kind != CPIECE.PIECES.PS_NOTHING)
-                    _enTable[pRet.nFrom_Row, pRet.nFrom_Col] = pRet.enPromotion_Kind < CPIECE.PIECES.PS_BOUNDARY
+                {
+                    CPIECE.PIECES enPawn = pRet.enPromotion_Kind < CPIECE.PIECES.PS_BOUNDARY
                         ? CPIECE.PIECES.PS_BL_PAWN1 + (pRet.enPromotion_Kind - CPIECE.PIECES.PS_BL_ROOK_P1) % 8
                         : CPIECE.PIECES.PS_WH_PAWN1 + (pRet.enPromotion_Kind - CPIECE.PIECES.PS_WH_ROOK_P1) % 8;
+                    _enTable[pRet.nFrom_Row, pRet.nFrom_Col] = enPawn;
+                    _Pieces_Mgr.Find_Piece(pRet.nFrom_Col, pRet.nFrom_Row).Promotion((int)enPawn, _Pieces_Mgr.isMyTeam(enPawn), pRet.nFrom_Col, pRet.nFrom_Row);
+                }
 
                 // 0xFF in both parts marks a move without castling, and the partner piece is moved
                 // back only otherwise.

@@ -250,6 +250,7 @@ public class ChessTests : IDisposable
 		Assert.True(Until(() => Board.Get_HistorySize() == 16));
 		Assert.Equal(CPIECE.PIECES.PS_WH_PAWN8, Board.GetPieces(6, 1));
 		Assert.Equal(CPIECE.PIECES.PS_BL_ROOK2, Board.GetPieces(7, 0));
+		Assert.True(Until(() => GameObject.Find("OJ_BOARD_OBJECTS").GetComponentsInChildren<UISprite>().Count(s => s.gameObject.name == "PIECE_WHITE_PAWN" && s.enabled) == 8));
 	}
 
 	static bool Shown(MonoBehaviour m) { return m.gameObject.activeSelf; }
