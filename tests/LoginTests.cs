@@ -1,5 +1,5 @@
 using System;
-using System.Collections.Generic;
+using System.Collections.Concurrent;
 using System.Linq;
 using Host;
 using StandIn;
@@ -78,7 +78,7 @@ public class LoginTests : IDisposable
 	[Fact]
 	public void RegisterWithCaptchaFillsTheLoginForm()
 	{
-		List<string> lAddress = srv.web.Addresses();
+		ConcurrentQueue<string> lAddress = srv.web.Addresses();
 		Start();
 		for (int n = 0; n < 2; n++)
 		{

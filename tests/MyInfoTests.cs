@@ -1,5 +1,5 @@
 using System;
-using System.Collections.Generic;
+using System.Collections.Concurrent;
 using Host;
 using StandIn;
 using UnityEngine;
@@ -92,7 +92,7 @@ public class MyInfoTests : IDisposable
 	[Fact]
 	public void NewPasswordWorksAtNextLogin()
 	{
-		List<string> lAddress = srv.web.Addresses();
+		ConcurrentQueue<string> lAddress = srv.web.Addresses();
 		Open();
 		string ChangePW(string szCur)
 		{
@@ -120,7 +120,7 @@ public class MyInfoTests : IDisposable
 	[Fact]
 	public void EmailChanged()
 	{
-		List<string> lAddress = srv.web.Addresses();
+		ConcurrentQueue<string> lAddress = srv.web.Addresses();
 		Account a = Open("Android");
 		void Change(string szEmail)
 		{

@@ -1,5 +1,5 @@
 using System;
-using System.Collections.Generic;
+using System.Collections.Concurrent;
 using System.Linq;
 using Host;
 using StandIn;
@@ -73,7 +73,7 @@ public class SafeTests : IDisposable
 	[Fact]
 	public void SetThePasswordThenLogInToTheSafeAWrongOneRefused()
 	{
-		List<string> lAddress = srv.web.Addresses();
+		ConcurrentQueue<string> lAddress = srv.web.Addresses();
 		Account a = Login("safe02");
 		Play.Exec("click MainHomeMenu.OnSafe");
 		Assert.True(Until(() => PANEL_SETBOXPASS.Instance.gameObject.activeSelf));
@@ -98,7 +98,7 @@ public class SafeTests : IDisposable
 	[Fact]
 	public void FindAndChangeTheSafePassword()
 	{
-		List<string> lAddress = srv.web.Addresses();
+		ConcurrentQueue<string> lAddress = srv.web.Addresses();
 		Account a = Login("safe03", "safe33");
 		Play.Exec("click MainHomeMenu.OnSafe");
 		Assert.True(Until(() => PANEL_LOGINBOX.Instance.gameObject.activeSelf));
@@ -157,14 +157,14 @@ public class SafeTests : IDisposable
 
 public static class WebPages
 {
-	// the addresses that the stand-in's pages are asked with from now on
-	public static List<string> Addresses(this WebServer web)
+	// the addresses that the stand-in's pages are asked with from now on (added from the server's threads)
+	public static ConcurrentQueue<string> Addresses(this WebServer web)
 	{
-		List<string> l = new List<string>();
+		ConcurrentQueue<string> l = new ConcurrentQueue<string>();
 		foreach (string szName in web.handlers.Keys.ToList())
 		{
 			WebServer.Handler h = web.handlers[szName];
-			web.handlers[szName] = (q, r) => { lock (l) l.Add(r.Url.ToString()); return h(q, r); };
+			web.handlers[szName] = (q, r) => { l.Enqueue(r.Url.ToString()); return h(q, r); };
 		}
 		return l;
 	}
